@@ -1,0 +1,40 @@
+using lgi5HcZN8GHOLabaBZ;
+using System;
+using System.Runtime.CompilerServices;
+
+namespace RecordParsing {
+	internal class FixedWidthRecord {
+		public int SecondNumber; // 59 - 64
+		public string Identifier; // 37 - 54
+		public int FirstNumber; // 54 - 59
+		public string Code; // 30 - 37
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static FixedWidthRecord Parse(string line) {
+			int num = -999;
+
+			try {
+				// Runs before the length check, so any failure, including a line too short for
+				// this substring, leaves -999.
+				num = Convert.ToInt32(line.Substring(54, 5));
+			} catch {
+				num = -999;
+			}
+
+			if (line.Length == 218) {
+				FixedWidthRecord result = new FixedWidthRecord();
+				// Unlike the first number, non-numeric text here throws out of Parse.
+				result.SecondNumber = Convert.ToInt32(line.Substring(59, 5));
+				result.Identifier = line.Substring(37, 17);
+				result.FirstNumber = num;
+				result.Code = line.Substring(30, 7);
+				return result;
+			}
+
+			return null;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public FixedWidthRecord() {
+			DA2GhyRP3bHJr9L8wF.Ct5ZWI6zBAQ3P();
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using Ini;
+
+namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
+{
+	/// <summary>
+	/// Prepares the settings file for one run and calls the external routine that builds the
+	/// anonymised stay summaries.
+	/// </summary>
+	public class GenererRAPSS
+	{
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static bool AppelLibRapss()
+		{
+			string text;
+			string text2;
+			// Every key is written before the external call, so the settings file holds this run's
+			// paths when that routine runs.
+			IniFile iniFile = new IniFile(RepAppli.Paprica+Constants.Globales.fichierIni);
+			iniFile.IniWriteValue("KDFICHIERS(2)", "Fichier_RPSS", Moteur.FichierRPSS);
+			if (Moteur.BoolConventionsValidees)
+			{
+				iniFile.IniWriteValue("KDFICHIERS(3)", "Fichier_RPSS(2)", Prive.MoteurPrive.FicRPSSFinal);
+				iniFile.IniWriteValue("KDFICHIERS(3)", "Fichier_Conv(1)", FicAppli.Conventions.ficConvEhpaGenere);
+			}
+			else
+			{
+				// Writing an empty Fichier_Conv(1) overwrites any conventions path left by an
+				// earlier run.
+				iniFile.IniWriteValue("KDFICHIERS(3)", "Fichier_RPSS(2)", Prive.MoteurPrive.FicRPSSFinal);
+				iniFile.IniWriteValue("KDFICHIERS(3)", "Fichier_Conv(1)", "");
+			}
+			iniFile.IniWriteValue("KDFICHIERS(3)", "Fichier_RAPSS", Moteur.FichierRAPSS);
+			iniFile.IniWriteValue("KDFICHIERS(3)", "Fichier_Diff", Moteur.FichierDiff);
+			iniFile.IniWriteValue("KDFICHIERS(4)", "Fichier_Log", Moteur.FichierLog);
+			iniFile.IniWriteValue("KDFICHIERS(4)", "Repertoire_Tables", RepAppli.Tables);
+			iniFile.IniWriteValue("KDFICHIERS(5)", "Fichier_ErrBloq", Moteur.FichierErrBloq);
+			iniFile.IniWriteValue("KDFICHIERS(5)", "Fichier_ErrNonBloq", Moteur.FichierErrNonBloq);
+			string resultatChaine = ""+RepAppli.Log+Moteur.ChaineRacineNomTraitement+FicAppli.Extensions.ficLogEHPAJoursSuppr;
+            iniFile.IniWriteValue("KDFICHIERS(7)", "Fichier_EHPAJoursSuppr", Moteur.FichierEHPAJoursSuppr);
+            iniFile.IniWriteValue("KDFICHIERS(9)", "Fichier_TableSejourPMSI", RepAppli.FichComp + "TableSejourPMSI.txt");
+            iniFile.IniWriteValue("KDFICHIERS(10)", "Fichier_TableMutationFichierOrigine", RepAppli.FichComp + "TableMutationFichierOrigine.txt");
+            iniFile.IniWriteValue("KDFICHIERS(11)", "Fichier_TRA", Moteur.FichierTRA);
+            iniFile.IniWriteValue("KDFICHIERS(12)", "Fichier_STA", Moteur.FichierSTA);
+            iniFile.IniWriteValue("KDFICHIERS(13)", "Fichier_LEGTmp", Moteur.FichierLEGTmp);
+            iniFile.IniWriteValue("KDFICHIERS(14)", "Fichier_CTLF", Moteur.FichierCTLF);
+			ConstruireNomsFichiers(out text, out text2);
+			int num = AppelDllExternes.AppGenrapss(RepAppli.Paprica, text, text2, Moteur.ChaineNoFiness, Convert.ToInt32(Moteur.ChainePeriode), Convert.ToInt32(Moteur.ChaineAnnee));
+			// Any nonzero return from the routine counts as failure.
+			if (num !=0)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void ConstruireNomsFichiers(out string str1, out string str2)
+		{
+			string[] array = null;
+			// The name table is built only for year "2011". Its 13 entries mean the period must
+			// lie between 0 and 12.
+			if (Moteur.ChaineAnnee == "2011")
+			{
+				array = new string[]
+				{
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt",
+					"2011_CTLF.txt"
+				};
+			}
+			// Year "2011" and period "3" give "Anc_RPSS_2011" and "2011_CTLF.txt2011".
+			str1 = "Anc_RPSS_" + Moteur.ChaineAnnee;
+			str2 = array[Convert.ToInt32(Moteur.ChainePeriode)] + Moteur.ChaineAnnee;
+		}
+	}
+}

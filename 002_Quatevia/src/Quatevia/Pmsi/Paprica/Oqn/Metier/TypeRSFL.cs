@@ -1,0 +1,362 @@
+using System;
+
+namespace Quatevia.Pmsi.Paprica.Oqn.Metier
+{
+
+    /// <summary>
+    /// Record type L: the common identifiers, a treatment mode, a discipline, then up to five
+    /// medical acts, each given as a date, a quantity and a code.
+    /// </summary>
+    public class TypeRSFL : TypeRSF
+    {
+        #region  Propriétés
+
+
+
+        public string ModTraitement
+        {
+            get { return _ModTraitement; }
+            set { _ModTraitement = value; }
+        }
+
+        public string DiscipPrestat
+        {
+            get { return _DiscipPrestat; }
+            set { _DiscipPrestat = value; }
+        }
+
+        public string DateActe1
+        {
+            get { return _DateActe1; }
+            set { _DateActe1 = value; }
+        }
+
+        public string QuantitéActe1
+        {
+            get { return _QuantitéActe1; }
+            set { _QuantitéActe1 = value; }
+        }
+
+        public string CodeActe1
+        {
+            get { return _CodeActe1; }
+            set { _CodeActe1 = value; }
+        }
+
+        public string DateActe2
+        {
+            get { return _DateActe2; }
+            set { _DateActe2 = value; }
+        }
+
+        public string QuantitéActe2
+        {
+            get { return _QuantitéActe2; }
+            set { _QuantitéActe2 = value; }
+        }
+
+        public string CodeActe2
+        {
+            get { return _CodeActe2; }
+            set { _CodeActe2 = value; }
+        }
+
+        public string DateActe3
+        {
+            get { return _DateActe3; }
+            set { _DateActe3 = value; }
+        }
+
+        public string QuantitéActe3
+        {
+            get { return _QuantitéActe3; }
+            set { _QuantitéActe3 = value; }
+        }
+
+        public string CodeActe3
+        {
+            get { return _CodeActe3; }
+            set { _CodeActe3 = value; }
+        }
+
+        public string DateActe4
+        {
+            get { return _DateActe4; }
+            set { _DateActe4 = value; }
+        }
+
+        public string QuantitéActe4
+        {
+            get { return _QuantitéActe4; }
+            set { _QuantitéActe4 = value; }
+        }
+
+        public string CodeActe4
+        {
+            get { return _CodeActe4; }
+            set { _CodeActe4 = value; }
+        }
+
+        public string DateActe5
+        {
+            get { return _DateActe5; }
+            set { _DateActe5 = value; }
+        }
+
+        public string QuantitéActe5
+        {
+            get { return _QuantitéActe5; }
+            set { _QuantitéActe5 = value; }
+        }
+
+        public string CodeActe5
+        {
+            get { return _CodeActe5; }
+            set { _CodeActe5 = value; }
+        }
+        #endregion
+
+        #region Variables
+
+        private string _ModTraitement;
+        private string _DiscipPrestat;
+        private string _DateActe1;
+        private string _QuantitéActe1;
+        private string _CodeActe1;
+        private string _DateActe2;
+        private string _QuantitéActe2;
+        private string _CodeActe2;
+        private string _DateActe3;
+        private string _QuantitéActe3;
+        private string _CodeActe3;
+        private string _DateActe4;
+        private string _QuantitéActe4;
+        private string _CodeActe4;
+        private string _DateActe5;
+        private string _QuantitéActe5;
+        private string _CodeActe5;
+
+        /// <summary>
+        /// Field layout of an L line, set in the static constructor. Each _n_DEBUT is a zero-based
+        /// offset, and each field begins where the one before ends.
+        /// </summary>
+        private static int _MAX_LENGTH;
+        private static int _1_DEBUT;
+        private static int _1_LONGUEUR;
+        private static int _2_DEBUT;
+        private static int _2_LONGUEUR;
+        private static int _3_DEBUT;
+        private static int _3_LONGUEUR;
+        private static int _4_DEBUT;
+        private static int _4_LONGUEUR;
+        private static int _5_DEBUT;
+        private static int _5_LONGUEUR;
+        private static int _6_DEBUT;
+        private static int _6_LONGUEUR;
+        private static int _7_DEBUT;
+        private static int _7_LONGUEUR;
+        private static int _8_DEBUT;
+        private static int _8_LONGUEUR;
+        private static int _9_DEBUT;
+        private static int _9_LONGUEUR;
+        private static int _10_DEBUT;
+        private static int _10_LONGUEUR;
+        private static int _11_DEBUT;
+        private static int _11_LONGUEUR;
+        private static int _12_DEBUT;
+        private static int _12_LONGUEUR;
+        private static int _13_DEBUT;
+        private static int _13_LONGUEUR;
+        private static int _14_DEBUT;
+        private static int _14_LONGUEUR;
+        private static int _15_DEBUT;
+        private static int _15_LONGUEUR;
+        private static int _16_DEBUT;
+        private static int _16_LONGUEUR;
+        private static int _17_DEBUT;
+        private static int _17_LONGUEUR;
+        private static int _18_DEBUT;
+        private static int _18_LONGUEUR;
+        private static int _19_DEBUT;
+        private static int _19_LONGUEUR;
+        private static int _20_DEBUT;
+        private static int _20_LONGUEUR;
+        private static int _21_DEBUT;
+        private static int _21_LONGUEUR;
+        private static int _22_DEBUT;
+        private static int _22_LONGUEUR;
+        #endregion
+
+        #region Constructeurs
+
+        public TypeRSFL() : base() { }
+
+        /// <summary>
+        /// Field-by-field copy. Strings are immutable, so the copy shares no mutable state with the
+        /// source.
+        /// </summary>
+        public TypeRSFL(TypeRSFL formatRSFL) : base()
+        {
+            NoLig = formatRSFL.NoLig;
+            TypeEnreg = formatRSFL.TypeEnreg;
+            NumFINESSJur = formatRSFL.NumFINESSJur;
+            NumFINESSEtab = formatRSFL.NumFINESSEtab;
+            NumEntree = formatRSFL.NumEntree;
+            NumImmat = formatRSFL.NumImmat;
+            CleImmat = formatRSFL.CleImmat;
+            RangBeneficiaire = formatRSFL.RangBeneficiaire;
+            NumFacture = formatRSFL.NumFacture;
+            _ModTraitement = formatRSFL.ModTraitement;
+            _DiscipPrestat = formatRSFL.DiscipPrestat;
+            _DateActe1 = formatRSFL.DateActe1;
+            _QuantitéActe1 = formatRSFL.QuantitéActe1;
+            _CodeActe1 = formatRSFL.CodeActe1;
+            _DateActe2 = formatRSFL.DateActe2;
+            _QuantitéActe2 = formatRSFL.QuantitéActe2;
+            _CodeActe2 = formatRSFL.CodeActe2;
+            _DateActe3 = formatRSFL.DateActe3;
+            _QuantitéActe3 = formatRSFL.QuantitéActe3;
+            _CodeActe3 = formatRSFL.CodeActe3;
+            _DateActe4 = formatRSFL.DateActe4;
+            _QuantitéActe4 = formatRSFL.QuantitéActe4;
+            _CodeActe4 = formatRSFL.CodeActe4;
+            _DateActe5 = formatRSFL.DateActe5;
+            _QuantitéActe5 = formatRSFL.QuantitéActe5;
+            _CodeActe5 = formatRSFL.CodeActe5;
+
+        }
+
+        public TypeRSFL(int nolig, string typeEnreg, string numFINESSJur, string numFINESSEtab, string numEntree, string numImmat
+                          , string cleImmat, string rangBeneficiaire, string numFacture, string modTraitement, string discipPrestat
+                          , string dateActe1, string quantitéActe1, string codeActe1
+                          , string dateActe2, string quantitéActe2, string codeActe2
+                          , string dateActe3, string quantitéActe3, string codeActe3
+                          , string dateActe4, string quantitéActe4, string codeActe4
+                          , string dateActe5, string quantitéActe5, string codeActe5) : base()
+	    {
+            NoLig = nolig;
+            TypeEnreg = typeEnreg;
+            NumFINESSJur = numFINESSJur;
+            NumFINESSEtab = numFINESSEtab;
+            NumEntree = numEntree;
+            NumImmat = numImmat;
+            CleImmat = cleImmat;
+            RangBeneficiaire = rangBeneficiaire;
+            NumFacture = numFacture;
+	        _ModTraitement = modTraitement;
+	        _DiscipPrestat = discipPrestat;
+	        _DateActe1 = dateActe1;
+	        _QuantitéActe1 = quantitéActe1;
+	        _CodeActe1 = codeActe1;
+	        _DateActe2	 = dateActe2;
+	        _QuantitéActe2 = quantitéActe2;
+	        _CodeActe2 = codeActe2;
+	        _DateActe3 = dateActe3;
+	        _QuantitéActe3 = quantitéActe3;
+	        _CodeActe3 = codeActe3;
+	        _DateActe4 = dateActe4;
+	         _QuantitéActe4 = quantitéActe4;
+	        _CodeActe4 = codeActe4;
+	        _DateActe5 = dateActe5;
+	        _QuantitéActe5 = quantitéActe5;
+	        _CodeActe5 = codeActe5;
+	}
+
+        #endregion
+
+        #region Methodes
+        /// <summary>
+        /// The offsets are contiguous. For example, 19 + 9 gives 28, the start of the insurance
+        /// number, and the last act code ends at 142 + 8 = 150, which equals _MAX_LENGTH. Changing
+        /// a width means shifting every later offset and the total length.
+        /// </summary>
+        static TypeRSFL()
+        {
+            // Only a line of exactly 150 characters is parsed. The length check is what keeps
+            // every Substring below within bounds.
+            _MAX_LENGTH = 150;
+            // Fields 1 to 7 follow the 19-character prefix: entry number, insurance number, its
+            // key, beneficiary rank, invoice number, treatment mode and discipline, ending at 60.
+            _1_DEBUT=19;     _1_LONGUEUR=9;
+            _2_DEBUT=28;     _2_LONGUEUR=13;
+            _3_DEBUT=41;     _3_LONGUEUR=2;
+            _4_DEBUT=43;     _4_LONGUEUR=3;
+            _5_DEBUT=46;     _5_LONGUEUR=9;
+            _6_DEBUT=55;     _6_LONGUEUR=2;
+            _7_DEBUT=57;     _7_LONGUEUR=3;
+            // Five acts of 18 characters each: an 8-character date, a 2-character quantity and an
+            // 8-character code, starting at 60, 78, 96, 114 and 132.
+            _8_DEBUT=60;     _8_LONGUEUR=8;
+            _9_DEBUT=68;     _9_LONGUEUR=2;
+            _10_DEBUT=70;     _10_LONGUEUR=8;
+            _11_DEBUT=78;     _11_LONGUEUR=8;
+            _12_DEBUT=86;     _12_LONGUEUR=2;
+            _13_DEBUT=88;     _13_LONGUEUR=8;
+            _14_DEBUT=96;     _14_LONGUEUR=8;
+            _15_DEBUT=104;    _15_LONGUEUR=2;
+            _16_DEBUT=106;    _16_LONGUEUR=8;
+            _17_DEBUT=114;    _17_LONGUEUR=8;
+            _18_DEBUT=122;    _18_LONGUEUR=2;
+            _19_DEBUT=124;    _19_LONGUEUR=8;
+            _20_DEBUT=132;    _20_LONGUEUR=8;
+            _21_DEBUT=140;    _21_LONGUEUR=2;
+            _22_DEBUT=142;    _22_LONGUEUR=8;
+
+        }
+
+        /// <summary>
+        /// nbErrFINESS and nbLu are accepted but never changed here. Only nbErrLg is updated.
+        /// </summary>
+        public static TypeRSFL ParseLigne(String lignersfl, ref int nbErrLg, ref int nbErrFINESS, ref int nbLu)
+        {
+            TypeRSFL paire = new TypeRSFL();
+            try
+            {
+                if (lignersfl.Length == _MAX_LENGTH)
+                {
+                    // on découpe le contenu de la ligne :
+                    paire.TypeEnreg = lignersfl.Substring(0, 1).ToUpper();
+                    // Only the identifiers and the insurance number are upper-cased. The other
+                    // fields, including the act codes, keep the case and padding found in the
+                    // file.
+                    paire.NumFINESSJur = lignersfl.Substring(1, 9).ToUpper();
+                    paire.NumFINESSEtab = lignersfl.Substring(10, 9).ToUpper();
+                    paire.NumEntree = lignersfl.Substring(_1_DEBUT, _1_LONGUEUR);
+                    paire.NumImmat = lignersfl.Substring(_2_DEBUT, _2_LONGUEUR).ToUpper();
+                    paire.CleImmat = lignersfl.Substring(_3_DEBUT, _3_LONGUEUR);
+                    paire.RangBeneficiaire = lignersfl.Substring(_4_DEBUT, _4_LONGUEUR);
+                    paire.NumFacture = lignersfl.Substring(_5_DEBUT, _5_LONGUEUR);
+                    paire.ModTraitement = lignersfl.Substring(_6_DEBUT, _6_LONGUEUR);
+                    paire.DiscipPrestat = lignersfl.Substring(_7_DEBUT, _7_LONGUEUR);
+                    paire.DateActe1 = lignersfl.Substring(_8_DEBUT, _8_LONGUEUR);
+                    paire.QuantitéActe1 = lignersfl.Substring(_9_DEBUT, _9_LONGUEUR);
+                    paire.CodeActe1 = lignersfl.Substring(_10_DEBUT, _10_LONGUEUR);
+                    paire.DateActe2 = lignersfl.Substring(_11_DEBUT, _11_LONGUEUR);
+                    paire.QuantitéActe2 = lignersfl.Substring(_12_DEBUT, _12_LONGUEUR);
+                    paire.CodeActe2 = lignersfl.Substring(_13_DEBUT, _13_LONGUEUR);
+                    paire.DateActe3 = lignersfl.Substring(_14_DEBUT, _14_LONGUEUR);
+                    paire.QuantitéActe3 = lignersfl.Substring(_15_DEBUT, _15_LONGUEUR);
+                    paire.CodeActe3 = lignersfl.Substring(_16_DEBUT, _16_LONGUEUR);
+                    paire.DateActe4 = lignersfl.Substring(_17_DEBUT, _17_LONGUEUR);
+                    paire.QuantitéActe4 = lignersfl.Substring(_18_DEBUT, _18_LONGUEUR);
+                    paire.CodeActe4 = lignersfl.Substring(_19_DEBUT, _19_LONGUEUR);
+                    paire.DateActe5 = lignersfl.Substring(_20_DEBUT, _20_LONGUEUR);
+                    paire.QuantitéActe5 = lignersfl.Substring(_21_DEBUT, _21_LONGUEUR);
+                    paire.CodeActe5 = lignersfl.Substring(_22_DEBUT, _22_LONGUEUR);
+                }
+                else
+                {
+                    ++nbErrLg;
+                    paire = null;
+                }
+            }
+            catch
+            {
+                throw new System.Exception(String.Format("Problème de parse : {0}", lignersfl));
+            }
+
+            return paire;
+        }
+        #endregion
+    }
+}

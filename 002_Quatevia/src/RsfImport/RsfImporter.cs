@@ -1,0 +1,361 @@
+namespace RsfImport
+{
+    using Quatevia.Pmsi.Paprica.Oqn.Metier;
+    using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
+    using QUATEVIA.API.PP.UTILS;
+    using QUATEVIA.API.PP.UTILS.BD;
+    using NativeValidation;
+    using RsfExport;
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using System.Text;
+    using System.Windows.Forms;
+
+    internal class RsfImporter
+    {
+        private string libelle = string.Empty;
+        /// <summary>
+        /// Static and reassigned on every call to LoadRsfIntoDatabase.
+        /// </summary>
+        private static AccesBD accesBD;
+
+        [DllImport("any2csv", EntryPoint = "any2csvcpt", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+        private static extern int Any2CsvCpt(string Entree, string Separe, string Repertoire, string FichierForm);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool RunImport()
+        {
+            string text;
+            try
+            {
+                // Steps run in this order and stop at the first failure: the control report also
+                // normalizes and parses the file, the export and native validation read what it
+                // produced, and ReformatRsfData must precede the CSV conversion and table load.
+                if (!RsfImporter.WriteControlReport())
+                {
+                    return false;
+                }
+                if (!RsfExporter.WriteRsfFile())
+                {
+                    return false;
+                }
+                if (!NativeValidator.RunNativeValidation())
+                {
+                    return false;
+                }
+                // Returns nothing, so a failure here surfaces only as an exception caught below.
+                RsfImporter.ReformatRsfData();
+                if (!RsfImporter.LoadRsfIntoDatabase())
+                {
+                    return false;
+                }
+                return true;
+            }
+            catch (Exception exception)
+            {
+                text = ("Erreur inattendue" + Environment.NewLine + Environment.NewLine);
+                text += exception.Message;
+                MessageBox.Show(text, "Traitement RSF", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return false;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool NormalizeRsfFile()
+        {
+            // Same normalization as the first part of WriteControlReport, without parsing or
+            // writing the report.
+            long pulPartitionLGRIO = 0L;
+            long pulPartitionLGRSF = 0L;
+            long pulNbLignesErr = 0L;
+            int ulLgMinLignes = 0;
+            int ulLgMaxLignes = 0;
+            Any2ansi Any2ansi = new Any2ansi();
+            ulLgMinLignes = 0x50;
+            ulLgMaxLignes = 300;
+            string text;
+            try
+            {
+                text = (RepAppli.Wks + "\\TraitementOrigine.rsf");
+                Any2ansi.any2ansi(Prive.MoteurPrive.FicRSFIni, text, Prive.MoteurPrive.FichierRSFFiltreLog, true, ulLgMinLignes, ulLgMaxLignes, ref pulPartitionLGRIO, ref pulPartitionLGRSF, ref pulNbLignesErr);
+                Util.MiseEnNormalisationRSF(text, Prive.MoteurPrive.FichierRSFFiltre);
+            }
+            catch (Exception exception)
+            {
+                string text2 = ("Erreur durant la normalisation e:\\paprica\\wks\\TraitementOrigine.rsf" + Environment.NewLine + Environment.NewLine);
+                text2 += exception.Message;
+                MessageBox.Show(text2, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
+            }
+            if ((pulPartitionLGRIO == 0L) || (pulPartitionLGRIO == pulPartitionLGRSF))
+            {
+                string text3 = "Pas de traitement RSF" + Environment.NewLine + " Fichier Rsf vide ou mal form\x00e9";
+                MessageBox.Show(text3, "Normalisation RSF", MessageBoxButtons.OK);
+                return false;
+            }
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool WriteControlReport()
+        {
+            StreamWriter writer = null;
+            LineParseState state = new LineParseState();
+            long pulPartitionLGRIO = 0L;
+            long pulPartitionLGRSF = 0L;
+            long pulNbLignesErr = 0L;
+            int ulLgMinLignes = 0;
+            int ulLgMaxLignes = 0;
+            Any2ansi Any2ansi = new Any2ansi();
+            // Line length bounds passed to any2ansi: 80 to 300 characters.
+            ulLgMinLignes = 0x50;
+            ulLgMaxLignes = 300;
+            string text;
+            try
+            {
+                text = (RepAppli.Wks + @"\TraitementOrigine.rsf");
+                Any2ansi.any2ansi(Prive.MoteurPrive.FicRSFIni, text, Prive.MoteurPrive.FichierRSFFiltreLog, true, ulLgMinLignes, ulLgMaxLignes, ref pulPartitionLGRIO, ref pulPartitionLGRSF, ref pulNbLignesErr);
+                Util.MiseEnNormalisationRSF(text, Prive.MoteurPrive.FichierRSFFiltre);
+            }
+            catch (Exception exception)
+            {
+                string text2 = ("Erreur durant la normalisation e:\\paprica\\wks\\TraitementOrigine.rsf" + Environment.NewLine + Environment.NewLine);
+                text2 += exception.Message;
+                MessageBox.Show(text2, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
+            }
+            // An empty source (LGRIO 0) or a partition length equal to the RSF partition length is
+            // treated as nothing to process, and the report is not written.
+            if ((pulPartitionLGRIO == 0L) || (pulPartitionLGRIO == pulPartitionLGRSF))
+            {
+                string text3 = "Pas de traitement RSF" + Environment.NewLine + " Fichier Rsf vide ou mal form\x00e9";
+                MessageBox.Show(text3, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
+            }
+            try
+            {
+                string[] lines = File.ReadAllLines(Prive.MoteurPrive.FichierRSFFiltre, Encoding.Default);
+                // ParseLine updates the counters in state as a side effect; OfType drops lines for
+                // which it returns null, and ToArray forces every line through the parser before
+                // the counters are read below.
+                TypeRSF[] parsed = lines.Select<string, TypeRSF>(state.ParseLine).OfType<TypeRSF>().ToArray<TypeRSF>();
+                Prive.MoteurPrive.ColListRSF = parsed.ToList<TypeRSF>();
+                if (Prive.MoteurPrive.ColListRSF.Count == 0)
+                {
+                    string text4 = "Transformation impossible.";
+                    text4 += "Le fichier contrôlé et/ou le fichier format est mal formé";
+                    MessageBox.Show(text4, "Contrôle format RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return false;
+                }
+                // Sum of the three error counters shown as the abnormal-line total; a stay counted
+                // under more than one heading is counted more than once.
+                double num3 = (state.nbErrLg + state.nbErrTypeEnreg) + state.nbErrFINESS;
+                writer = new StreamWriter(Prive.MoteurPrive.FicCtrlPrelRSF, false, Encoding.Default);
+                writer.WriteLine("");
+                writer.WriteLine(@"****************************************************");
+                writer.WriteLine(@"*--     Contrôle préliminaire format RSF        --*");
+                writer.WriteLine(@"****************************************************");
+                writer.WriteLine(@" - Nb lignes lues : " + state.LinesReadCount.ToString());
+                writer.WriteLine(@" - Nb lignes anormales : " + num3.ToString());
+                writer.WriteLine("");
+                writer.WriteLine(@"**** Détails erreurs ***************************");
+                writer.WriteLine("");
+                writer.WriteLine(@" - Nb lignes de longueur anormale (les lignes incorrectes sont exclues du traitement) : " + state.nbErrLg.ToString());
+                writer.WriteLine(@" - Nb lignes au type enregistrement incorrect (les lignes incorrectes sont exclues du traitement) : " + state.nbErrTypeEnreg.ToString());
+                writer.WriteLine(@" - Nb RSS dont le numéro Finess est anormal : " + state.nbErrFINESS.ToString());
+                writer.WriteLine("");
+                return true;
+            }
+            catch (Exception exception2)
+            {
+                string text5 = "Erreur durant l'appel du parser RSF";
+                text5 += @"Le fichier contrôlé et/ou le fichier format est mal formé";
+                text5 = text5 + Environment.NewLine + Environment.NewLine + exception2.Message;
+                MessageBox.Show(text5, "Parser RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            finally
+            {
+                if (writer != null)
+                {
+                    writer.Close();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void ReformatRsfData()
+        {
+            string text = string.Empty;
+            string str2 = string.Empty;
+            bool flag = false;
+            double num = 0.0;
+            double num2 = 0.0;
+            string str4 = string.Empty;
+            string str5 = string.Empty;
+            string str6 = string.Empty;
+            string str7 = string.Empty;
+            // RSFORIGC.TXT is the file later converted to CSV in LoadRsfIntoDatabase, so this must
+            // run before that step.
+            Prive.MoteurPrive.FicDonneesRSF = (RepAppli.WksRsf + @"\RSFORIGC.TXT");
+            using (StreamReader reader = new StreamReader(RepAppli.Wks + @"\TraitementOrigine.rsf", Encoding.Default))
+            {
+                using (StreamWriter writer = new StreamWriter(Prive.MoteurPrive.FicDonneesRSF, false, Encoding.Default))
+                {
+                    while ((text = reader.ReadLine()) != null)
+                    {
+                        // num2 counts every physical line, so the stored stay number is the
+                        // 1-based line position of its B line in TraitementOrigine.rsf.
+                        num2 += 1.0;
+                        // Substring(0, 1) throws on an empty line, so the normalized file is
+                        // expected to hold no blank lines.
+                        str2 = text.Substring(0, 1).ToUpper();
+                        if (str2 == "B")
+                        {
+                            // The first line of the file has no previous stay to emit, so nothing
+                            // is written for it; a file whose first line is not "B" still emits a
+                            // record at its first B with empty fields and num 0.
+                            if (num2 != 1.0)
+                            {
+                                string str3;
+                                if (flag)
+                                {
+                                    str3 = "O";
+                                }
+                                else
+                                {
+                                    str3 = "N";
+                                }
+                                // Each "B" line closes the previous stay: its 10-char
+                                // right-aligned start line number, the fields taken from that
+                                // earlier B line, an O/N flag for whether any C or D line followed
+                                // it, and the new B line appended. The current line's fields are
+                                // captured only after this write.
+                                string str9 = Convert.ToString(num).PadLeft(10, ' ') + str4 + str5 + str6 + str7 + str3 + text;
+                                writer.WriteLine(str9);
+                            }
+                            num = num2;
+                            // Fixed-column extracts from the B line: 9 chars at offset 20 and 48,
+                            // trimmed and zero-padded back to 9 (e.g. "  12345  " becomes
+                            // "000012345"), then 8 chars each at offsets 75 and 83 taken as is. A
+                            // B line shorter than 91 chars throws ArgumentOutOfRangeException.
+                            str4 = text.Substring(20, 9).Trim().PadLeft(9, '0');
+                            str5 = text.Substring(0x30, 9).Trim().PadLeft(9, '0');
+                            str6 = text.Substring(0x4b, 8);
+                            str7 = text.Substring(0x53, 8);
+                            flag = false;
+                        }
+                        else if ((str2 == "C") || (str2 == "D"))
+                        {
+                            // Any C or D line between two B lines marks the current stay as having
+                            // detail lines; other record types are ignored here.
+                            flag = true;
+                        }
+                    }
+                    string str = null;
+                    if (flag)
+                    {
+                        str = "O";
+                    }
+                    else
+                    {
+                        str = "N";
+                    }
+                    // The last stay is flushed after the loop; unlike line 210 it carries no
+                    // trailing copy of the B line. On an empty input file this still writes one
+                    // record with num 0, empty fields and "N".
+                    string str10 = Convert.ToString(num).PadLeft(10, ' ') + str4 + str5 + str6 + str7 + str;
+                    writer.WriteLine(str10);
+                    writer.Close();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool LoadRsfIntoDatabase()
+        {
+            try
+            {
+                accesBD = new AccesBD(Moteur.ChaineProviderBddPaprica);
+                Moteur.FichierFmtRSF = RepAppli.Fmt + @"\rsfetint.fmt";
+                string text = RepAppli.Wks + @"\impcsvrsf.csv";
+                // any2csvcpt returns 0 on success. If the format file is missing or conversion
+                // fails the method still returns true without touching the table.
+                if (File.Exists(Moteur.FichierFmtRSF) && (Any2CsvCpt(Prive.MoteurPrive.FicDonneesRSF, "ยง", RepAppli.Wks, Moteur.FichierFmtRSF) == 0))
+                {
+                    // These cleanup statements run on the table contents before the new CSV is
+                    // imported: rows whose stay number holds a non-digit are deleted, then
+                    // remaining values are zeroed and stripped of spaces.
+                    accesBD.doREQ_ACT("Delete from rsfetint where SEJ_NO_SEQ_SEJ_PMSI like '%[^0-9]%'");
+                    accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = 0 where SEJ_NO_SEQ_SEJ_PMSI <> 0");
+                    accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = REPLACE(SEJ_NO_SEQ_SEJ_PMSI,' ','')");
+                    // The third argument is passed through unchanged to ImporterFichier.
+                    if (accesBD.ImporterFichier(text, "rsfetint", 1))
+                    {
+                        // After import, stay numbers that are eight zeros with one space or one
+                        // hyphen inserted at any position are set to '0'. Both SET clauses target
+                        // the same column; the '0' assignment is the one meant to hold.
+                        string requete = "Update rsfetint ";
+                        requete += "set SEJ_NO_SEQ_SEJ_PMSI = REPLACE (SEJ_NO_SEQ_SEJ_PMSI,' ','-')  ";
+                        requete += " , SEJ_NO_SEQ_SEJ_PMSI  = '0'  ";
+                        requete += " where ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00000000 ' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0000000 0' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '000000 00' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00000 000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0000 0000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '000 00000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00 000000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0 0000000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = ' 00000000') or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '-00000000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0-0000000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00-000000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '000-00000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0000-0000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00000-000' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '000000-00' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0000000-0' ) or  ";
+                        requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00000000-')  ";
+                        accesBD.doREQ_ACT(requete);
+                        return true;
+                    }
+                    string text2 = "Echec de la Creation de la table labo RSF" + Environment.NewLine;
+                    text2 += "Arrêt du traitement RSF";
+                    MessageBox.Show(text2, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return false;
+                }
+                return true;
+            }
+            catch (Exception exception)
+            {
+                string text3 = "Erreur Import table labo R.S.F.";
+                text3 += "La table labo rsfetint est vide, vous devriez vous redéclarer auprès de QUATEVIA.";
+                text3 = text3 + Environment.NewLine + Environment.NewLine + exception.Message;
+                MessageBox.Show(text3, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Holds the counters ParseLigneRSF increments by ref, so a single instance can be used as
+        /// the Select delegate target while accumulating totals over all lines.
+        /// </summary>
+        private sealed class LineParseState
+        {
+            public int nbErrLg;
+            public int nbErrTypeEnreg;
+            public int nbErrFINESS;
+            public int LinesReadCount;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public TypeRSF ParseLine(string line)
+            {
+                return TypeRSF.ParseLigneRSF(line, ref nbErrLg, ref nbErrFINESS, ref nbErrTypeEnreg, ref LinesReadCount);
+            }
+        }
+    }
+}
