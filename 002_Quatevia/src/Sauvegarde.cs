@@ -10,7 +10,7 @@ using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
 using QUATEVIA.API.PP.Commun.Utils;
 
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
-using Quatevia.Pmsi.Paprica.Oqn.Metier.FicAppli;
+using static Quatevia.Pmsi.Paprica.Oqn.Metier.FicAppli;
 using UtilPOP;
 using static Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli;
 

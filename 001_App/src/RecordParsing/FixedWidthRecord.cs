@@ -1,4 +1,4 @@
-using lgi5HcZN8GHOLabaBZ;
+using Runtime;
 using System;
 using System.Runtime.CompilerServices;
 
@@ -34,7 +34,7 @@ namespace RecordParsing {
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FixedWidthRecord() {
-			DA2GhyRP3bHJr9L8wF.Ct5ZWI6zBAQ3P();
+			RuntimeInitializer.Initialize();
 		}
 	}
 }

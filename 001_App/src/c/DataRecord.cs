@@ -35,7 +35,7 @@ namespace c
         public DataRecord()
         {
             // Runs on every construction, before callers can set any field.
-            d.Ob6wJoOb1myPdeFafo.AJwSUq8zGoOSH();
+            Runtime.RuntimeInitializer.Initialize();
         }
     }
 }

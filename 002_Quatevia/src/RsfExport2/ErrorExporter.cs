@@ -6,6 +6,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
+using Prive = Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
 
 namespace RsfExport2
 {

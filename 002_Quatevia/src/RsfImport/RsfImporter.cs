@@ -1,6 +1,7 @@
 namespace RsfImport
 {
     using Quatevia.Pmsi.Paprica.Oqn.Metier;
+    using Prive = Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
     using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
     using QUATEVIA.API.PP.UTILS;
     using QUATEVIA.API.PP.UTILS.BD;

@@ -1,5 +1,5 @@
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Cst.Globales;
-using Quatevia.Pmsi.Paprica.Oqn.Metier.Metier.Export;
+using Export;
 using System;
 using System.IO;
 using System.Windows.Forms;
