@@ -32,6 +32,28 @@ namespace Quatevia.Pmsi.Paprica
             public static string anneeEnCours = ResourceStrings.StringTable.GetString(792);
             public static string versionEtape1 = ResourceStrings.StringTable.GetString(804);
             public static string versionEtape2 = ResourceStrings.StringTable.GetString(814);
+            /// <summary>
+            /// Table of the FINESS EHPA found in the RPSS, with their agreement state.
+            /// </summary>
+            public static string baseFinessEpmsiRPSS = "FINESS_EPMSI_RPSS";
+            public static int periodeTestIndex = 12;
+        }
+
+        /// <summary>
+        /// Status texts shown by Suivi during a run, and the OLE DB prefix of the connection
+        /// string, to which the database file is appended.
+        /// </summary>
+        public class Chaines
+        {
+            public const string strConnOdbcPaprica = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=";
+            public const string strRpss = "Création et tri du fichier RPSS filtré...";
+            public const string strFin = "Fin du traitement";
+            public const string strFinessCad = "Vérification des FINESS du RPSS et du RSF...";
+            public const string strConvEhpa = "Validation des conventions EHPA...";
+            public const string strRecalcul = "Recalcul et sauvegarde des fichiers de traitement...";
+            public const string strErrorSauvegardeFicTravail = "Erreur durant la sauvegarde des fichiers de travail";
+            public const string strErrorCreationZIPEpop3 = "Erreur durant la création de l'archive d'export";
+            public const string strFinExport = "Fin du traitement : fichier d'export prêt";
         }
 
         public class Test

@@ -330,6 +330,19 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 			/// fichiers temporaires d'entree ameHadis dans Ctlrpss51.exe
 			/// </summary>
 			public static string ficMedAtuEntreeIni = @"*eams*.txt";
+			/// <summary>
+			/// fichiers d'erreurs du fichier médicament ATU, suffixes de la racine du traitement
+			/// </summary>
+			public static string ficMedAtuErrFormat = @".medatu.errfmt.txt";
+			public static string ficMedAtuErrIncoherence = @".medatu.errinc.txt";
+			public static string ficMedAtuErrorRoot = @".medatu.err.txt";
+		}
+		/// <summary>
+		/// Fichier de contrôle horodaté joint à l'export
+		/// </summary>
+		public class Heurodatage
+		{
+			public static string ficHeurodatageOQNEPOP3 = @"horodatage.txt";
 		}
 	}  //class
 }

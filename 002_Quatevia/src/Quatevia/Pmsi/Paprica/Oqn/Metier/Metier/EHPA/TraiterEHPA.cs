@@ -1,7 +1,5 @@
 using QUATEVIA.API.PP.UTILS.BD;
-using Quatevia.GestionApplicative.Suivi.API;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Cst.Globales;
-using Quatevia.Pmsi.Paprica.Oqn.Metier.Modeles.TablesDiverses;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
 using System;
 using System.Data;
