@@ -5,7 +5,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 	using QUATEVIA.API.PP.UTILS;
 	using Quatevia.Pmsi.Paprica.Oqn.Metier.Metier.EHPA;
 	using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
-	using Helpers;
 	using System;
 	using System.IO;
 	using System.Text;
@@ -151,6 +150,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 			{
 				string rep;
 				string text3 = RepAppli.Wks + Global.NomFicTamMci;
+				File.Copy(Moteur.FichierRPSS, text3, true);
 				string text4 = RepAppli.Wks + Global.NomFicRegC;
 				rep = "002/";
 				RpssStatistics.Analyser(text3, text4, out num10, out num11, out num9, out num7);
@@ -405,9 +405,7 @@ namespace CcamImport
 				{
 					return false;
 				}
-				// Both bounds are strict, so a date falling exactly on the first or last reference
-				// day is outside the validity period.
-				if (Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulDebut"].ToString()) < num && Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulFin"].ToString()) > num)
+				if (Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulDebut"].ToString()) <= num && Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulFin"].ToString()) >= num)
 				{
 					return true;
 				}

@@ -399,10 +399,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     bool blnErreurDate = false;
 
                     // Vérifier que les dates sont cohérentes
-                    if (!Util.IsDate(dtRow["DATE_D_EFF"].ToString()))
+                    if (!DateTime.TryParseExact(dtRow["DATE_D_EFF"].ToString(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime _))
                         blnErreurDate = true;
 
-                    if (!Util.IsDate(dtRow["DATE_F_EFF"].ToString()))
+                    if (!DateTime.TryParseExact(dtRow["DATE_F_EFF"].ToString(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime _))
                         blnErreurDate = true;
 
                     if (blnErreurDate)

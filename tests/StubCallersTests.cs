@@ -1,0 +1,215 @@
+using System;
+using System.Data;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Export;
+using NativeValidation;
+using QUATEVIA.API.PP.UTILS.BD;
+using Quatevia.Pmsi.Commun;
+using Quatevia.Pmsi.Paprica;
+using Quatevia.Pmsi.Paprica.Oqn.Metier;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.Constantes;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.Controle;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
+using Xunit;
+
+// Les étapes du programme qui passent par les bibliothèques extérieures et les DLL natives (stubs/).
+public class StubCallersTests
+{
+    private readonly string _rep = Path.Combine(Path.GetTempPath(), "libs-" + Guid.NewGuid().ToString("N"));
+
+    public StubCallersTests()
+    {
+        Directory.CreateDirectory(_rep);
+        foreach (string rep in new[] { RepAppli.Wks, RepAppli.WksRsf, RepAppli.Log, RepAppli.Rapss, RepAppli.Export })
+            Directory.CreateDirectory(rep);
+        Moteur.ChaineNoFiness = "920000007";
+        Moteur.ChaineAnnee = "2020";
+        Moteur.ChainePeriode = "3";
+        Moteur.ChaineRacineNomTraitement = "920000007_2020_3";
+    }
+
+    private string Fichier(string nom, params string[] lignes)
+    {
+        string chemin = Path.Combine(_rep, nom);
+        File.WriteAllLines(chemin, lignes, Encoding.Default);
+        return chemin;
+    }
+
+    // Ligne RPSS de 579 caractères : FINESS géographique, n° d'entrée, n° de facture, date de sortie
+    private static string Rpss(string finess, string entree, string dateSortie)
+    {
+        char[] l = new string(' ', 579).ToCharArray();
+        Action<int, string> mettre = (pos, val) => val.CopyTo(0, l, pos, val.Length);
+        mettre(0, "002");
+        mettre(3, finess);
+        mettre(12, finess);
+        mettre(41, entree);
+        mettre(50, "F" + entree.Substring(1));
+        mettre(95, dateSortie);
+        return new string(l);
+    }
+
+    private static int FermerMessages(Action appel)
+    {
+        int fermees = 0;
+        using (var minuteur = new Timer { Interval = 300 })
+        {
+            minuteur.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { f.Close(); fermees++; } };
+            minuteur.Start();
+            appel();
+        }
+        return fermees;
+    }
+
+    private void BaseDeTest()
+    {
+        string bdd = Path.Combine(_rep, "base.mdb");
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bd", Constants.Globales.nomBaseDonnees), bdd);
+        Moteur.FichierBddPaprica = bdd;
+    }
+
+    private static DataTable Sel(string sql)
+    {
+        return new AccesBD(Moteur.ChaineProviderBddPaprica).doREQ_SEL_DT(sql, "T");
+    }
+
+    [Fact]
+    public void ConventionsEpureesSurLaLongueurPuisImporteesParLeFormat()
+    {
+        BaseDeTest();
+        Moteur.FichierImportConvEHPA = Fichier("conv.txt", "920000015" + "01012020" + "31122020" + "1",
+                                                "9200000070101202031122020", "920000007" + "01012020" + "31122020" + "0");
+        Assert.True(EpureFichier.CreerFichier());
+        Assert.True(Moteur.BooleenOKpourImportConventions);
+        Assert.Single(File.ReadAllLines(FicAppli.Conventions.ficLogEpure));
+
+        Assert.True(new ImportConvention().ImporterFichierConvEHPA());
+        DataTable t = Sel("SELECT FINESS, DATE_D_EFFET, DATE_F_EFFET, KSOINS FROM CONV_EHPA ORDER BY FINESS");
+        Assert.Equal(new object[] { "920000007", "01012020", "31122020", "0" }, t.Rows[0].ItemArray.Select(v => v.ToString()));
+        Assert.Equal("920000015", t.Rows[1][0].ToString());
+        Assert.Equal(2, t.Rows.Count);
+
+        // Aucune ligne de 26 caractères : rien à importer
+        bool ok = true;
+        Moteur.FichierImportConvEHPA = Fichier("conv2.txt", "920000007");
+        Assert.Equal(1, FermerMessages(() => ok = EpureFichier.CreerFichier()));
+        Assert.False(ok);
+        Assert.False(Moteur.BooleenOKpourImportConventions);
+    }
+
+    [Fact]
+    public void FiltreDuRpssCompteLongueurEtFinessEtEcarteLaPeriode()
+    {
+        Moteur.FichierRPSS = Fichier("rpss.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000015", "E00000002", "15022020"),
+                                     Rpss("920000007", "E00000003", "15052020"), Rpss("920000007", "E00000004", "15022020").Trim());
+        Moteur.FichierRPSSFiltre = Path.Combine(_rep, "filtre.txt");
+        Assert.Equal(2, PreTraitement.CreerFicRPSSFiltre());
+        Assert.Equal(1, Moteur.EntierNbRPSSErrHorsPeriode);
+        Assert.Equal(1, Moteur.EntierNbRPSSErrFormat);
+        Assert.Equal("E00000001", File.ReadAllLines(Moteur.FichierRPSSFiltre).Single().Substring(41, 9));
+    }
+
+    [Fact]
+    public void RpssFiltreTrieChargeDansWorkRPSSPriv()
+    {
+        BaseDeTest();
+        Moteur.FichierRPSSFiltreTrie = Fichier("trie.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000007", "E00000002", "15022020"));
+        Assert.True(TraiterRPSS.ChargerFicRPSS());
+        DataTable t = Sel("SELECT NumLigne, NO_ENTREE, FINESS FROM WorkRPSSPriv ORDER BY NumLigne");
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal("E00000002", t.Rows[1]["NO_ENTREE"].ToString());
+        Assert.Equal("920000007", t.Rows[0]["FINESS"].ToString());
+    }
+
+    [Fact]
+    public void RapssGenereControleEtTraCharge()
+    {
+        BaseDeTest();
+        Moteur.ChaineAnnee = "2011";
+        Moteur.FichierRPSS = MoteurPrive.FicRPSSFinal = Fichier("final.txt", Rpss("920000007", "E00000001", "15022011"),
+                                                                 Rpss("920000007", "E00000001", "15032011"), Rpss("920000007", "E00000002", "15022011"));
+        Moteur.FichierRAPSS = Path.Combine(_rep, "rapss.txt");
+        Moteur.FichierTRA = Path.Combine(_rep, "tra.txt");
+        Moteur.FichierLEG = Path.Combine(_rep, "leg.txt");
+        Moteur.FichierLEGTmp = Path.Combine(_rep, "legtmp.txt");
+        Assert.True(GenererRAPSS.AppelLibRapss());
+        Assert.Equal(new[] { "E00000001F00000001" + "00001" + "00001", "E00000001F00000001" + "00001" + "00002", "E00000002F00000002" + "00002" + "00001" },
+                     File.ReadAllLines(Moteur.FichierTRA));
+
+        CoherSeq.Controler();
+        Assert.Contains("Ruptures de sequence=0", File.ReadAllLines(Moteur.FichierLEG + "Chrono.mdb"));
+
+        Assert.True(TraiterRPSS.ChargerFicTra());
+        Assert.Equal("00002", Sel("SELECT NO_SEQ_FAC FROM WorkTraPriv WHERE NumLigne = 2").Rows[0][0].ToString());
+    }
+
+    [Fact]
+    public void RsfFinalTrieParLeScriptDeTri()
+    {
+        string cle = "C920000007920000007".PadRight(48, '0');
+        MoteurPrive.FicRSFFinalEnrA = Fichier("mco.new", cle.Replace('C', 'D') + "x", cle + "b", cle.Replace("C9", "C1") + "z", cle + "a");
+        Assert.True(CreationFicANO.TrierFichierRSFFinalEnrATrie());
+        Assert.Equal(new[] { "z", "b", "a", "x" }, File.ReadAllLines(MoteurPrive.FicRSFFinalEnrATrie).Select(l => l.Substring(48)));
+    }
+
+    [Fact]
+    public void ValidationNativeEcritLesFacturesSansEnregistrementA()
+    {
+        MoteurPrive.FicRSFIntermediaire = Fichier("inter.rsf", "000000001F00000001RSF920000007920000007", "000000002F00000002RSFB920000007920000007");
+        Assert.True(NativeValidator.RunNativeValidation());
+        Assert.Equal(new[] { "000000002F00000002B002" }, File.ReadAllLines(FicAppli.RSF.ficLstErrFact));
+    }
+
+    [Fact]
+    public void DisqueFoinMonteEtDemonte()
+    {
+        VirtualFoin.MonteDisquetteFOIN();
+        Assert.True(VirtualFoin.TestMountDiskFoin());
+        VirtualFoin.UnMountDiskFoin();
+        Assert.False(VirtualFoin.TestMountDiskFoin());
+    }
+
+    [Fact]
+    public void ArchiveExportGenereeAvecSesFichiersEtSonManifeste()
+    {
+        Moteur.ChaineSignatureDatim = "SIGNATURE";
+        var export = new Exportation();
+        export.AjoutExport(Fichier("un.txt", "1"));
+        export.AjoutExport(Fichier("deux.txt", "2"));
+        export.GenereExport();
+        using (ZipArchive zip = ZipFile.OpenRead(RepAppli.Export + Moteur.ChaineRacineNomTraitement + ResourceStrings.StringTable.GetString(824)))
+        {
+            Assert.Equal(new[] { "deux.txt", "manifeste.txt", "un.txt" }, zip.Entries.Select(e => e.FullName).OrderBy(n => n));
+            string manifeste = new StreamReader(zip.GetEntry("manifeste.txt").Open()).ReadToEnd();
+            Assert.Contains("ArchiveID=SIGNATURE", manifeste);
+            Assert.Contains("Finess=920000007", manifeste);
+        }
+    }
+
+    [Fact]
+    public void SauvegardeZippeLesDossiersEntreeEtSortie()
+    {
+        Directory.CreateDirectory(RepAppli.WksSauvIn);
+        Directory.CreateDirectory(RepAppli.WksSauvOut);
+        Directory.CreateDirectory(RepAppli.Sauvegarde);
+        File.WriteAllText(RepAppli.WksSauvIn + "entree.txt", "e");
+        Assert.True(Sauvegarde.CreerZipSauvegardeInOut());
+        using (ZipArchive zip = ZipFile.OpenRead(RepAppli.Sauvegarde + "/" + Moteur.ChaineNomFichierSauvegarde + ".ent"))
+            Assert.Contains("entree.txt", zip.Entries.Select(e => e.FullName));
+        Assert.True(File.Exists(RepAppli.Sauvegarde + "/" + Moteur.ChaineNomFichierSauvegarde + ".sor"));
+    }
+
+    [Fact]
+    public void FichierExportDeposeDansLeRepertoireChoisi()
+    {
+        File.WriteAllText(RepAppli.Export + "lot" + FicPaprica.Extension.strEpop3, "x");
+        Assert.True(Moteur.GenererFichierExport(_rep, "lot"));
+        Assert.True(File.Exists(Path.Combine(_rep, "lot" + FicPaprica.Extension.strEpop3)));
+    }
+}
