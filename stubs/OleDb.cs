@@ -26,8 +26,9 @@ namespace System.Data.OleDb
             string fichier = source.Groups[1].Value.Trim();
             if (Path.DirectorySeparatorChar == '/')
                 fichier = fichier.Replace('\\', '/');
-            // Comme Jet, l'ouverture échoue si la base n'existe pas
-            Sqlite = new SqliteConnection("Data Source=" + fichier + ";FailIfMissing=True");
+            // Comme Jet, l'ouverture échoue si la base n'existe pas, et un lecteur resté ouvert
+            // n'empêche pas les écritures des autres connexions (journal WAL)
+            Sqlite = new SqliteConnection("Data Source=" + fichier + ";FailIfMissing=True;Journal Mode=WAL");
         }
 
         public void Open()

@@ -21,7 +21,7 @@ public class DatabaseTests
         string copie = Path.GetTempFileName();
         File.Copy(Moteur.FichierBddPaprica, copie, true);
         Moteur.FichierBddPaprica = copie;
-        var cn = new SqliteConnection("Data Source=" + copie);
+        var cn = new SqliteConnection("Data Source=" + copie + ";Journal Mode=WAL");
         cn.Open();
         return cn;
     }

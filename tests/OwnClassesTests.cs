@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Paprica;
@@ -10,13 +12,18 @@ using Quatevia.Pmsi.Paprica.Oqn.Tri;
 using Xunit;
 
 // Tri du RPSS, FINESS EHPA du RPSS et signature de l'application, par le code du programme.
-public class OwnClassesTests
+public class OwnClassesTests : IDisposable
 {
     private readonly string _rep = Path.Combine(Path.GetTempPath(), "own-" + Guid.NewGuid().ToString("N"));
 
     public OwnClassesTests()
     {
         Directory.CreateDirectory(_rep);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(_rep, true);
     }
 
     // Ligne RPSS de 579 caractères : FINESS, séjour, type de lieu de domicile, FINESS EHPA, date d'entrée
@@ -63,7 +70,7 @@ public class OwnClassesTests
         string bdd = Path.Combine(_rep, "base.mdb");
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bd", Constants.Globales.nomBaseDonnees), bdd);
         Moteur.FichierBddPaprica = bdd;
-        Directory.CreateDirectory(RepAppli.Log);
+        Directory.CreateDirectory(Path.GetDirectoryName(FicAppli.RPSS.ficLogErrFinessEHPA.Replace('\\', '/')));
         Moteur.ChaineNoFiness = "920000007";
         Moteur.ChaineNoFinessEpmsi = "920000007";
         Moteur.FichierRPSSFiltre = Path.Combine(_rep, "filtre.txt");
@@ -131,27 +138,60 @@ public class OwnClassesTests
         Assert.True(Convert.ToBoolean(lignes[1][2]));
     }
 
-    [Fact]
-    public void IntegriteApplicationLivreePuisFichierModifie()
+    // Copie du programme construit (répertoire de sortie des tests, qui porte l'exécutable et ses fichiers)
+    private string CopierApplication(string nom)
     {
-        Assert.True(Moteur.VerificationIntegriteApplication());
+        string source = AppDomain.CurrentDomain.BaseDirectory, rep = Path.Combine(_rep, nom);
+        foreach (string f in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+        {
+            string cible = Path.Combine(rep, f.Substring(source.Length).TrimStart('/', '\\'));
+            Directory.CreateDirectory(Path.GetDirectoryName(cible));
+            File.Copy(f, cible);
+        }
+        return rep;
+    }
 
-        // Un fichier couvert par la signature est modifié : la vérification échoue, message fermé
-        string nom = File.ReadAllLines(Path.Combine(Application.StartupPath, Constants.Fichiers.ctlVersionSignature))
-                         .Select(l => l.Split(';')[0]).OrderBy(n => n.EndsWith(".exe")).First();
-        string fichier = Path.Combine(Application.StartupPath, nom);
-        long taille = new FileInfo(fichier).Length;
-        bool resultat = true;
-        try
+    // Lance le programme (son répertoire de démarrage est celui de la signature) et rend la ligne de
+    // la trace de Mono qui donne l'issue : sortie de VerificationIntegriteApplication, ou boîte de message.
+    private static string LancerApplication(string rep)
+    {
+        var psi = new ProcessStartInfo("mono", "-O=-inline --trace=M:Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur:VerificationIntegriteApplication,"
+                                               + "M:System.Windows.Forms.MessageBox:Show \"" + Path.Combine(rep, "Paprica.exe") + "\"")
+        { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = rep };
+        psi.EnvironmentVariables["HOME"] = rep;
+        psi.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+        using (Process p = Process.Start(psi))
         {
-            File.AppendAllText(fichier, " ");
-            Assert.Equal(1, FermerMessages(() => resultat = Moteur.VerificationIntegriteApplication()));
+            var lecture = Task.Run(() =>
+            {
+                string ligne;
+                while ((ligne = p.StandardOutput.ReadLine()) != null)
+                    if (ligne.Contains("LEAVE: Quatevia") || ligne.Contains("ENTER: System.Windows.Forms.MessageBox"))
+                        return ligne;
+                return null;
+            });
+            try
+            {
+                return lecture.Wait(60000) ? lecture.Result : null;
+            }
+            finally
+            {
+                if (!p.HasExited)
+                    p.Kill();
+            }
         }
-        finally
-        {
-            using (var fs = new FileStream(fichier, FileMode.Open))
-                fs.SetLength(taille);
-        }
-        Assert.False(resultat);
+    }
+
+    [Fact]
+    public void IntegriteApplicationConstruitePuisFichierModifie()
+    {
+        string livree = CopierApplication("livree"), modifiee = CopierApplication("modifiee");
+        string nom = File.ReadAllLines(Path.Combine(modifiee, Constants.Fichiers.ctlVersionSignature))
+                         .Select(l => l.Split(';')[0]).OrderBy(n => n == "Paprica.exe").First();
+        File.AppendAllText(Path.Combine(modifiee, nom), " ");
+
+        Assert.EndsWith("result=1", LancerApplication(livree));
+        // Le message de la signature incorrecte est affiché ; le test arrête le programme
+        Assert.Contains(Constants.Msg.Alertes.signatureApplicationIncorrecte.Substring(0, 37), LancerApplication(modifiee));
     }
 }

@@ -763,9 +763,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
                     output.Append(ligne.Substring(reference.Start + reference.Length));
                     ligne = output.ToString();
                 }
-                // The result is whatever the builder holds after the last spec, so it is the fully
-                // normalised line.
-                return output.ToString();
+                // ligne holds the line rebuilt by the last spec; a type with no spec leaves it as
+                // read.
+                return ligne;
             }
             catch
             {
