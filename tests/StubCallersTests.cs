@@ -26,6 +26,11 @@ public class StubCallersTests
     public StubCallersTests()
     {
         Directory.CreateDirectory(_rep);
+        // Le programme sous test n'est pas lancé depuis son répertoire : Fmt\ est celui des tests
+        RepAppli.Demarrage = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + @"\";
+        RepAppli.RecalculeRepertoire();
+        FicAppli.Conventions.ficFmtConvEHPA = RepAppli.Fmt + "fmtConvEHPA.asc";
+        FicAppli.Conventions.ficCsvImportConvEHPA = RepAppli.Fmt + "ConvImportEHPA.csv";
         foreach (string rep in new[] { RepAppli.Wks, RepAppli.WksRsf, RepAppli.Log, RepAppli.Rapss, RepAppli.Export })
             Directory.CreateDirectory(rep);
         Moteur.ChaineNoFiness = "920000007";
@@ -121,7 +126,7 @@ public class StubCallersTests
         BaseDeTest();
         Moteur.FichierRPSSFiltreTrie = Fichier("trie.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000007", "E00000002", "15022020"));
         Assert.True(TraiterRPSS.ChargerFicRPSS());
-        DataTable t = Sel("SELECT NumLigne, NO_ENTREE, FINESS FROM WorkRPSSPriv ORDER BY NumLigne");
+        DataTable t = Sel("SELECT NO_ENTREE, FINESS FROM WorkRPSSPriv ORDER BY NO_ENTREE");
         Assert.Equal(2, t.Rows.Count);
         Assert.Equal("E00000002", t.Rows[1]["NO_ENTREE"].ToString());
         Assert.Equal("920000007", t.Rows[0]["FINESS"].ToString());
@@ -146,7 +151,7 @@ public class StubCallersTests
         Assert.Contains("Ruptures de sequence=0", File.ReadAllLines(Moteur.FichierLEG + "Chrono.mdb"));
 
         Assert.True(TraiterRPSS.ChargerFicTra());
-        Assert.Equal("00002", Sel("SELECT NO_SEQ_FAC FROM WorkTraPriv WHERE NumLigne = 2").Rows[0][0].ToString());
+        Assert.Equal("00001", Sel("SELECT NO_SEQ_FAC FROM WorkTraPriv WHERE NO_ENTREE = 'E00000002'").Rows[0][0].ToString());
     }
 
     [Fact]

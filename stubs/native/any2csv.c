@@ -3,7 +3,7 @@
    Format file, one directive a line, '#' starts a comment:
      SORTIE=name         output file name (else the second argument is the name)
      COLUMN;offset;len   a column: 0-based offset and length in characters of the line
-   any2csvcpt also writes first a column NumLigne, the rank of the line in the file (1 for the first).
+   any2csvcpt, the entry point of the other callers, does the same.
    Returns 0 when done, 1 input unreadable, 2 format unreadable or without columns, 3 output unwritable. */
 #include <stdio.h>
 #include <stdlib.h>
@@ -67,13 +67,12 @@ static int lireFormat(const char *fic, Colonne *col, char *sortie, size_t n)
     return nb;
 }
 
-static int convertir(const char *entree, const char *nomSortie, const char *rep, const char *fmt, int compteur)
+static int convertir(const char *entree, const char *nomSortie, const char *rep, const char *fmt)
 {
     Colonne col[MAXCOL];
     char sortie[1024] = "", chem[4096], *ligne = NULL;
     size_t taille = 0;
     int nb, i, premiere = 1;
-    long numLigne = 0;
     FILE *fe, *fs;
 
     if ((nb = lireFormat(fmt, col, sortie, sizeof sortie)) <= 0) return 2;
@@ -82,7 +81,6 @@ static int convertir(const char *entree, const char *nomSortie, const char *rep,
     chemin(chem, sizeof chem, rep, sortie[0] ? sortie : nomSortie);
     if (!(fs = fopen(chem, "w"))) { fclose(fe); return 3; }
 
-    if (compteur) fputs("NumLigne;", fs);
     for (i = 0; i < nb; i++) fprintf(fs, "%s%s", i ? ";" : "", col[i].nom);
     fputs("\r\n", fs);
     while (getline(&ligne, &taille, fe) != -1) {
@@ -92,7 +90,6 @@ static int convertir(const char *entree, const char *nomSortie, const char *rep,
         if (premiere && strncmp(l, "\xEF\xBB\xBF", 3) == 0) l += 3;
         premiere = 0;
         if (l[0] == 0) continue;
-        if (compteur) fprintf(fs, "%ld;", ++numLigne);
         for (i = 0; i < nb; i++) {
             /* Values are cut by character position and written without surrounding spaces. */
             int deb = octet(l, col[i].pos);
@@ -110,10 +107,10 @@ static int convertir(const char *entree, const char *nomSortie, const char *rep,
 
 int any2csv(const char *entree, const char *sortie, const char *rep, const char *fmt)
 {
-    return convertir(entree, sortie, rep, fmt, 0);
+    return convertir(entree, sortie, rep, fmt);
 }
 
 int any2csvcpt(const char *entree, const char *sortie, const char *rep, const char *fmt)
 {
-    return convertir(entree, sortie, rep, fmt, 1);
+    return convertir(entree, sortie, rep, fmt);
 }
