@@ -1197,11 +1197,11 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
                 // s'il est existant, purger le répertoire d'anonymisation
                 if (Directory.Exists(repAno)) {
                     // Directory.Delete without the recursive flag fails on a non-empty directory.
-                    // Files are therefore removed first, and FichCompOut is removed before
-                    // FichComp.
+                    // FichCompOut holds the LOG and tables folders of the transcoding, so it is
+                    // removed with them, before FichComp.
                     if (Directory.Exists(RepAppli.FichCompOut)) {
                         Util.SupprimeFichiers(RepAppli.FichCompOut);
-                        Directory.Delete(RepAppli.FichCompOut);
+                        Directory.Delete(RepAppli.FichCompOut, true);
                     }
                     Util.SupprimeFichiers(RepAppli.FichComp);
                     Directory.Delete(RepAppli.FichComp);
