@@ -485,9 +485,9 @@ namespace RsfExport
                     }
                 }
             }
-            // The act code is looked up in the reference files under the application's Ref folder,
+            // The act code is looked up in the act code list of the application's Ref folder,
             // not checked by pattern. A code absent from the table is reported.
-            flag = refFunction.ExistCodeActe(rsfb.CodActe, RepAppli.Ref + "\\Ref\\");
+            flag = refFunction.ExistCodeActe(rsfb.CodActe, RepAppli.Ref + "CodesActes.txt");
             if (!flag)
             {
                 AddError("^([A-Z]{7})$", rsfb, ErreurFormat.ERR_VAL_COD_ACTE);
@@ -664,7 +664,7 @@ namespace RsfExport
             {
                 AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DAT_ACTE);
             }
-            flag = refFunction.ExistCodeActe(record.CodActe, RepAppli.Ref + "\\Ref\\");
+            flag = refFunction.ExistCodeActe(record.CodActe, RepAppli.Ref + "CodesActes.txt");
             if (!flag)
             {
                 AddError("^([A-Z]{7})$", record, ErreurFormat.ERR_VAL_COD_ACTE);
@@ -1040,7 +1040,7 @@ namespace RsfExport
             // Only the first seven characters are looked up in the CCAM reference table. Any extra
             // characters are written out unchanged but not checked. A code shorter than seven
             // characters throws and ends the run.
-            flag = refFunction.ExistCodeCCAM(record.CodCCAM.Substring(0, 7), RepAppli.Ref + "\\Ref\\");
+            flag = refFunction.ExistCodeCCAM(record.CodCCAM.Substring(0, 7), RepAppli.Ref + "Ccam.txt");
             if (!flag)
             {
                 AddError(record.CodCCAM.Substring(0, 7), record, ErreurFormat.ERR_VAL_CCAM);
@@ -1404,7 +1404,7 @@ namespace RsfExport
             {
                 // Lab act codes are checked against their own reference table, separate from the
                 // act and CCAM tables used in records B, C and M.
-                flag = refFunction.ExistCodeActeNABM(record.CodeActe1, RepAppli.Ref + "\\Ref\\");
+                flag = refFunction.ExistCodeActeNABM(record.CodeActe1, RepAppli.Ref + "Nabm.txt");
                 if (!flag)
                 {
                     AddError(record.CodeActe1, record, ErreurFormat.ERR_CODE_ACTE1);
@@ -1429,7 +1429,7 @@ namespace RsfExport
             }
             if (record.CodeActe2.Trim() != string.Empty)
             {
-                flag = refFunction.ExistCodeActeNABM(record.CodeActe2, RepAppli.Ref + "\\Ref\\");
+                flag = refFunction.ExistCodeActeNABM(record.CodeActe2, RepAppli.Ref + "Nabm.txt");
                 if (!flag)
                 {
                     AddError(record.CodeActe2, record, ErreurFormat.ERR_CODE_ACTE2);
@@ -1454,7 +1454,7 @@ namespace RsfExport
             }
             if (record.CodeActe3.Trim() != string.Empty)
             {
-                flag = refFunction.ExistCodeActeNABM(record.CodeActe3, RepAppli.Ref + "\\Ref\\");
+                flag = refFunction.ExistCodeActeNABM(record.CodeActe3, RepAppli.Ref + "Nabm.txt");
                 if (!flag)
                 {
                     AddError(record.CodeActe3, record, ErreurFormat.ERR_CODE_ACTE3);
@@ -1479,7 +1479,7 @@ namespace RsfExport
             }
             if (record.CodeActe4.Trim() != string.Empty)
             {
-                flag = refFunction.ExistCodeActeNABM(record.CodeActe4, RepAppli.Ref + "\\Ref\\");
+                flag = refFunction.ExistCodeActeNABM(record.CodeActe4, RepAppli.Ref + "Nabm.txt");
                 if (!flag)
                 {
                     AddError(record.CodeActe4, record, ErreurFormat.ERR_CODE_ACTE4);
@@ -1504,7 +1504,7 @@ namespace RsfExport
             }
             if (record.CodeActe5.Trim() != string.Empty)
             {
-                flag = refFunction.ExistCodeActeNABM(record.CodeActe5, RepAppli.Ref + "\\Ref\\");
+                flag = refFunction.ExistCodeActeNABM(record.CodeActe5, RepAppli.Ref + "Nabm.txt");
                 if (!flag)
                 {
                     AddError(record.CodeActe5, record, ErreurFormat.ERR_CODE_ACTE5);

@@ -209,16 +209,18 @@ namespace RsfImport
                     while ((text = reader.ReadLine()) != null)
                     {
                         // num2 counts every physical line, so the stored stay number is the
-                        // 1-based line position of its B line in TraitementOrigine.rsf.
+                        // 1-based line position of its A line in TraitementOrigine.rsf.
                         num2 += 1.0;
                         // Substring(0, 1) throws on an empty line, so the normalized file is
                         // expected to hold no blank lines.
                         str2 = text.Substring(0, 1).ToUpper();
-                        if (str2 == "B")
+                        // A stay starts at its A record (invoice start): the offsets below are
+                        // those of TypeRSFA (entry 20, invoice 48, entry date 75, exit date 83).
+                        if (str2 == "A")
                         {
                             // The first line of the file has no previous stay to emit, so nothing
-                            // is written for it; a file whose first line is not "B" still emits a
-                            // record at its first B with empty fields and num 0.
+                            // is written for it; a file whose first line is not "A" still emits a
+                            // record at its first A with empty fields and num 0.
                             if (num2 != 1.0)
                             {
                                 string str3;
@@ -230,19 +232,19 @@ namespace RsfImport
                                 {
                                     str3 = "N";
                                 }
-                                // Each "B" line closes the previous stay: its 10-char
+                                // Each "A" line closes the previous stay: its 10-char
                                 // right-aligned start line number, the fields taken from that
-                                // earlier B line, an O/N flag for whether any C or D line followed
-                                // it, and the new B line appended. The current line's fields are
+                                // earlier A line, an O/N flag for whether any C or D line followed
+                                // it, and the new A line appended. The current line's fields are
                                 // captured only after this write.
                                 string str9 = Convert.ToString(num).PadLeft(10, ' ') + str4 + str5 + str6 + str7 + str3 + text;
                                 writer.WriteLine(str9);
                             }
                             num = num2;
-                            // Fixed-column extracts from the B line: 9 chars at offset 20 and 48,
+                            // Fixed-column extracts from the A line: 9 chars at offset 20 and 48,
                             // trimmed and zero-padded back to 9 (e.g. "  12345  " becomes
-                            // "000012345"), then 8 chars each at offsets 75 and 83 taken as is. A
-                            // B line shorter than 91 chars throws ArgumentOutOfRangeException.
+                            // "000012345"), then 8 chars each at offsets 75 and 83 taken as is. An
+                            // A line shorter than 91 chars throws ArgumentOutOfRangeException.
                             str4 = text.Substring(20, 9).Trim().PadLeft(9, '0');
                             str5 = text.Substring(0x30, 9).Trim().PadLeft(9, '0');
                             str6 = text.Substring(0x4b, 8);
@@ -251,7 +253,7 @@ namespace RsfImport
                         }
                         else if ((str2 == "C") || (str2 == "D"))
                         {
-                            // Any C or D line between two B lines marks the current stay as having
+                            // Any C or D line between two A lines marks the current stay as having
                             // detail lines; other record types are ignored here.
                             flag = true;
                         }
@@ -266,7 +268,7 @@ namespace RsfImport
                         str = "N";
                     }
                     // The last stay is flushed after the loop; unlike line 210 it carries no
-                    // trailing copy of the B line. On an empty input file this still writes one
+                    // trailing copy of the A line. On an empty input file this still writes one
                     // record with num 0, empty fields and "N".
                     string str10 = Convert.ToString(num).PadLeft(10, ' ') + str4 + str5 + str6 + str7 + str;
                     writer.WriteLine(str10);
