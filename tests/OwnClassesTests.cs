@@ -4,73 +4,27 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Paprica;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
 using Quatevia.Pmsi.Paprica.Oqn.Tri;
 using Xunit;
+using static Banc;
 
 // Tri du RPSS, FINESS EHPA du RPSS et signature de l'application, par le code du programme.
-public class OwnClassesTests : IDisposable
+public class OwnClassesTests
 {
-    private readonly string _rep = Path.Combine(Path.GetTempPath(), "own-" + Guid.NewGuid().ToString("N"));
-
-    public OwnClassesTests()
-    {
-        Directory.CreateDirectory(_rep);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(_rep, true);
-    }
+    private readonly string _rep = Dossier();
 
     // Ligne RPSS de 579 caractères : FINESS, séjour, type de lieu de domicile, FINESS EHPA, date d'entrée
     private static string Ligne(string sejour, string typeLieu, string finessEhpa, string dateEntree = "01012020")
     {
-        char[] l = new string(' ', 579).ToCharArray();
-        Action<int, string> mettre = (pos, val) => val.CopyTo(0, l, pos, val.Length);
-        mettre(3, "920000007");
-        mettre(12, "920000007");
-        mettre(41, sejour);
-        mettre(75, typeLieu);
-        mettre(76, finessEhpa);
-        mettre(85, dateEntree);
-        return new string(l);
-    }
-
-    // Ferme depuis le test les boîtes de message que l'appel ouvre ; retourne leur nombre
-    private static int FermerMessages(Action appel)
-    {
-        int fermees = 0;
-        var minuteur = new Timer { Interval = 300 };
-        minuteur.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-            {
-                f.Close();
-                fermees++;
-            }
-        };
-        minuteur.Start();
-        try
-        {
-            appel();
-        }
-        finally
-        {
-            minuteur.Dispose();
-        }
-        return fermees;
+        return Banc.Ligne(579, 3, "920000007", 12, "920000007", 41, sejour, 75, typeLieu, 76, finessEhpa, 85, dateEntree);
     }
 
     private void BaseDeTest()
     {
-        string bdd = Path.Combine(_rep, "base.mdb");
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bd", Constants.Globales.nomBaseDonnees), bdd);
-        Moteur.FichierBddPaprica = bdd;
-        Directory.CreateDirectory(Path.GetDirectoryName(FicAppli.RPSS.ficLogErrFinessEHPA.Replace('\\', '/')));
+        CopieDeLaBase();
         Moteur.ChaineNoFiness = "920000007";
         Moteur.ChaineNoFinessEpmsi = "920000007";
         Moteur.FichierRPSSFiltre = Path.Combine(_rep, "filtre.txt");
@@ -78,8 +32,7 @@ public class OwnClassesTests : IDisposable
 
     private static DataTable TableFinessRpss()
     {
-        return new AccesBD(Moteur.ChaineProviderBddPaprica).doREQ_SEL_DT(
-            "SELECT noFINESS, AFT_INS, PMSI_CTRL FROM " + Constants.Globales.baseFinessEpmsiRPSS + " ORDER BY noFINESS", "FINESS");
+        return Sel("SELECT noFINESS, AFT_INS, PMSI_CTRL FROM " + Constants.Globales.baseFinessEpmsiRPSS + " ORDER BY noFINESS");
     }
 
     [Fact]
@@ -127,7 +80,7 @@ public class OwnClassesTests : IDisposable
         File.WriteAllLines(Moteur.FichierRPSSFiltre, new[] { Ligne("S1", "2", "750000010"), Ligne("S2", "2", "920000007") });
 
         bool resultat = true;
-        Assert.Equal(1, FermerMessages(() => resultat = Moteur.TraiterFinessEHPA()));
+        Assert.Single(FermerMessages(() => resultat = Moteur.TraiterFinessEHPA()));
 
         Assert.False(resultat);
         Assert.False(Moteur.FinessEHPAnonValides);

@@ -33,12 +33,12 @@ public class RsfParsingTests
     public void RenseignerFINESS_lit_les_deux_numeros_de_la_premiere_ligne()
     {
         string fic = Path.GetTempFileName();
-        File.WriteAllText(fic, "002".PadRight(3) + "001111111" + "002222222" + new string(' ', 558) + "\r\n");
+        File.WriteAllText(fic, Banc.Ligne(579, 0, "002", 3, "001111111", 12, "002222222") + "\r\n");
         Assert.True(Moteur.RenseignerFINESS(fic));
         Assert.Equal("002222222", Moteur.ChaineNoFiness);
         Assert.Equal("001111111", Moteur.ChaineNoFinessEpmsi);
 
-        File.WriteAllText(fic, "002" + "001111111" + "012222222" + new string(' ', 558) + "\r\n");
+        File.WriteAllText(fic, Banc.Ligne(579, 0, "002", 3, "001111111", 12, "012222222") + "\r\n");
         Assert.False(Moteur.RenseignerFINESS(fic));
         File.Delete(fic);
     }

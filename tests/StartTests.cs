@@ -1,9 +1,9 @@
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Quatevia.Pmsi.Paprica.Oqn;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
 using Xunit;
+using static Banc;
 using Ext = Quatevia.Pmsi.Paprica.Oqn.Metier.Constantes.FicPaprica.Extension;
 
 public class StartTests {
@@ -24,18 +24,10 @@ public class StartTests {
 
     [Fact]
     public void LancerSansRpssAfficheLAvertissementDuMoteur() {
-        string titre = null;
-        using (var fenetre = new FenetrePrincipale())
-        using (var minuterie = new Timer { Interval = 200 }) {
-            // Ferme la boîte de message du moteur en relevant son titre
-            minuterie.Tick += (s, e) => {
-                var boite = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != fenetre);
-                if (boite != null) { titre = boite.Text; boite.Close(); }
-            };
+        using (var fenetre = new FenetrePrincipale()) {
             fenetre.Show();
-            minuterie.Start();
-            fenetre.btnLancer.PerformClick();
+            // Ferme la boîte de message du moteur en relevant son titre
+            Assert.Equal("Arrêt traitement : Consigne à respecter", FermerMessages(() => fenetre.btnLancer.PerformClick()).LastOrDefault());
         }
-        Assert.Equal("Arrêt traitement : Consigne à respecter", titre);
     }
 }

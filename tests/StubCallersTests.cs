@@ -1,13 +1,9 @@
-using System;
 using System.Data;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Text;
-using System.Windows.Forms;
 using Export;
 using NativeValidation;
-using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Commun;
 using Quatevia.Pmsi.Paprica;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
@@ -17,79 +13,27 @@ using Quatevia.Pmsi.Paprica.Oqn.Metier.Controle;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
 using Xunit;
+using static Banc;
 
 // Les étapes du programme qui passent par les bibliothèques extérieures et les DLL natives (stubs/).
 public class StubCallersTests
 {
-    private readonly string _rep = Path.Combine(Path.GetTempPath(), "libs-" + Guid.NewGuid().ToString("N"));
+    private readonly string _rep = Dossier();
 
     public StubCallersTests()
     {
-        Directory.CreateDirectory(_rep);
-        // Le programme sous test n'est pas lancé depuis son répertoire : Fmt\ est celui des tests
-        RepAppli.Demarrage = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + @"\";
-        RepAppli.RecalculeRepertoire();
-        FicAppli.Conventions.ficFmtConvEHPA = RepAppli.Fmt + "fmtConvEHPA.asc";
-        FicAppli.Conventions.ficCsvImportConvEHPA = RepAppli.Fmt + "ConvImportEHPA.csv";
-        foreach (string rep in new[] { RepAppli.Wks, RepAppli.WksRsf, RepAppli.Log, RepAppli.Rapss, RepAppli.Export })
-            Directory.CreateDirectory(rep);
         Moteur.ChaineNoFiness = "920000007";
         Moteur.ChaineAnnee = "2020";
         Moteur.ChainePeriode = "3";
         Moteur.ChaineRacineNomTraitement = "920000007_2020_3";
     }
 
-    private string Fichier(string nom, params string[] lignes)
-    {
-        string chemin = Path.Combine(_rep, nom);
-        File.WriteAllLines(chemin, lignes, Encoding.Default);
-        return chemin;
-    }
-
-    // Ligne RPSS de 579 caractères : FINESS géographique, n° d'entrée, n° de facture, date de sortie
-    private static string Rpss(string finess, string entree, string dateSortie)
-    {
-        char[] l = new string(' ', 579).ToCharArray();
-        Action<int, string> mettre = (pos, val) => val.CopyTo(0, l, pos, val.Length);
-        mettre(0, "002");
-        mettre(3, finess);
-        mettre(12, finess);
-        mettre(41, entree);
-        mettre(50, "F" + entree.Substring(1));
-        mettre(95, dateSortie);
-        return new string(l);
-    }
-
-    private static int FermerMessages(Action appel)
-    {
-        int fermees = 0;
-        using (var minuteur = new Timer { Interval = 300 })
-        {
-            minuteur.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { f.Close(); fermees++; } };
-            minuteur.Start();
-            appel();
-        }
-        return fermees;
-    }
-
-    private void BaseDeTest()
-    {
-        string bdd = Path.Combine(_rep, "base.mdb");
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bd", Constants.Globales.nomBaseDonnees), bdd);
-        Moteur.FichierBddPaprica = bdd;
-    }
-
-    private static DataTable Sel(string sql)
-    {
-        return new AccesBD(Moteur.ChaineProviderBddPaprica).doREQ_SEL_DT(sql, "T");
-    }
-
     [Fact]
     public void ConventionsEpureesSurLaLongueurPuisImporteesParLeFormat()
     {
-        BaseDeTest();
-        Moteur.FichierImportConvEHPA = Fichier("conv.txt", "920000015" + "01012020" + "31122020" + "1",
-                                                "9200000070101202031122020", "920000007" + "01012020" + "31122020" + "0");
+        CopieDeLaBase();
+        Moteur.FichierImportConvEHPA = Fichier(_rep, "conv.txt", "920000015" + "01012020" + "31122020" + "1",
+                                                      "9200000070101202031122020", "920000007" + "01012020" + "31122020" + "0");
         Assert.True(EpureFichier.CreerFichier());
         Assert.True(Moteur.BooleenOKpourImportConventions);
         Assert.Single(File.ReadAllLines(FicAppli.Conventions.ficLogEpure));
@@ -102,8 +46,8 @@ public class StubCallersTests
 
         // Aucune ligne de 26 caractères : rien à importer
         bool ok = true;
-        Moteur.FichierImportConvEHPA = Fichier("conv2.txt", "920000007");
-        Assert.Equal(1, FermerMessages(() => ok = EpureFichier.CreerFichier()));
+        Moteur.FichierImportConvEHPA = Fichier(_rep, "conv2.txt", "920000007");
+        Assert.Single(FermerMessages(() => ok = EpureFichier.CreerFichier()));
         Assert.False(ok);
         Assert.False(Moteur.BooleenOKpourImportConventions);
     }
@@ -111,8 +55,8 @@ public class StubCallersTests
     [Fact]
     public void FiltreDuRpssCompteLongueurEtFinessEtEcarteLaPeriode()
     {
-        Moteur.FichierRPSS = Fichier("rpss.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000015", "E00000002", "15022020"),
-                                     Rpss("920000007", "E00000003", "15052020"), Rpss("920000007", "E00000004", "15022020").Trim());
+        Moteur.FichierRPSS = Fichier(_rep, "rpss.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000015", "E00000002", "15022020"),
+                                           Rpss("920000007", "E00000003", "15052020"), Rpss("920000007", "E00000004", "15022020").Trim());
         Moteur.FichierRPSSFiltre = Path.Combine(_rep, "filtre.txt");
         Assert.Equal(2, PreTraitement.CreerFicRPSSFiltre());
         Assert.Equal(1, Moteur.EntierNbRPSSErrHorsPeriode);
@@ -123,8 +67,8 @@ public class StubCallersTests
     [Fact]
     public void RpssFiltreTrieChargeDansWorkRPSSPriv()
     {
-        BaseDeTest();
-        Moteur.FichierRPSSFiltreTrie = Fichier("trie.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000007", "E00000002", "15022020"));
+        CopieDeLaBase();
+        Moteur.FichierRPSSFiltreTrie = Fichier(_rep, "trie.txt", Rpss("920000007", "E00000001", "15022020"), Rpss("920000007", "E00000002", "15022020"));
         Assert.True(TraiterRPSS.ChargerFicRPSS());
         DataTable t = Sel("SELECT NO_ENTREE, FINESS FROM WorkRPSSPriv ORDER BY NO_ENTREE");
         Assert.Equal(2, t.Rows.Count);
@@ -135,10 +79,10 @@ public class StubCallersTests
     [Fact]
     public void RapssGenereControleEtTraCharge()
     {
-        BaseDeTest();
+        CopieDeLaBase();
         Moteur.ChaineAnnee = "2011";
-        Moteur.FichierRPSS = MoteurPrive.FicRPSSFinal = Fichier("final.txt", Rpss("920000007", "E00000001", "15022011"),
-                                                                 Rpss("920000007", "E00000001", "15032011"), Rpss("920000007", "E00000002", "15022011"));
+        Moteur.FichierRPSS = MoteurPrive.FicRPSSFinal = Fichier(_rep, "final.txt", Rpss("920000007", "E00000001", "15022011"),
+                                                                       Rpss("920000007", "E00000001", "15032011"), Rpss("920000007", "E00000002", "15022011"));
         Moteur.FichierRAPSS = Path.Combine(_rep, "rapss.txt");
         Moteur.FichierTRA = Path.Combine(_rep, "tra.txt");
         Moteur.FichierLEG = Path.Combine(_rep, "leg.txt");
@@ -158,7 +102,7 @@ public class StubCallersTests
     public void RsfFinalTrieParLeScriptDeTri()
     {
         string cle = "C920000007920000007".PadRight(48, '0');
-        MoteurPrive.FicRSFFinalEnrA = Fichier("mco.new", cle.Replace('C', 'D') + "x", cle + "b", cle.Replace("C9", "C1") + "z", cle + "a");
+        MoteurPrive.FicRSFFinalEnrA = Fichier(_rep, "mco.new", cle.Replace('C', 'D') + "x", cle + "b", cle.Replace("C9", "C1") + "z", cle + "a");
         Assert.True(CreationFicANO.TrierFichierRSFFinalEnrATrie());
         Assert.Equal(new[] { "z", "b", "a", "x" }, File.ReadAllLines(MoteurPrive.FicRSFFinalEnrATrie).Select(l => l.Substring(48)));
     }
@@ -166,7 +110,7 @@ public class StubCallersTests
     [Fact]
     public void ValidationNativeEcritLesFacturesSansEnregistrementA()
     {
-        MoteurPrive.FicRSFIntermediaire = Fichier("inter.rsf", "000000001F00000001RSF920000007920000007", "000000002F00000002RSFB920000007920000007");
+        MoteurPrive.FicRSFIntermediaire = Fichier(_rep, "inter.rsf", "000000001F00000001RSF920000007920000007", "000000002F00000002RSFB920000007920000007");
         Assert.True(NativeValidator.RunNativeValidation());
         Assert.Equal(new[] { "000000002F00000002B002" }, File.ReadAllLines(FicAppli.RSF.ficLstErrFact));
     }
@@ -185,8 +129,8 @@ public class StubCallersTests
     {
         Moteur.ChaineSignatureDatim = "SIGNATURE";
         var export = new Exportation();
-        export.AjoutExport(Fichier("un.txt", "1"));
-        export.AjoutExport(Fichier("deux.txt", "2"));
+        export.AjoutExport(Fichier(_rep, "un.txt", "1"));
+        export.AjoutExport(Fichier(_rep, "deux.txt", "2"));
         export.GenereExport();
         using (ZipArchive zip = ZipFile.OpenRead(RepAppli.Export + Moteur.ChaineRacineNomTraitement + ResourceStrings.StringTable.GetString(824)))
         {
