@@ -13,18 +13,7 @@
 
 typedef struct { char nom[64]; int pos; int lng; } Colonne;
 
-/* Windows paths as the program gives them: backslashes become slashes. */
-static void chemin(char *dst, size_t n, const char *rep, const char *nom)
-{
-    size_t i;
-    if (rep && *rep) {
-        size_t l = strlen(rep);
-        snprintf(dst, n, "%s%s%s", rep, (rep[l - 1] == '\\' || rep[l - 1] == '/') ? "" : "/", nom);
-    } else
-        snprintf(dst, n, "%s", nom);
-    for (i = 0; dst[i]; i++)
-        if (dst[i] == '\\') dst[i] = '/';
-}
+#include "chemin.h"
 
 static void sansFinDeLigne(char *s)
 {

@@ -7,17 +7,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-static void chemin(char *dst, size_t n, const char *rep, const char *nom)
-{
-    size_t i;
-    if (rep && *rep) {
-        size_t l = strlen(rep);
-        snprintf(dst, n, "%s%s%s", rep, (rep[l - 1] == '\\' || rep[l - 1] == '/') ? "" : "/", nom);
-    } else
-        snprintf(dst, n, "%s", nom);
-    for (i = 0; dst[i]; i++)
-        if (dst[i] == '\\') dst[i] = '/';
-}
+#include "chemin.h"
 
 /* Next non-empty line without its end of line or a leading UTF-8 byte order mark. */
 static char *lire(FILE *f, char **buf, size_t *taille)
