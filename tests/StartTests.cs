@@ -23,11 +23,18 @@ public class StartTests {
     }
 
     [Fact]
-    public void LancerSansRpssAfficheLAvertissementDuMoteur() {
+    public void LancerSansRpssAfficheLAvertissementEtGardeAnneeEtPeriode() {
         using (var fenetre = new FenetrePrincipale()) {
+            fenetre.cbAnnee.SelectedItem = "2015";
+            fenetre.cbPeriode.SelectedIndex = 4;
             fenetre.Show();
             // Ferme la boîte de message du moteur en relevant son titre
             Assert.Equal("Arrêt traitement : Consigne à respecter", FermerMessages(() => fenetre.btnLancer.PerformClick()).LastOrDefault());
+        }
+        // La fenêtre suivante s'ouvre sur l'année et la période enregistrées
+        using (var fenetre = new FenetrePrincipale()) {
+            Assert.Equal("2015", fenetre.cbAnnee.SelectedItem);
+            Assert.Equal(4, fenetre.cbPeriode.SelectedIndex);
         }
     }
 }

@@ -33,10 +33,13 @@ namespace Quatevia.Pmsi.Paprica.Oqn {
             for (int annee = 2011; annee <= DateTime.Now.Year; annee++) {
                 cbAnnee.Items.Add(annee.ToString());
             }
-            cbAnnee.SelectedIndex = cbAnnee.Items.Count - 1;
+            // Le dernier traitement a enregistré son année et sa période (SettingsPaprica) : elles
+            // sont reprises par leur libellé, l'index de période pouvant être celui de la période test.
+            int anneeEnregistree = cbAnnee.Items.IndexOf(SettingsPaprica.lesSettings.AnneeLib);
+            cbAnnee.SelectedIndex = anneeEnregistree >= 0 ? anneeEnregistree : cbAnnee.Items.Count - 1;
             cbAnnee.SetBounds(180, 160, 80, 0);
             cbPeriode.Items.AddRange(Constants.Globales.mois);
-            cbPeriode.SelectedIndex = 0;
+            cbPeriode.SelectedIndex = Math.Max(cbPeriode.Items.IndexOf(SettingsPaprica.lesSettings.PeriodeLib), 0);
             cbPeriode.SetBounds(270, 160, 150, 0);
             Controls.Add(new Label { Text = "Année / période", Location = new Point(10, 163), AutoSize = true });
 
