@@ -1,8 +1,8 @@
 // Stand-in for UtilPOP.ControlIntegrite (maker's library): a key computed over the content of a
 // list of files, in the order given.
+using System;
 using System.IO;
 using System.Security.Cryptography;
-using System.Text;
 
 namespace UtilPOP
 {
@@ -22,10 +22,7 @@ namespace UtilPOP
                     sha.TransformBlock(octets, 0, octets.Length, null, 0);
                 }
                 sha.TransformFinalBlock(new byte[0], 0, 0);
-                var cle = new StringBuilder();
-                foreach (byte b in sha.Hash)
-                    cle.Append(b.ToString("X2"));
-                return cle.ToString();
+                return BitConverter.ToString(sha.Hash).Replace("-", string.Empty);
             }
         }
     }

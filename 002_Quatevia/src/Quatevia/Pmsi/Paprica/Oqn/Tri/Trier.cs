@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -48,23 +47,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Tri
             }
             try
             {
-                var lignes = new List<string>();
-                using (var sr = new StreamReader(ficEntree, Encoding.Default))
-                {
-                    string ligne;
-                    while ((ligne = sr.ReadLine()) != null)
-                    {
-                        lignes.Add(ligne);
-                    }
-                }
+                string[] lignes = File.ReadAllLines(ficEntree, Encoding.Default);
                 // OrderBy est un tri stable : les lignes d'une même clé restent dans l'ordre lu.
-                using (var sw = new StreamWriter(ficSortie, false, Encoding.Default))
-                {
-                    foreach (string ligne in lignes.OrderBy(Cle, StringComparer.Ordinal))
-                    {
-                        sw.WriteLine(ligne);
-                    }
-                }
+                File.WriteAllLines(ficSortie, lignes.OrderBy(Cle, StringComparer.Ordinal), Encoding.Default);
                 return 0;
             }
             catch (IOException)

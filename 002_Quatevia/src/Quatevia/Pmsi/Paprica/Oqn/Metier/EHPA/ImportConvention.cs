@@ -399,10 +399,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     bool blnErreurDate = false;
 
                     // Vérifier que les dates sont cohérentes
-                    if (!DateTime.TryParseExact(dtRow["DATE_D_EFF"].ToString(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime _))
+                    if (!Util.IsDate(dtRow["DATE_D_EFF"].ToString(), "yyyyMMdd"))
                         blnErreurDate = true;
 
-                    if (!DateTime.TryParseExact(dtRow["DATE_F_EFF"].ToString(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime _))
+                    if (!Util.IsDate(dtRow["DATE_F_EFF"].ToString(), "yyyyMMdd"))
                         blnErreurDate = true;
 
                     if (blnErreurDate)

@@ -577,16 +577,16 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 
 		#region IsDate, ControlePeriode
         ///<summary>
-        ///Vérifie qu'une chaine est une date au format jj/mm/aaaa
+        ///Vérifie qu'une chaine est une date au format jj/mm/aaaa, ou au format donné
         ///</summary>
-        public static bool IsDate(string laDate)
+        public static bool IsDate(string laDate, string format = "dd/MM/yyyy")
         {
             try
             {
                 CultureInfo ci = new CultureInfo("fr-FR", true);
-                // Only the exact dd/MM/yyyy form is accepted. A null, empty or differently shaped
+                // Only the exact form is accepted. A null, empty or differently shaped
                 // string returns false.
-                DateTime.ParseExact(laDate, "dd/MM/yyyy", ci, DateTimeStyles.None);
+                DateTime.ParseExact(laDate, format, ci, DateTimeStyles.None);
                 return true;
             }
             catch
