@@ -1,4 +1,6 @@
+using System.IO;
 using CcamImport;
+using QUATEVIA.API.PP.LGC;
 using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
 using Xunit;
@@ -27,6 +29,14 @@ public class DatabaseTests
         Assert.Equal(new[] { "CONVENTION-EHPAD 750000010 20200101 20201231" },
                      Lignes("SELECT ORIGINE, FINESS, DATE_D_EFF, DATE_F_EFF FROM etape1_anomalie"));
         Assert.Empty(Lignes("SELECT * FROM CONV_EHPA_ALL"));
+    }
+
+    [Fact]
+    public void TableCcamLivreeDecodeeCodeParCode()
+    {
+        string sortie = Path.Combine(Dossier(), Global.NomFicTableCcam);
+        new CcamBin2Txt().DecodTableCCAM(RepAppli.TablesApres1erMars + Global.FicNameCcam, sortie);
+        Assert.Equal(new[] { "AHQP0001,1,0", "DEQP0003,1,0", "ZZQK0002,1,0" }, File.ReadAllLines(sortie));
     }
 
     [Fact]

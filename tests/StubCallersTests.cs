@@ -11,6 +11,7 @@ using Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Constantes;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Controle;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.Epop3;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
 using Xunit;
 using static Banc;
@@ -80,9 +81,9 @@ public class StubCallersTests
     public void RapssGenereControleEtTraCharge()
     {
         CopieDeLaBase();
-        Moteur.ChaineAnnee = "2011";
-        Moteur.FichierRPSS = MoteurPrive.FicRPSSFinal = Fichier(_rep, "final.txt", Rpss("920000007", "E00000001", "15022011"),
-                                                                       Rpss("920000007", "E00000001", "15032011"), Rpss("920000007", "E00000002", "15022011"));
+        Moteur.ChaineAnnee = "2020";
+        Moteur.FichierRPSS = MoteurPrive.FicRPSSFinal = Fichier(_rep, "final.txt", Rpss("920000007", "E00000001", "15022020"),
+                                                                       Rpss("920000007", "E00000001", "15032020"), Rpss("920000007", "E00000002", "15022020"));
         Moteur.FichierRAPSS = Path.Combine(_rep, "rapss.txt");
         Moteur.FichierTRA = Path.Combine(_rep, "tra.txt");
         Moteur.FichierLEG = Path.Combine(_rep, "leg.txt");
@@ -139,6 +140,18 @@ public class StubCallersTests
             Assert.Contains("ArchiveID=SIGNATURE", manifeste);
             Assert.Contains("Finess=920000007", manifeste);
         }
+    }
+
+    [Fact]
+    public void ArchiveEpop3PrendLeFichierDeConventionsParSonModele()
+    {
+        Directory.CreateDirectory(RepAppli.WksSauvOut);
+        Fichier(RepAppli.WksSauvOut, Moteur.ChaineRacineNomTraitement + "eConvention20200101.txt", "conv");
+        Moteur.EnvoyerFicConventionsePmsi = true;
+        Assert.Empty(FermerMessages(() => Assert.True(GenererZip.CreaZipEpop3())));
+        Moteur.EnvoyerFicConventionsePmsi = false;
+        using (ZipArchive zip = ZipFile.OpenRead(RepAppli.Export + Moteur.ChaineRacineNomTraitement + ResourceStrings.StringTable.GetString(824)))
+            Assert.Contains(Moteur.ChaineRacineNomTraitement + "eConvention20200101.txt", zip.Entries.Select(e => e.FullName));
     }
 
     [Fact]

@@ -311,7 +311,7 @@ namespace QUATEVIA.API.PP.LGC
 						num9 = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
 						// Each code entry takes 3 + 4 + 4 bytes. The two values shown are read,
 						// then the position is moved past the last four unused bytes.
-						fileStream.Position = num7 + 4;
+						fileStream.Position = num7 + 8;
 						streamWriter.WriteLine(text + "," + num8 + "," + num9);
 					}
 					num6++;

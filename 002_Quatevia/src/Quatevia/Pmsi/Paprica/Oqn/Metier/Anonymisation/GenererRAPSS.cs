@@ -58,27 +58,24 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
 		private static void ConstruireNomsFichiers(out string str1, out string str2)
 		{
 			string[] array = null;
-			// The name table is built only for year "2011". Its 13 entries mean the period must
+			// The name table holds the year's name for each of its 13 entries, so the period must
 			// lie between 0 and 12.
-			if (Moteur.ChaineAnnee == "2011")
+			array = new string[]
 			{
-				array = new string[]
-				{
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt",
-					"2011_CTLF.txt"
-				};
-			}
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt",
+				Moteur.ChaineAnnee + "_CTLF.txt"
+			};
 			// Year "2011" and period "3" give "Anc_RPSS_2011" and "2011_CTLF.txt2011".
 			str1 = "Anc_RPSS_" + Moteur.ChaineAnnee;
 			str2 = array[Convert.ToInt32(Moteur.ChainePeriode)] + Moteur.ChaineAnnee;

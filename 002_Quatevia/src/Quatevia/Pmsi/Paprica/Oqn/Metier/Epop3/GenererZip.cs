@@ -41,9 +41,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Epop3
                 // correction bug 5366 : ajout fichier conventions
                 if (Moteur.EnvoyerFicConventionsePmsi)
                 {
-                    // This path is added without an existence check, so a missing agreements file
-                    // falls to the catch below.
-                    expExport.AjoutExport(RepAppli.WksSauvOut + Moteur.ChaineRacineNomTraitement + FicAppli.Extensions.ficConventionsEPmsi);
+                    // The first file matching the agreements pattern is added; when none matches, the
+                    // failure falls to the catch below.
+                    expExport.AjoutExport(Directory.GetFiles(RepAppli.WksSauvOut, Moteur.ChaineRacineNomTraitement + FicAppli.Extensions.ficConventionsEPmsi)[0]);
                 }
 
                 strRepertoireZipTmpTraitement = RepAppli.WksSauvOut + Moteur.ChaineRacineNomTraitement
