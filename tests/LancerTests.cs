@@ -48,7 +48,7 @@ public class LancerTests
         string rpss = Fichier(_rep, "rpss.txt", Rpss(Finess, "E00000002", "15022020", "01022020"),
                                                 Rpss(Finess, "E00000001", "15022020", "01022020"));
         string rsf = Fichier(_rep, "rsf.txt", new[] {
-            Ligne(166, 0, "A" + Finess + Finess + "1" + "E00000001" + "1" + "1234567890123" + "01" + "001" + "F00000001", 75, "01022020", 83, "15022020"),
+            Ligne(166, 0, "A" + Finess + Finess + "1" + "E00000001" + "1" + "1850578006084" + "91" + "001" + "F00000001", 75, "01022020", 83, "15022020"),
             Rsf('B', 152, "E00000001", 76, "AMI"),
             Rsf('C', 132, "E00000001", 69, "XYZ"),
             Rsf('H', 106, "E00000001"),
@@ -79,6 +79,7 @@ public class LancerTests
         Assert.DoesNotContain("M" + ErreurFormat.ERR_VAL_CCAM, erreurs);
         Assert.DoesNotContain("L" + ErreurFormat.ERR_CODE_ACTE1, erreurs);
         Assert.Contains("L" + ErreurFormat.ERR_CODE_ACTE2, erreurs);
+        Assert.DoesNotContain("A" + ErreurFormat.ERR_VAL_CLE_IMMAT, erreurs);
         Assert.Equal(new[] { "1 E00000001 F00000001 01022020 15022020 O" }, Lignes("SELECT * FROM rsfetint"));
     }
 

@@ -1,5 +1,6 @@
 using System.IO;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
 using Xunit;
 
 public class RsfParsingTests
@@ -27,6 +28,14 @@ public class RsfParsingTests
         Assert.Equal(2, nbErrLg);
         Assert.Equal(1, nbErrType);
         Assert.Equal(7, nbLu);
+    }
+
+    [Fact]
+    public void MiseEnNormalisationRSF_complete_de_zeros_les_zones_de_la_ligne_X()
+    {
+        string rep = Banc.Dossier();
+        Util.MiseEnNormalisationRSF(Banc.Fichier(rep, "rsf.txt", Banc.Ligne(150, 0, "X", 19, "     1234", 46, "       56", 137, "  12")), rep + "/sortie.txt");
+        Assert.Equal(Banc.Ligne(150, 0, "X", 19, "000001234", 46, "000000056", 137, "0012"), File.ReadAllLines(rep + "/sortie.txt")[0]);
     }
 
     [Fact]

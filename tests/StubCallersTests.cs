@@ -1,4 +1,5 @@
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -161,7 +162,11 @@ public class StubCallersTests
         Directory.CreateDirectory(RepAppli.WksSauvOut);
         Directory.CreateDirectory(RepAppli.Sauvegarde);
         File.WriteAllText(RepAppli.WksSauvIn + "entree.txt", "e");
-        Assert.True(Sauvegarde.CreerZipSauvegardeInOut());
+        // Une culture dont le séparateur de date n'est pas la barre oblique
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Empty(FermerMessages(() => Assert.True(Sauvegarde.CreerZipSauvegardeInOut()))); }
+        finally { CultureInfo.CurrentCulture = culture; }
         using (ZipArchive zip = ZipFile.OpenRead(RepAppli.Sauvegarde + "/" + Moteur.ChaineNomFichierSauvegarde + ".ent"))
             Assert.Contains("entree.txt", zip.Entries.Select(e => e.FullName));
         Assert.True(File.Exists(RepAppli.Sauvegarde + "/" + Moteur.ChaineNomFichierSauvegarde + ".sor"));

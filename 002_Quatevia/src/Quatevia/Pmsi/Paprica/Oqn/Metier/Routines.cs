@@ -63,6 +63,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
           }
           catch
           {
+            myReader.Close();
             result = false;
           }
         }
@@ -160,7 +161,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
     /// <param name="sVarLg">clé INI à afficher</param>
     public static void AfficheLog(string sVarLg)
     {
-      if (Util.ExisteFichier(RepAppli.Paprica + Constants.Globales.fichierIni) == true)
+      if (Util.ExisteFichier(RepAppli.Paprica + @"\Doc\" + Constants.Globales.fichierIni) == true)
       {
         IniFile lest = new IniFile(RepAppli.Paprica + @"\Doc\" + Constants.Globales.fichierIni);
         // Shows the value stored under the given key in the Log section.
@@ -180,7 +181,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
       bool result = false;
       // The NIR must be 13 characters starting with 1 or 2; anything else returns false without
       // computing a key.
-      if (Regex.IsMatch(NIR, @"^[1-2][0-9]{2}((0[1-9])|(1[0-2])|(2[A,B,1-9])|(3[0-9]))(0[0-9][1-9]|[1-9][0-9]{2})[0-9]{3}$") == true) // 9 chiffres + CSN sur 3 +CCS
+      if (Regex.IsMatch(NIR, @"^[1-2][0-9]{2}((0[1-9])|(1[0-2])|(2[A,B,1-9])|(3[0-9]))([0-9]{2}|2[AB])(0[0-9][1-9]|[1-9][0-9]{2})[0-9]{3}$") == true) // 9 chiffres + CSN sur 3 +CCS
       {
         // A one-digit key such as "7" is padded to "07" so it passes the two-digit check and
         // compares equal to 7.

@@ -270,7 +270,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 			StreamWriter streamWriteTraitement = new StreamWriter (sTemp, true,System.Text.Encoding.Default);
 
 			// Only dFil2 decides which form is written, and only dPro1 and dFil2 are printed. When
-			// dFil2 is zero the count line is written without a number.
+			// dFil2 is zero the count line holds dPro1 alone.
 			if (dFil2 != 0)
 			{
                 streamWriteTraitement.WriteLine ("Nombre de séjours du PAPRICA initial : " + dPro1.ToString ("n0") + " (dont " + dFil2.ToString ("n0") + " séjours identifiés en anomalies bloquantes dans le cadre de ce rendu) ");
@@ -280,7 +280,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 
 			else
 			{
-				streamWriteTraitement.WriteLine ("Nombre de séjours du PAPRICA initial : ");
+				streamWriteTraitement.WriteLine ("Nombre de séjours du PAPRICA initial : " + dPro1.ToString ("n0"));
 				streamWriteTraitement.WriteLine ("");
 			}
 			streamWriteTraitement.WriteLine ("----------------------------------------------------------------------------------------");
@@ -396,7 +396,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 			DateTime d_time = DateTime.Now;
             // The date is split on '/' into day, month and year. These are reassembled with the
             // time into yyyyMMddHHmmss, a 14-character timestamp such as 20240131093005.
-            string[] t = d_time.Date.ToString("dd/MM/yyyy").Split(chaineTime);
+            string[] t = d_time.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture).Split(chaineTime);
 			return t [2].PadLeft (4, '0') +
                         t [1].PadLeft (2, '0') +
                         t [0].PadLeft (2, '0') +
@@ -650,7 +650,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 			{
 				// The whole file is abandoned on the first failure. The output file may then be
 				// left partly written.
-				throw new Exception("erreur lecture d'un fichier d'entree",e1.InnerException);
+				throw new Exception("erreur lecture d'un fichier d'entree",e1);
 			}
 			finally
 			{
@@ -680,7 +680,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
             }
             catch (Exception e1)
             {
-                throw new Exception("erreur lecture d'un fichier d'entree",e1.InnerException);
+                throw new Exception("erreur lecture d'un fichier d'entree",e1);
             }
             finally
             {
@@ -711,7 +711,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 			}
 			catch (Exception e1)
 			{
-				throw new Exception("erreur lecture d'un fichier d'entree",e1.InnerException);
+				throw new Exception("erreur lecture d'un fichier d'entree",e1);
 			}
 			finally
 			{
@@ -909,7 +909,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 						ipp = lig.Substring (19, 9).Trim().PadLeft(9, '0');
 						facult = lig.Substring (46, 9).Trim().Trim().PadLeft(9, '0');
 
-						if (typLgn == "x")
+						if (typLgn == "X")
 						{
 							ligMN = lig.Substring(0, 19) + ipp + lig.Substring(28, 18) + facult + lig.Substring(55, 82) + lig.Substring(137, 4).Trim().PadLeft(4, '0') + lig.Substring (141);
 						}
@@ -925,7 +925,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
 			}
 			catch (Exception e1)
 			{
-                throw new Exception("erreur lecture d'un fichier d'entree",e1.InnerException);
+                throw new Exception("erreur lecture d'un fichier d'entree",e1);
 			}
 			finally
 			{
