@@ -83,6 +83,24 @@ public class LancerTests
     }
 
     [Fact]
+    public void NouveauChargementRsfGardeLesNumerosDeSejour()
+    {
+        // Fichier des séjours : n° de séjour sur 10 caractères, entrée, facture, dates d'entrée et de sortie, détail
+        MoteurPrive.FicDonneesRSF = Fichier(_rep, "RSFORIGC.TXT", "         5" + "E00000001" + "F00000001" + "01022020" + "15022020" + "O");
+        Assert.True(RsfImport.RsfImporter.LoadRsfIntoDatabase());
+        // Un second lancement sur la même base
+        Assert.True(RsfImport.RsfImporter.LoadRsfIntoDatabase());
+        Assert.Equal(new[] { "5" }, Lignes("SELECT DISTINCT SEJ_NO_SEQ_SEJ_PMSI FROM rsfetint"));
+    }
+
+    [Fact]
+    public void ChargementRsfEchoueQuandLeFichierNeSeConvertitPas()
+    {
+        MoteurPrive.FicDonneesRSF = Path.Combine(_rep, "absent.txt");
+        Assert.False(RsfImport.RsfImporter.LoadRsfIntoDatabase());
+    }
+
+    [Fact]
     public void RapportDeControleCompteLesLignesRsfAnormales()
     {
         Assert.True(MoteurPrive.Initialiser());

@@ -286,24 +286,16 @@ namespace RsfImport
                 Moteur.FichierFmtRSF = RepAppli.Fmt + @"\rsfetint.fmt";
                 string text = RepAppli.Wks + @"\impcsvrsf.csv";
                 // any2csvcpt returns 0 on success. If the format file is missing or conversion
-                // fails the method still returns true without touching the table.
+                // fails the method returns false without touching the table.
                 if (File.Exists(Moteur.FichierFmtRSF) && (Any2CsvCpt(Prive.MoteurPrive.FicDonneesRSF, "ยง", RepAppli.Wks, Moteur.FichierFmtRSF) == 0))
                 {
-                    // These cleanup statements run on the table contents before the new CSV is
-                    // imported: rows whose stay number holds a non-digit are deleted, then
-                    // remaining values are zeroed and stripped of spaces.
-                    accesBD.doREQ_ACT("Delete from rsfetint where SEJ_NO_SEQ_SEJ_PMSI like '%[^0-9]%'");
-                    accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = 0 where SEJ_NO_SEQ_SEJ_PMSI <> 0");
-                    accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = REPLACE(SEJ_NO_SEQ_SEJ_PMSI,' ','')");
                     // The third argument is passed through unchanged to ImporterFichier.
                     if (accesBD.ImporterFichier(text, "rsfetint", 1))
                     {
                         // After import, stay numbers that are eight zeros with one space or one
-                        // hyphen inserted at any position are set to '0'. Both SET clauses target
-                        // the same column; the '0' assignment is the one meant to hold.
+                        // hyphen inserted at any position are set to '0'.
                         string requete = "Update rsfetint ";
-                        requete += "set SEJ_NO_SEQ_SEJ_PMSI = REPLACE (SEJ_NO_SEQ_SEJ_PMSI,' ','-')  ";
-                        requete += " , SEJ_NO_SEQ_SEJ_PMSI  = '0'  ";
+                        requete += "set SEJ_NO_SEQ_SEJ_PMSI = '0'  ";
                         requete += " where ";
                         requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00000000 ' ) or  ";
                         requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0000000 0' ) or  ";
@@ -324,6 +316,12 @@ namespace RsfImport
                         requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '0000000-0' ) or  ";
                         requete += " ( SEJ_NO_SEQ_SEJ_PMSI = '00000000-')  ";
                         accesBD.doREQ_ACT(requete);
+                        // These cleanup statements run on the imported rows: rows whose stay
+                        // number holds a non-digit are deleted, then missing values are zeroed and
+                        // the others stripped of spaces.
+                        accesBD.doREQ_ACT("Delete from rsfetint where SEJ_NO_SEQ_SEJ_PMSI like '%[^0-9]%'");
+                        accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = 0 where SEJ_NO_SEQ_SEJ_PMSI is null");
+                        accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = REPLACE(SEJ_NO_SEQ_SEJ_PMSI,' ','')");
                         return true;
                     }
                     string text2 = "Echec de la Creation de la table labo RSF" + Environment.NewLine;
@@ -331,7 +329,7 @@ namespace RsfImport
                     MessageBox.Show(text2, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
-                return true;
+                return false;
             }
             catch (Exception exception)
             {
