@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.IO.Compression;
@@ -113,6 +114,19 @@ public class StubCallersTests
         MoteurPrive.FicRSFIntermediaire = Fichier(_rep, "inter.rsf", "000000001F00000001RSF920000007920000007", "000000002F00000002RSFB920000007920000007");
         Assert.True(NativeValidator.RunNativeValidation());
         Assert.Equal(new[] { "000000002F00000002B002" }, File.ReadAllLines(FicAppli.RSF.ficLstErrFact));
+    }
+
+    [Fact]
+    public void ErreursDeFacturationEcritesAvecLeursCodesEntiers()
+    {
+        File.WriteAllLines(FicAppli.RSF.ficLstErrFact, new[] { "000000002F00000002B002", "000000002F00000002B017" });
+        MoteurPrive.ColListErrRSF = new List<ErrRSF>();
+        MoteurPrive.FicCTLFUtil = Path.Combine(_rep, "ctlfutil.csv");
+        MoteurPrive.FicCTLFExport = Path.Combine(_rep, "ctlfexport.txt");
+        Moteur.FichierTRA = Fichier(_rep, "tra.txt", "000000002F00000002" + "00002" + "00001");
+        Assert.True(RsfExport2.ErrorExporter.ExportAll());
+        // Chaque code garde ses trois caractères, le dernier aussi
+        Assert.Equal("RSF  920000007" + "2020" + "03" + "B000000002F00000002" + "002" + "     002     017", File.ReadAllLines(MoteurPrive.FicCTLFUtil)[1]);
     }
 
     [Fact]

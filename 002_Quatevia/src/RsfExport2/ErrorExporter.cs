@@ -89,7 +89,7 @@ namespace RsfExport2
                     if (sbLine.Length > 0)
                     {
                         string cc = sbLine.ToString();
-                        swr.Write(cc.Substring(0, cc.Length - 1));
+                        swr.Write(cc);
                         // Clears the shared builder so the next group starts without this group's
                         // codes.
                         sbLine.Remove(0, sbLine.Length);
