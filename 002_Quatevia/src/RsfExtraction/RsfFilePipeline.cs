@@ -25,7 +25,7 @@ namespace RsfExtraction
         static public Boolean RunPipeline()
         {
             // Any exception, including one from a step that has no handler of its own, ends the
-            // pipeline with false and no message.
+            // pipeline with false after showing its message.
             try
             {
                 if (!BuildRsfFile())
@@ -34,8 +34,9 @@ namespace RsfExtraction
                 if (!RunSteps())
                     return false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Erreur inattendue" + Environment.NewLine + Environment.NewLine + ex.Message, "Extraction RSF", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -76,7 +77,7 @@ namespace RsfExtraction
 
                 //Ouverture connexion de base
                 cnnBase = new OleDbConnection(Moteur.ChaineProviderBddPaprica);
-                // On every path only the data reader is closed in finally, not the connection.
+                // On every path the data reader and the connection are closed in finally.
                 cnnBase.Open();
 
                 VSql = StringTable.Get(80520);
@@ -84,10 +85,15 @@ namespace RsfExtraction
                 oleCmd = new OleDbCommand(VSql, cnnBase);
                 oleDr = oleCmd.ExecuteReader();
 
-                // The file reader is never rewound. The database rows and the file lines must be
-                // in the same order, or later rows find nothing.
+                // The file lines are read once and each row scans from the line after the last
+                // match, so the database rows and the file lines must be in the same order.
                 using (streamRSS = new StreamReader(Moteur.FichierRPSSFiltreTrie, Encoding.Default))
                 {
+                    ArrayList lignesRSS = new ArrayList();
+                    while ((ligneRSS = streamRSS.ReadLine()) != null)
+                        lignesRSS.Add(ligneRSS);
+                    int suivante = 0;
+
                     using (fichierResshOut = new StreamWriter(FicRSFAvecVnumAnom, false, Encoding.Default))
                     {
                         while (oleDr.Read())
@@ -96,10 +102,11 @@ namespace RsfExtraction
                             // header-only or empty result still triggers the append.
                             Ecrire = true;
 
-                            // Lines read before a match are lost to every later row. A row with no
-                            // match consumes the rest of the file.
-                            while ((ligneRSS = streamRSS.ReadLine()) != null)
+                            // Lines passed over before a match are lost to every later row. A row
+                            // with no match passes over none.
+                            for (int i = suivante; i < lignesRSS.Count; i++)
                             {
+                                ligneRSS = (string)lignesRSS[i];
                                 //Recuperation des numéros de séjour et d'admission dans le fichier RSF
                                 VNumAdmis = ligneRSS.Substring(41, 9).Trim().PadLeft(9, '0');
                                 // Both numbers are normalised to 9 zero-padded digits, e.g. "
@@ -132,6 +139,7 @@ namespace RsfExtraction
                                     VChaineFic += "".PadLeft(10, ' ');
 
                                     fichierResshOut.WriteLine(VChaineFic);
+                                    suivante = i + 1;
 
                                     // Only the first matching line is written per database row,
                                     // and scanning resumes after it for the next row.
@@ -165,6 +173,8 @@ namespace RsfExtraction
             {
                 if (oleDr != null)
                     oleDr.Close();
+                if (cnnBase != null)
+                    cnnBase.Close();
             }
         }
 
@@ -325,6 +335,8 @@ namespace RsfExtraction
             {
                 if (oleDr != null)
                     oleDr.Close();
+                if (cnnBase != null)
+                    cnnBase.Close();
             }
         }
 
