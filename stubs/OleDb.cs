@@ -2,9 +2,11 @@
 // Jet engine does not exist here): the members the program calls, handing the work to SQLite
 // (Mono.Data.Sqlite) on the file named by the connection string's "Data Source". The Jet forms of the
 // program's plain-text SQL are turned into SQLite: "DELETE * FROM", "UPDATE a, b SET ... WHERE",
-// FORMAT(x, 'yyyymmdd'), "?" parameters (TRUE/FALSE are SQLite's own).
+// FORMAT(x, 'yyyymmdd'), FORMAT(x, '@@/@@'), MID(x, start, length), "?" parameters (TRUE/FALSE are
+// SQLite's own).
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -76,6 +78,8 @@ namespace System.Data.OleDb
         {
             // DELETE * FROM t  ->  DELETE FROM t
             sql = Regex.Replace(sql, @"^\s*DELETE\s+\*\s+FROM\b", "DELETE FROM", RegexOptions.IgnoreCase);
+            // MID(x, début, longueur)  ->  SUBSTR(x, début, longueur)
+            sql = Regex.Replace(sql, @"\bMID\s*\(", "SUBSTR(", RegexOptions.IgnoreCase);
             // UPDATE t1 a, t2 b SET a.c = b.c WHERE ...  ->  UPDATE t1 AS a SET c = b.c FROM t2 AS b WHERE ...
             Match m = Regex.Match(sql, @"^\s*UPDATE\s+(\w+)\s+(\w+)\s*,\s*(\w+)\s+(\w+)\s+SET\s+(.+?)\s+WHERE\s+(.+)$",
                                   RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -142,13 +146,15 @@ namespace System.Data.OleDb
     /// <summary>
     /// FORMAT(valeur, 'modèle') de Jet pour les dates : la valeur est lue comme une date et écrite
     /// selon le modèle (mm = mois) ; une valeur qui n'est pas une date est rendue telle quelle.
+    /// Un texte aaaammjj n'est pas lu comme une date (Jet y lit un nombre). Un modèle de
+    /// caractères (@) place la valeur, calée à droite, un caractère par @.
     /// </summary>
     [SqliteFunction(Name = "FORMAT", Arguments = 2, FuncType = FunctionType.Scalar)]
     internal class FormatJet : SqliteFunction
     {
         private static readonly string[] FormesDate =
         {
-            "dd/MM/yyyy", "d/M/yyyy", "yyyy/MM/dd", "yyyy-MM-dd", "yyyyMMdd", "ddMMyyyy",
+            "dd/MM/yyyy", "d/M/yyyy", "yyyy/MM/dd", "yyyy-MM-dd", "ddMMyyyy",
             "dd/MM/yyyy HH:mm:ss", "yyyy-MM-dd HH:mm:ss"
         };
 
@@ -157,6 +163,17 @@ namespace System.Data.OleDb
             if (args[0] == null || args[0] is DBNull)
                 return DBNull.Value;
             string valeur = args[0].ToString().Trim();
+            string modele = args[1].ToString();
+            int arobases = modele.Split('@').Length - 1;
+            if (arobases > 0)
+            {
+                string texte = valeur.PadLeft(arobases);
+                int p = texte.Length - arobases;
+                StringBuilder resultat = new StringBuilder(texte.Substring(0, p));
+                foreach (char c in modele)
+                    resultat.Append(c == '@' ? texte[p++] : c);
+                return resultat.ToString();
+            }
             DateTime date;
             if (!DateTime.TryParseExact(valeur, FormesDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
                 return valeur;

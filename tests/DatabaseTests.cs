@@ -1,6 +1,7 @@
 using CcamImport;
 using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA;
 using Xunit;
 using static Banc;
 
@@ -27,6 +28,57 @@ public class DatabaseTests
         Assert.Equal(new[] { "CONVENTION-EHPAD 750000010 20200101 20201231" },
                      Lignes("SELECT ORIGINE, FINESS, DATE_D_EFF, DATE_F_EFF FROM etape1_anomalie"));
         Assert.Empty(Lignes("SELECT * FROM CONV_EHPA_ALL"));
+    }
+
+    [Fact]
+    public void ImportDesConventionsNeSupprimePasUnePeriodeQueSeuleUnePeriodeSupprimeeChevauche()
+    {
+        CopieDeLaBase();
+        Moteur.FichierImportConvEHPA = Fichier(Dossier(), "conv.txt", new[]
+        {
+            "010000024" + "01012020" + "30062020" + "1",
+            "010000024" + "01062020" + "31122020" + "1", // chevauche la première et la troisième
+            "010000024" + "01122020" + "31052021" + "1", // ne chevauche que la deuxième, supprimée
+        });
+
+        Assert.Empty(FermerMessages(() => Assert.True(Moteur.ImportFichierConvEHPA())));
+
+        Assert.Equal(new[] { "2020/01/01 2020/06/30", "2020/12/01 2021/05/31" },
+                     Lignes("SELECT DATE_D_EFFET, DATE_F_EFFET FROM CONV_EHPA ORDER BY DATE_D_EFFET"));
+    }
+
+    [Fact]
+    public void ImportDesConventionsRangeUneDateDeFinVideEnAnomalieSansEchouer()
+    {
+        CopieDeLaBase();
+        Moteur.FichierImportConvEHPA = Fichier(Dossier(), "conv.txt", new[]
+        {
+            "010000024" + "01012020" + "31122020" + "1",
+            "010000024" + "01012021" + "        " + "1", // date de fin vide
+        });
+
+        Assert.Empty(FermerMessages(() => Assert.True(Moteur.ImportFichierConvEHPA())));
+
+        Assert.Equal(new[] { "2020/01/01 2020/12/31", "2021/01/01 " },
+                     Lignes("SELECT DATE_D_EFFET, DATE_F_EFFET FROM CONV_EHPA ORDER BY DATE_D_EFFET"));
+        Assert.Equal(new[] { "010000024 20210101 " }, Lignes("SELECT FINESS, DATE_D_EFF, DATE_F_EFF FROM etape1_anomalie"));
+    }
+
+    [Fact]
+    public void DatesDesConventionsGardeUneDesConventionsAuxMemesDates()
+    {
+        CopieDeLaBase();
+        var bd = new AccesBD(Moteur.ChaineProviderBddPaprica);
+        // mêmes dates : numéros différents, puis même numéro et forfaits différents
+        bd.doREQ_ACT("INSERT INTO CONV_EHPA_ALL VALUES ('010000024', 'C1', '20200101', '20201231', 1, NULL, 'Y')");
+        bd.doREQ_ACT("INSERT INTO CONV_EHPA_ALL VALUES ('010000024', 'C2', '20200101', '20201231', 1, NULL, 'Y')");
+        bd.doREQ_ACT("INSERT INTO CONV_EHPA_ALL VALUES ('060000015', 'C3', '20200101', '20201231', 1, NULL, 'Y')");
+        bd.doREQ_ACT("INSERT INTO CONV_EHPA_ALL VALUES ('060000015', 'C3', '20200101', '20201231', 2, NULL, 'Y')");
+
+        Assert.True(new ImportConvention().VerifierDatesImport());
+
+        Assert.Equal(new[] { "010000024 C1 1", "060000015 C3 1" },
+                     Lignes("SELECT FINESS, NUM_CONV, KSOINS FROM CONV_EHPA_ALL ORDER BY FINESS"));
     }
 
     [Fact]

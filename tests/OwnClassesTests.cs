@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Paprica;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
+using Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA;
 using Quatevia.Pmsi.Paprica.Oqn.Tri;
 using Xunit;
 using static Banc;
@@ -89,6 +90,22 @@ public class OwnClassesTests
         Assert.Equal("750000010", lignes[0][0].ToString());
         Assert.True(Convert.ToBoolean(lignes[0][1]));
         Assert.True(Convert.ToBoolean(lignes[1][2]));
+    }
+
+    [Fact]
+    public void FinessEhpaNonValideDesConventionsRemplaceDansLaTableDeTravail()
+    {
+        BaseDeTest();
+        var bd = new AccesBD(Moteur.ChaineProviderBddPaprica);
+        bd.doREQ_ACT("DELETE FROM CONV_EHPA");
+        // FINESS non valide, donné comme FINESS juridique de l'établissement 010000024
+        bd.doREQ_ACT("INSERT INTO CONV_EHPA VALUES ('010000025', NULL, '01012020', '31122020', 1, '010000025', '010000024')");
+        var conventions = new ImportConvention();
+
+        Assert.True(conventions.RenseignerTableConvEhpaWks());
+        Assert.True(conventions.VerifierFiness());
+
+        Assert.Equal(new[] { "010000024" }, Sel("SELECT FINESS FROM CONV_EHPA_ALL").Rows.Cast<DataRow>().Select(r => r[0].ToString()));
     }
 
     // Copie du programme construit (répertoire de sortie des tests, qui porte l'exécutable et ses fichiers)

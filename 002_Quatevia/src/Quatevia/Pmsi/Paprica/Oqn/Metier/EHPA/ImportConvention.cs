@@ -5,6 +5,7 @@ using QUATEVIA.API.PP.UTILS.BD;
 using System.IO;
 using System.Windows.Forms;
 using System.Data;
+using System.Data.OleDb;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
 
 namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
@@ -141,6 +142,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                 // after a failure its rows remain available.
                 if (RenseignerTableCONV_EHPA())
                     _accesBD.doREQ_ACT("DELETE FROM CONV_EHPA_ALL;");
+                else
+                    return false;
             }
             else
                 Moteur.BooleenSaisirConventions = true;
@@ -189,10 +192,11 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
             {
                 string requete = "DELETE FROM CONV_EHPA;";
                 _accesBD.doREQ_ACT(requete);
-                // Converts the yyyymmdd text back to a slashed date for CONV_EHPA. This must stay
+                // Converts the yyyymmdd text back to a slashed date for CONV_EHPA, character by
+                // character (a date pattern would read the 8 digits as a number). This must stay
                 // the reverse of the format used in RenseignerTableConvEhpaWks.
                 _accesBD.doREQ_ACT("INSERT INTO CONV_EHPA (FINESS,NUMERO_CONVENTION,DATE_D_EFFET,DATE_F_EFFET,KSOINS) SELECT FINESS,NUM_CONV," +
-                                   "FORMAT(DATE_D_EFF, 'yyyy/mm/dd'),FORMAT(DATE_F_EFF, 'yyyy/mm/dd'),KSOINS FROM CONV_EHPA_ALL;");
+                                   "FORMAT(DATE_D_EFF, '@@@@/@@/@@'),FORMAT(DATE_F_EFF, '@@@@/@@/@@'),KSOINS FROM CONV_EHPA_ALL;");
               return true;
             }
             catch (System.Exception e)
@@ -260,12 +264,12 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     if (!Finess.VerifierFiness(finess))
                     {
                         // Vérifier le finess EJ ou ET
-                        string requete = "update conv_ehpa set finess = finess_et where finess_ej = '" + finess.Replace("'", "''") + "';";
+                        string requete = "update CONV_EHPA_ALL a, conv_ehpa b set a.finess = b.finess_et where a.finess = b.finess and b.finess_ej = '" + finess.Replace("'", "''") + "';";
                         _accesBD.doREQ_ACT(requete);
                         requete  = @"SELECT finess, num_conv, date_d_eff, date_f_eff FROM CONV_EHPA_ALL ";
                         // Only rows whose third character is neither '5' nor '9' are written to
                         // the log.
-                        requete += "WHERE SUBSTRING(FINESS,3,1) <> '5' AND SUBSTRING(FINESS,3,1) <> '9' AND finess = '" + finess.Replace("'", "''") + "';";
+                        requete += "WHERE MID(FINESS,3,1) <> '5' AND MID(FINESS,3,1) <> '9' AND finess = '" + finess.Replace("'", "''") + "';";
                         dtFiness = _accesBD.doREQ_SEL_DT(requete, "Anomalie sur les finess des conventions EHPA");
                         for (int u = 0; u < dtFiness.Rows.Count; u++)
                         {
@@ -351,6 +355,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
             StreamWriter sw = null;
             DataTable dt = null;
             DataTable dtsoins = null;
+            OleDbConnection connexion = null;
 
             try
             {
@@ -456,6 +461,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
 
                 // Overlaps are checked per FINESS, and only when it has at least two rows.
                 dtsoins = _accesBD.doREQ_SEL_DT(@"SELECT DISTINCT finess FROM CONV_EHPA_ALL", "CONV_EHPA_ALL");
+                connexion = new OleDbConnection(Moteur.ChaineProviderBddPaprica);
+                connexion.Open();
 
                 for (int i = 0; i < dtsoins.Rows.Count; i++)
                 {
@@ -465,27 +472,30 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     int intDateFEff;
                     int intDateDEffi;
                     int intDateFEffi;
-                    string requetei = @"SELECT FINESS,NUM_CONV,DATE_D_EFF,DATE_F_EFF FROM CONV_EHPA_ALL where FINESS='" + finess.Replace("'", "''") + "'";
+                    string requetei = @"SELECT FINESS,NUM_CONV,DATE_D_EFF,DATE_F_EFF,KSOINS FROM CONV_EHPA_ALL where FINESS='" + finess.Replace("'", "''") + "'";
                     // Rows are read once per FINESS. Deletions made inside the loops below do not
-                    // change this DataTable, so later comparisons still see rows that were already
-                    // deleted.
+                    // change this DataTable, so the deleted rows are kept in a list and skipped.
                     dt = _accesBD.doREQ_SEL_DT(requetei, "CONV_EHPA_ALL");
                     if (dt.Rows.Count > 1)
                     {
+                        List<DataRow> supprimees = new List<DataRow>();
                         for (int j = 0; j < dt.Rows.Count; j++)
                         {
                             DataRow datarowi = dt.Rows[j];
-                            // Convert.ToInt32 throws on empty or non-numeric text, and the catch
-                            // then fails the whole date check. Rows flagged as invalid dates above
-                            // are still in the table at this point.
-                            intDateDEff = Convert.ToInt32(datarowi["DATE_D_EFF"].ToString());
-                            intDateFEff = Convert.ToInt32(datarowi["DATE_F_EFF"].ToString());
+                            // A row already deleted, or whose dates are not numbers (flagged above
+                            // as invalid dates, and left in the table), is not compared.
+                            if (supprimees.Contains(datarowi)
+                                || !int.TryParse(datarowi["DATE_D_EFF"].ToString(), out intDateDEff)
+                                || !int.TryParse(datarowi["DATE_F_EFF"].ToString(), out intDateFEff))
+                                continue;
                             // Comparer les enregistrements conv_ehpa_all pour le même finess
                             for (int k = j + 1; k < dt.Rows.Count; k++)
                             {
                                 datarowi = dt.Rows[k];
-                                intDateDEffi = Convert.ToInt32(datarowi["DATE_D_EFF"].ToString());
-                                intDateFEffi = Convert.ToInt32(datarowi["DATE_F_EFF"].ToString());
+                                if (supprimees.Contains(datarowi)
+                                    || !int.TryParse(datarowi["DATE_D_EFF"].ToString(), out intDateDEffi)
+                                    || !int.TryParse(datarowi["DATE_F_EFF"].ToString(), out intDateFEffi))
+                                    continue;
 
                                 // Two effect periods overlap when each one ends on or after the
                                 // other starts. For example, 20200101-20201231 and
@@ -494,14 +504,21 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                                 // integer order the same as date order.
                                 if ((intDateFEff >= intDateDEffi) && (intDateFEffi >= intDateDEff))
                                 {
-                                    // The delete targets the later row of the pair by FINESS and
-                                    // both dates, so every row with those exact dates for this
-                                    // FINESS is removed, whatever its NUM_CONV.
+                                    // The delete targets the later row of the pair by FINESS,
+                                    // NUM_CONV, forfait and both dates, so a row of the same FINESS
+                                    // with the same dates but another number or forfait is kept.
                                     requete = "DELETE FROM CONV_EHPA_ALL";
-                                    requete = requete + " WHERE FINESS = '" + finess.Replace("'", "''") + "'";
-                                    requete = requete + " AND DATE_D_EFF = '" + datarowi["DATE_D_EFF"].ToString() + "'";
-                                    requete = requete + " AND DATE_F_EFF = '" + datarowi["DATE_F_EFF"].ToString() + "';";
-                                    _accesBD.doREQ_ACT(requete);
+                                    requete = requete + " WHERE FINESS = ? AND IIF(NUM_CONV IS NULL, '', NUM_CONV) = ? AND KSOINS = ?";
+                                    requete = requete + " AND DATE_D_EFF = ?";
+                                    requete = requete + " AND DATE_F_EFF = ?;";
+                                    OleDbCommand commande = new OleDbCommand(requete, connexion);
+                                    commande.Parameters.AddWithValue("@FINESS", finess);
+                                    commande.Parameters.AddWithValue("@NUM_CONV", datarowi["NUM_CONV"].ToString());
+                                    commande.Parameters.AddWithValue("@KSOINS", datarowi["KSOINS"]);
+                                    commande.Parameters.AddWithValue("@DATE_D_EFF", datarowi["DATE_D_EFF"].ToString());
+                                    commande.Parameters.AddWithValue("@DATE_F_EFF", datarowi["DATE_F_EFF"].ToString());
+                                    commande.ExecuteNonQuery();
+                                    supprimees.Add(datarowi);
                                     sw.WriteLine("{0};{1};{2};{3}", datarowi["FINESS"].ToString(), datarowi["NUM_CONV"].ToString(),
                                                  datarowi["DATE_D_EFF"].ToString(),datarowi["DATE_F_EFF"].ToString() );
                                 }
@@ -528,6 +545,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     dt.Dispose();
                 if (dtsoins != null)
                     dtsoins.Dispose();
+                if (connexion != null)
+                    connexion.Close();
             }
         }
     }
