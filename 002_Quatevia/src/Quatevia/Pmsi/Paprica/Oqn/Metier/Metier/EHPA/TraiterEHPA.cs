@@ -107,15 +107,17 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Metier.EHPA
                           + listeNumFiness;
                     MessageBox.Show(strMsg, Messages.IED_MESSAGE_ATTENTION,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Suivi.Renseigne("", Cursors.Default);
                     return false;
                 }
-                // 2 on controle si validee : avec liste des FI concernees
+                // 2 on controle si validee (la liste des FI est vide ici)
                 else if (Moteur.BoolConventionsValidees == false)
                 {
-                    strMsg = "Attention : les conventions de priorité suivantes n'ont pas "
-                        + "été enregistrées : " + listeNumFiness;
+                    strMsg = "Attention : les conventions de priorité n'ont pas "
+                        + "été enregistrées.";
                     MessageBox.Show(strMsg, Messages.IED_MESSAGE_ATTENTION,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Suivi.Renseigne("", Cursors.Default);
                     return false;
                 }
             }
