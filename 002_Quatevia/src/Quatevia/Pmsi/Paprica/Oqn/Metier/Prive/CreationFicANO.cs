@@ -73,7 +73,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 										string lAnoHFinal = stringContainingRSF.Substring(1, 9);
 										lAnoHFinal += stringContainingRSF.Substring(10, 9);
 										lAnoHFinal += "H";
-										lIpp = accesBD.doREQ_SEL(string.Format("SELECT ANO_TYPENF, ANO_SECNATASSPAT, ANO_SECNIR, ANO_IPP FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE &S = @ANO_IPP", stringContainingRSF.Substring(20, 9).Replace("'", "''"))).ToString();
+										lIpp = accesBD.doREQ_SEL(string.Format("SELECT ANO_TYPENF, ANO_SECNATASSPAT, ANO_SECNIR, ANO_IPP FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(20, 9).Replace("'", "''"))).ToString();
 										lAnoHFinal += lIpp.Substring(2, 6);
 										lAnoHFinal += LastAnonymizedRecord.Substring(sECUOTE, 1);
 										lAnoHFinal += LastAnonymizedRecord.Substring(iPPOTE, 1);
@@ -82,13 +82,13 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 										lAnoHFinal += "XXXXXXXXXXXXXXXXXXX";
 										string lIdSej = CalcIdSej(LastAnonymizedRecord.Substring(bAnoHospOTE, 17), lIpp.Substring(0, 8));
 										lAnoHFinal += lIdSej.Substring(5, 1);
-										empty = accesBD.doREQ_SEL(string.Format("SELECT ANO_MOIS_ABSENCE FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE &S = @ANO_IPP", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
+										empty = accesBD.doREQ_SEL(string.Format("SELECT ANO_MOIS_ABSENCE FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
 										lAnoHFinal += empty == stringContainingRSF.Substring(66, 8) ? "1" : "0";
-										empty2 = accesBD.doREQ_SEL(string.Format("SELECT ANO_TYPE_VIEUX FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE &S = @ANO_IPP", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
+										empty2 = accesBD.doREQ_SEL(string.Format("SELECT ANO_TYPE_VIEUX FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
 										lAnoHFinal += empty2 == stringContainingRSF.Substring(19, 1) ? "H" : "F";
 										lAnoHFinal += LastAnonymizedRecord.Substring(bAnoHospOTE, 17);
 										lAnoHFinal += lIdSej.Substring(0, 5);
-										lAnoHFinal += accesBD.doREQ_SEL("SELECT ANO_DECISION_CNIL FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = @" + stringContainingRSF.Substring(20, 9).Replace("'", "''") + "@").ToString();
+										lAnoHFinal += accesBD.doREQ_SEL("SELECT ANO_DECISION_CNIL FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '" + stringContainingRSF.Substring(20, 9).Replace("'", "''") + "'").ToString();
 										lAnoHFinal += lIpp;
 										lAnoHFinal += "".PadLeft(164, ' ');
 										streamWriter.WriteLine(lAnoHFinal);
