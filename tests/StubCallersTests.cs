@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using Export;
 using NativeValidation;
+using QUATEVIA.API.PP.UTILS.BD;
 using Quatevia.Pmsi.Commun;
 using Quatevia.Pmsi.Paprica;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
@@ -105,6 +106,41 @@ public class StubCallersTests
         MoteurPrive.FicRSFFinalEnrA = Fichier(_rep, "mco.new", cle.Replace('C', 'D') + "x", cle + "b", cle.Replace("C9", "C1") + "z", cle + "a");
         Assert.True(CreationFicANO.TrierFichierRSFFinalEnrATrie());
         Assert.Equal(new[] { "z", "b", "a", "x" }, File.ReadAllLines(MoteurPrive.FicRSFFinalEnrATrie).Select(l => l.Substring(48)));
+    }
+
+    [Fact]
+    public void FichierAnoRempliDepuisLeChainageDuPatient()
+    {
+        CopieDeLaBase();
+        string ipp = "000000123";
+        string c = Ligne(91, 0, "C920000007920000007", 19, "1", 20, ipp, 30, "1234567890123", 43, "45", 48, ipp, 64, "01", 66, "15031980");
+        Assert.Equal(1, new AccesBD(Moteur.ChaineProviderBddPaprica).doREQ_ACT(
+            "INSERT INTO UNF_CHAINAGE_ANOFICETABVIRH VALUES ('" + ipp + "', '01012000AB', '', '', '15031980', '1', 'O')"));
+        Moteur.FichierTRA = Fichier(_rep, "tra.txt", "E00000001F000000010000100001");
+        MoteurPrive.FicRSFFinal = Fichier(_rep, "final.rsf", c);
+        Moteur.FichierAno = Path.Combine(_rep, "ano.txt");
+        Assert.Empty(FermerMessages(() => Assert.True(CreationFicANO.CreerANO())));
+        string ano = File.ReadAllLines(Moteur.FichierAno).Single();
+        Assert.Equal("012000", ano.Substring(19, 6));
+        Assert.Equal("1H", ano.Substring(49, 2));
+        Assert.Equal("O01012000AB", ano.Substring(73, 11));
+    }
+
+    [Fact]
+    public void ComparatifRpssGardeLesLignesRetenuesEtEcarteLesSejoursRetrouvesDansLeRsf()
+    {
+        CopieDeLaBase();
+        Directory.CreateDirectory(RepAppli.WksRpss);
+        AccesBD bd = new AccesBD(Moteur.ChaineProviderBddPaprica);
+        bd.doREQ_ACT("INSERT INTO CompRPSSFiltre VALUES (2), (3)");
+        bd.doREQ_ACT("INSERT INTO CompRsySejelesFiltreRsf VALUES ('000000123', '150319801', 'E00000002F00000002')");
+        MoteurPrive.FicRSFFinal = Fichier(_rep, "final.rsf", Ligne(91, 0, "F920000007920000007", 20, "000000123", 48, "150319801"));
+        string[] rpss = { Rpss("920000007", "E00000001", "15022020"), Rpss("920000007", "E00000002", "15022020"), Rpss("920000007", "E00000003", "15022020") };
+        Moteur.FichierRPSSFiltreTrie = Fichier(_rep, "trie.txt", rpss);
+        Assert.Empty(FermerMessages(() => Assert.True(VerificationRPSSRSF.GenererRPSS())));
+        string[] tampon = File.ReadAllLines(MoteurPrive.FicRPSSTampon);
+        Assert.Equal(new[] { rpss[2] }, tampon.Where(l => l.Length == 579));
+        Assert.Single(tampon, l => l.StartsWith(" 2  1 920000007920000007"));
     }
 
     [Fact]

@@ -60,11 +60,11 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 			catch (Exception ex)
 			{
-				// This catch does not reset the cursor, unlike the handled failure paths.
 				string message = "Une erreur inatendue est survenue dans le module d'Analyse de la cohérence des RPSS et des RSF.";
 				message += Environment.NewLine;
 				message = message + Environment.NewLine + Environment.NewLine + ex.Message;
 				MessageBox.Show(message, "PaPRICA Plus - Analyse de cohérence des RPSS et RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				Suivi.Renseigne(null, Cursors.Default);
 				return false;
 			}
 		}
@@ -134,15 +134,15 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 						using (writer = new StreamWriter(filterFile, true, Encoding.Default))
 						{
 							// Line numbers are 1-based and NumTri values must be ascending and
-							// unique; e.g. NumTri 2,5 with count 2 writes lines 2 and 5 only if
-							// the loop reaches 5, but it stops once lineNumber reaches 2, so
-							// NumTri above the count is never written.
-							while ((line = sortedReader.ReadLine()) != null && lineNumber < filteredCount)
+							// unique; e.g. NumTri 2,5 writes lines 2 and 5, and the loop stops
+							// once every NumTri has been written.
+							while ((line = sortedReader.ReadLine()) != null && filteredCount > 0)
 							{
 								lineNumber++;
 								if (Convert.ToInt32(numTriReader["NumTri"]) == lineNumber)
 								{
 									writer.WriteLine(line);
+									filteredCount--;
 									numTriReader.Read();
 								}
 							}
@@ -188,6 +188,12 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 										rpssLine += line.Substring(83, 8);
 										rpssLine += "".PadRight(79, ' ');
 										writer.WriteLine(rpssLine);
+										cmdText = "INSERT INTO CompRsfRpssFiltre (NumAssu, DatNaisAssu, NumGeoEtabCham) VALUES (?, ?, ?)";
+										command = new OleDbCommand(cmdText, connection);
+										command.Parameters.AddWithValue("@NumAssu", patientReader["NumAssu"]);
+										command.Parameters.AddWithValue("@DatNaisAssu", patientReader["DatNaisAssu"]);
+										command.Parameters.AddWithValue("@NumGeoEtabCham", patientReader["NumGeoEtabCham"]);
+										command.ExecuteNonQuery();
 										break;
 									}
 								}
@@ -253,8 +259,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 			finally
 			{
-				// Readers are closed here even on error; the connection and count reader are not
-				// closed in this method.
+				// Readers and the connection are closed here even on error.
 				if (numTriReader != null)
 				{
 					numTriReader.Close();
@@ -262,6 +267,18 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 				if (patientReader != null)
 				{
 					patientReader.Close();
+				}
+				if (countReader != null)
+				{
+					countReader.Close();
+				}
+				if (etabReader != null)
+				{
+					etabReader.Close();
+				}
+				if (connection != null)
+				{
+					connection.Close();
 				}
 			}
 		}
