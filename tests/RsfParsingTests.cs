@@ -39,6 +39,17 @@ public class RsfParsingTests
     }
 
     [Fact]
+    public void Function_refuse_une_date_impossible_et_un_debut_de_diagnostic()
+    {
+        var f = new Function();
+        Assert.True(f.CtlDatePsy("31122020"));
+        Assert.False(f.CtlDatePsy("31022020"));
+        string cim = Banc.Fichier(Banc.Dossier(), "cim.txt", "A000", "B1800");
+        Assert.True(f.ExistDiag("B1800", cim));
+        Assert.False(f.ExistDiag("B18", cim));
+    }
+
+    [Fact]
     public void RenseignerFINESS_lit_les_deux_numeros_de_la_premiere_ligne()
     {
         string fic = Path.GetTempFileName();

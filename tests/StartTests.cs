@@ -20,6 +20,11 @@ public class StartTests {
         Assert.Equal(RepAppli.Log + "001234567_2011_3" + Ext.strLog, Moteur.FichierLog);
         Assert.Equal(RepAppli.Rapss + "001234567_2011_3" + Ext.strRapss, Moteur.FichierRAPSS);
         Assert.Equal(RepAppli.Wks + "RPSSFiltreTrie" + Ext.strTraRpss, Moteur.FichierRPSSFiltreTrie);
+
+        // Première ligne trop courte pour le FINESS : le message, puis l'arrêt
+        File.WriteAllText(rpss, "RPS\r\n");
+        using (var fenetre = new FenetrePrincipale())
+            Assert.Single(FermerMessages(() => Assert.False(Moteur.Initialiser(rpss, "", "", "", false, fenetre.cbAnnee, fenetre.cbPeriode))));
     }
 
     [Fact]

@@ -66,6 +66,10 @@ public class StubCallersTests
         Assert.Equal(1, Moteur.EntierNbRPSSErrHorsPeriode);
         Assert.Equal(1, Moteur.EntierNbRPSSErrFormat);
         Assert.Equal("E00000001", File.ReadAllLines(Moteur.FichierRPSSFiltre).Single().Substring(41, 9));
+
+        // Aucune ligne retenue : le message, puis l'arrêt
+        Moteur.FichierRPSS = Fichier(_rep, "horsperiode.txt", Rpss("920000007", "E00000003", "15052020"));
+        Assert.Single(FermerMessages(() => Assert.False(PreTraitement.FiltrerFichierRPSS())));
     }
 
     [Fact]

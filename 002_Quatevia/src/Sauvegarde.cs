@@ -232,9 +232,8 @@ public class Sauvegarde
         string dossierTemporaire = RepAppli.Wks + "dossierTemporaire" + Path.DirectorySeparatorChar;
 
         string sNomFic = RepAppli.Wks + "TousFichiers.txt";
-        // The writer is opened before the copy loop, but it is only closed in the finally block of
-        // the later try.
-        var sw = new StreamWriter(sNomFic, false, Encoding.Default);
+        // The writer is opened inside the try below, whose finally block closes it.
+        StreamWriter sw = null;
 
         tousFichiers.AddRange(sZipSauvIn);
 
@@ -275,6 +274,7 @@ public class Sauvegarde
 
         try
         {
+            sw = new StreamWriter(sNomFic, false, Encoding.Default);
             Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineSignatureDatim = UtilPOP.ControlIntegrite.CalculVersion(lesFichiers);
             var ctlCNAMEcho = CalcCtlCNAM();
 
@@ -301,7 +301,8 @@ public class Sauvegarde
         {
             // The temporary folder is emptied and removed even on failure. Directory.Delete only
             // works on an empty folder, hence the loop first.
-            sw.Close();
+            if (sw != null)
+                sw.Close();
 
             DirectoryInfo dirListe = new DirectoryInfo(dossierTemporaire);
             FileInfo[] listeFichier = dirListe.GetFiles("*.*");

@@ -15,10 +15,10 @@ namespace DosDeviceNative
         // ////////////////////////
         // Fonctions de DLL Externe
 
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
         internal static extern bool DefineDosDevice( uint dwFlags, string lpDeviceName, string lpTargetPath );
 
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
         internal static extern uint QueryDosDevice( string lpDeviceName, StringBuilder lpTargetPath, uint ucchMax );
 
         internal const uint RawTargetPath = (1 << 0);
@@ -46,11 +46,11 @@ namespace DosDeviceNative
                 return false;
             else
             {
-                // A flags value of 0 maps the name to the folder as given. The boolean result and
-                // the error text are not used, so the method returns true.
+                // A flags value of 0 maps the name to the folder as given. The method returns the
+                // boolean result; the error text is not used.
                 bool bOut = DefineDosDevice( 0, MappingLogico, MappingIsicoAntes );
                 string Ert = new Win32Exception( Marshal.GetLastWin32Error() ).ToString();
-                return true;
+                return bOut;
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -38,14 +39,14 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
             //Verification si date passee est du type ddmmssaaaa
             try
             {
-                // A string shorter than 8 characters makes Substring throw, which sends it to the
-                // regex check instead. Parse follows the current culture's day and month order.
-                DateTime.Parse(DateToControl.Substring(0, 2) + "/" + DateToControl.Substring(2, 2) + "/" + DateToControl.Substring(4, 4));
+                // A string shorter than 8 characters, or a day or month that does not exist, makes
+                // the parse throw and the date is refused. The day comes first whatever the culture.
+                DateTime.ParseExact(DateToControl.Substring(0, 2) + "/" + DateToControl.Substring(2, 2) + "/" + DateToControl.Substring(4, 4), "dd/MM/yyyy", CultureInfo.InvariantCulture);
                 return (DateToControl.Length == 8);
             }
             catch
             {
-                return Regex.IsMatch(DateToControl, @"^(?=[0345678])(([08]1)|(0[3578])|([13578](0|1|2))|([469](0|1)))(?=\d\d(..))");
+                return false;
             }
 
         }
@@ -66,9 +67,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 // The file is read only on the first call after a reset. Later calls ignore
                 // table_ref, even if it names another file.
                 if (!ListDiagLoad) { LoadListCim(table_ref); }
-                // This is a substring search over the whole file text, line breaks included. A
-                // code that matches only part of a line still returns true.
-                return ListDiag.Contains(sCode);
+                // The code must match a whole line of the file.
+                return (Environment.NewLine + ListDiag).Contains(Environment.NewLine + sCode + Environment.NewLine);
             }
             catch 
             {
@@ -246,8 +246,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
             try
             {
                 if (!ListCCCAMLoad) { LoadListCCAM(table_ref); }
-                // As with the other lists, a partial match inside a stored code also counts as
-                // found.
+                // A partial match inside a stored code also counts as found.
                 return ListCCCAM.Contains(sCode);
             }
             catch

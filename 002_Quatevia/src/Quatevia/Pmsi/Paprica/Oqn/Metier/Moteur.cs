@@ -946,9 +946,11 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
 
             // Pour le RPSS on calcule le FINESS  car un message derreur est retourné si le fichier nest pas au bon format 
             if (ficRpss != string.Empty && File.Exists(ficRpss)) {
-                // The boolean returned by RenseignerFINESS is not tested here, so initialisation
-                // continues whether or not the number matches the pattern.
-                RenseignerFINESS(ficRpss);
+                // A first line that is missing, too short or without a well-formed FINESS stops
+                // initialisation.
+                if (!RenseignerFINESS(ficRpss)) {
+                    return false;
+                }
             }
             else {
                 const string msgRpss = "Fichier RPSS non renseigné ou n'existe pas.\r\nMerci de bien vouloir sélectionner un fichier RPSS valide pour continuer.";
@@ -991,7 +993,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
 
 
             // Nom du fichier de différents
-            FichierDiff = RepAppli.Log + ChaineRacineNomTraitement + Ext.strLog;
+            FichierDiff = RepAppli.Log + ChaineRacineNomTraitement + Ext.strDiff;
 
             // Nom du fichier de log
             FichierLog = RepAppli.Log + ChaineRacineNomTraitement + Ext.strLog;

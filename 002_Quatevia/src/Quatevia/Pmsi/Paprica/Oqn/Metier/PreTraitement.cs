@@ -103,12 +103,13 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 			long num = 0L;
 			Suivi.Renseigne("Vérification du fichier RPS Détailé...", Cursors.WaitCursor);
 			num = CreerFicRPSSFiltre();
-			// On -1 the message is shown but true is still returned, so the run continues.
+			// On -1 the message is shown and false is returned, so the run stops.
 			if (num == -1L)
 			{
 				Moteur.AfficherSaisieConventions = false;
 				Suivi.Renseigne("Interruption...", Cursors.Default);
 				MessageBox.Show("Il est impossible de traiter les informations relatives au fichier RPS Détailé sélectionné", "Présence de lignes RPS mal formatées", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
 			}
 			// A positive count shows both files before asking, so the user can compare them.
 			// Answering No stops the pre-processing.

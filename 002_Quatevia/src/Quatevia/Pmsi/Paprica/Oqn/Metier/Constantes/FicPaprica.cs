@@ -9,6 +9,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Constantes
         public class Extension
         {
             public const string strLog = ".log.txt";
+            public const string strDiff = ".diff.txt";
             public const string strRapss = ".rapss.txt";
             public const string strRapssAnno = ".rapss.ano.txt";
             public const string strErrBloq = ".err.bloq.txt";
