@@ -1336,7 +1336,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
             }
 
             // Génèrer la table PREPA_EHPA_CONV
-            convEhpa.GenererTableCONV_EHPA();
+            if (!convEhpa.GenererTableCONV_EHPA()) {
+                return false;
+            }
             return true;
         }
 
