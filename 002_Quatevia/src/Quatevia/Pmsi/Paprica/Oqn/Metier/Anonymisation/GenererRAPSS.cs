@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Ini;
 
 namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
@@ -60,22 +61,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
 			string[] array = null;
 			// The name table holds the year's name for each of its 13 entries, so the period must
 			// lie between 0 and 12.
-			array = new string[]
-			{
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt",
-				Moteur.ChaineAnnee + "_CTLF.txt"
-			};
+			array = Enumerable.Repeat(Moteur.ChaineAnnee + "_CTLF.txt", 13).ToArray();
 			// Year "2011" and period "3" give "Anc_RPSS_2011" and "2011_CTLF.txt2011".
 			str1 = "Anc_RPSS_" + Moteur.ChaineAnnee;
 			str2 = array[Convert.ToInt32(Moteur.ChainePeriode)] + Moteur.ChaineAnnee;
