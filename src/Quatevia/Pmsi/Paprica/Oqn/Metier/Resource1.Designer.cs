@@ -13,7 +13,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal class Resource1 {
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal Resource1() {
         }
         
@@ -26,7 +25,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Quatevia.Pmsi.Paprica.Oqn.Metier.Resource1", typeof(Resource1).Assembly);
@@ -42,11 +40,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return resourceCulture;
             }
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set {
                 resourceCulture = value;
             }
@@ -56,7 +52,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
         ///   Recherche une ressource localisée du type System.Byte[].
         /// </summary>
         internal static byte[] Image {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 object obj = ResourceManager.GetObject("Image", resourceCulture);
                 return ((byte[])(obj));

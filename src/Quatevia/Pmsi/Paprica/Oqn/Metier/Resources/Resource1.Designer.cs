@@ -12,7 +12,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Resources {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal class Resource1 {
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal Resource1() {
         }
         
@@ -25,7 +24,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Resources {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Quatevia.Pmsi.Paprica.Oqn.Metier.Resources.Resource1", typeof(Resource1).Assembly);
@@ -41,11 +39,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Resources {
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return resourceCulture;
             }
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set {
                 resourceCulture = value;
             }
@@ -55,7 +51,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Resources {
         ///   Recherche une ressource localisée du type System.Byte[].
         /// </summary>
         internal static byte[] Image {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 object obj = ResourceManager.GetObject("Image", resourceCulture);
                 return ((byte[])(obj));
