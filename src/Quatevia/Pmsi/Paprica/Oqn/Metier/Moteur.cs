@@ -1253,8 +1253,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
                     // columns 3 to 11 of the first line, both 9 characters long. A first line
                     // shorter than 21 characters makes Substring throw, and the catch below turns
                     // that into a warning and a false result.
-                    ChaineNoFiness = ligne.Substring(12, 9);
-                    ChaineNoFinessEpmsi = ligne.Substring(3, 9);
+                    ChaineNoFiness = ligne.Substring(Constants.FormatRPSS.numeroFinessGeoPos, Constants.FormatRPSS.numeroFinessGeoLng);
+                    ChaineNoFinessEpmsi = ligne.Substring(Constants.FormatRPSS.numeroFinessPos, Constants.FormatRPSS.numeroFinessLng);
                 }
 
                 // The FINESS properties are already assigned before this check, so they keep the
