@@ -54,9 +54,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// CRCAnoHosp
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-		public static void CRCAnoHosp(string sTemp)
+		public static void CRCAnoHosp(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -69,9 +69,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// CRCAnoHospResLog
         /// Ecrit le nombre de ligne du fichier d'erreur dans le fichier de traitement
         /// </summary>
-        public static void CRCAnoHospResLog(string sTemp, ArrayList alErr)
+        public static void CRCAnoHospResLog(string fichierLog, ArrayList alErr)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -88,9 +88,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// CRCAnoHospResErr
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-        public static void CRCAnoHospResErr(string sTemp, ArrayList alErr)
+        public static void CRCAnoHospResErr(string fichierLog, ArrayList alErr)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -111,9 +111,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// DoublonsAnoHosp
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-		public static void DoublonsAnoHosp(string sTemp)
+		public static void DoublonsAnoHosp(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -126,9 +126,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// DoublonsAnoHospResLog
         /// Ecrit le nombre de ligne du fichier d'erreur dans le fichier de traitement
         /// </summary>
-        public static void DoublonsAnoHospResLog(string sTemp, ArrayList alErr)
+        public static void DoublonsAnoHospResLog(string fichierLog, ArrayList alErr)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -143,9 +143,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// DoublonsAnoHospResErr
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-        public static void DoublonsAnoHospResErr(string sTemp, ArrayList alErr)
+        public static void DoublonsAnoHospResErr(string fichierLog, ArrayList alErr)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -164,9 +164,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// FusionAnohHospp
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-		public static void FusionAnohHospp(string sTemp)
+		public static void FusionAnohHospp(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -183,9 +183,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// TriAnoPmsi
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-		public static void TriAnoPmsi(string sTemp)
+		public static void TriAnoPmsi(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -202,9 +202,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// FusionAnopRam
         /// Ecrit la totalité du fichier d'erreur dans le fichier de traitement
         /// </summary>
-		public static void FusionAnopRam(string sTemp)
+		public static void FusionAnopRam(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("");
@@ -221,9 +221,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// EcriDoubParf
         /// Ecrit le probleme d'erreur dans le fichier de traitement
         /// </summary>
-		public static void EcriDoubParf(string sTemp)
+		public static void EcriDoubParf(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("PROBLEME SUR LES DOUBLONS PARFAITS DES FICHIERS PMSI : ");
 			streamWriteTraitement.Close ();
@@ -235,9 +235,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// EcriDoubCleRss
         /// Ecrit le probleme d'erreur dans le fichier de traitement
         /// </summary>
-		public static void EcriDoubCleRss(string sTemp)
+		public static void EcriDoubCleRss(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("");
 			streamWriteTraitement.WriteLine ("PROBLEME SUR LES DOUBLONS DE CLE SUPRA RSS :");
@@ -251,9 +251,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// ResPafichierErreur
         /// Ecrit le probleme d'erreur dans le fichier de traitement
         /// </summary>
-		public static void ResPafichierErreur(string sTemp)
+		public static void ResPafichierErreur(string fichierLog)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
 			streamWriteTraitement.WriteLine ("ERREUR -------  Résultat du contrôle de la cohérence des fichiers PMSI : ");
 			streamWriteTraitement.Close ();
@@ -265,9 +265,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// NbEnrTtAnoPmsi
         /// Ecrit le nombre de ligne du fichier d'erreur dans le fichier de traitement
         /// </summary>
-        public static void NbEnrTtAnoPmsi(string sTemp, decimal dPro1, decimal dFil1, decimal dPro2, decimal dFil2)
+        public static void NbEnrTtAnoPmsi(string fichierLog, decimal dPro1, decimal dFil1, decimal dPro2, decimal dFil2)
 		{
-			StreamWriter streamWriteTraitement = new StreamWriter (sTemp, true,System.Text.Encoding.Default);
+			StreamWriter streamWriteTraitement = new StreamWriter (fichierLog, true,System.Text.Encoding.Default);
 
 			// Only dFil2 decides which form is written, and only dPro1 and dFil2 are printed. When
 			// dFil2 is zero the count line holds dPro1 alone.
@@ -293,9 +293,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// DoublonsNumSejAnoPmsi
         /// Ecrit la liste des RCS avec des doublons sur les numéros de séjour dans le fichier de traitement
         /// </summary>
-        public static void DoublonsNumSejAnoPmsi(string sTemp, ArrayList alErr)
+        public static void DoublonsNumSejAnoPmsi(string fichierLog, ArrayList alErr)
         {
-            StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+            StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
             streamWriteTraitement.WriteLine("");
             streamWriteTraitement.WriteLine("");
@@ -313,9 +313,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         /// LigVid
         /// Ecrit une ligne vide dans le fichier de traitement
         /// </summary>
-        public static void LigVid(string sTemp)
+        public static void LigVid(string fichierLog)
         {
-            StreamWriter streamWriteTraitement = new StreamWriter(sTemp, true, System.Text.Encoding.Default);
+            StreamWriter streamWriteTraitement = new StreamWriter(fichierLog, true, System.Text.Encoding.Default);
 
             streamWriteTraitement.WriteLine("");
             streamWriteTraitement.Close();
