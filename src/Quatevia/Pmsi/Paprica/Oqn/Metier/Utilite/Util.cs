@@ -392,14 +392,14 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite
         public static string CalculChaineDateHeureTraitement ()
 		{
             // Both separators are listed, although only the date part is formatted and split here.
-            char[] chaineTime = { '/', ':' };
+            char[] separateurs = { '/', ':' };
 			DateTime d_time = DateTime.Now;
             // The date is split on '/' into day, month and year. These are reassembled with the
             // time into yyyyMMddHHmmss, a 14-character timestamp such as 20240131093005.
-            string[] t = d_time.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture).Split(chaineTime);
-			return t [2].PadLeft (4, '0') +
-                        t [1].PadLeft (2, '0') +
-                        t [0].PadLeft (2, '0') +
+            string[] partiesDate = d_time.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture).Split(separateurs);
+			return partiesDate [2].PadLeft (4, '0') +
+                        partiesDate [1].PadLeft (2, '0') +
+                        partiesDate [0].PadLeft (2, '0') +
                         d_time.Hour.ToString().PadLeft(2, '0') +
                         d_time.Minute.ToString().PadLeft(2, '0') +
                         d_time.Second.ToString().PadLeft(2, '0' );
