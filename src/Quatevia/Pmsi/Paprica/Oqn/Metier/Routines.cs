@@ -163,9 +163,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
     {
       if (Util.ExisteFichier(RepAppli.Paprica + @"\Doc\" + Constants.Globales.fichierIni) == true)
       {
-        IniFile lest = new IniFile(RepAppli.Paprica + @"\Doc\" + Constants.Globales.fichierIni);
+        IniFile iniDoc = new IniFile(RepAppli.Paprica + @"\Doc\" + Constants.Globales.fichierIni);
         // Shows the value stored under the given key in the Log section.
-        Util.Affiche(lest.IniReadValue("Log", sVarLg));
+        Util.Affiche(iniDoc.IniReadValue("Log", sVarLg));
       }
     }
 
@@ -190,9 +190,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
         {
           // Letters in the department part are turned into digits so the 13 characters parse as
           // one Int64; the regex admits at most one such letter pair.
-          long i = Convert.ToInt64(NIR.Replace("2A", "19").Replace("2B", "18"));
+          long nirNumerique = Convert.ToInt64(NIR.Replace("2A", "19").Replace("2B", "18"));
           long cle = 0;
-          long reste = Math.DivRem(i, 97, out cle);
+          long quotient = Math.DivRem(nirNumerique, 97, out cle);
           // The key is 97 minus the remainder, so it runs from 1 to 97. If NIR mod 97 is 10, the
           // key is 87.
           cle = 97 - cle;
