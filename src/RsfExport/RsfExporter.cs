@@ -4,7 +4,6 @@ using Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
 using ConstantStrings;
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using ErreurFormat = Quatevia.Pmsi.Paprica.Oqn.Metier.Prive.RSF.ErreurFormat;
@@ -24,7 +23,6 @@ namespace RsfExport
         /// </summary>
         private static Function refFunction;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool WriteRsfFile()
         {
             StreamWriter streamWriter = null;
@@ -110,7 +108,6 @@ namespace RsfExport
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordA(TypeRSFA cif)
         {
             var flag = false;
@@ -405,7 +402,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordB(TypeRSFB rsfb)
         {
             var flag = false;
@@ -600,7 +596,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordC(TypeRSFC record)
         {
             var flag = false;
@@ -759,7 +754,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordP(TypeRSFP record)
         {
             var flag = false;
@@ -867,7 +861,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordH(TypeRSFH record)
         {
             var flag = false;
@@ -976,7 +969,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordM(TypeRSFM record)
         {
             var flag = false;
@@ -1225,7 +1217,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordI(TypeRSFI record)
         {
             var flag = false;
@@ -1329,7 +1320,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ValidateRecordL(TypeRSFL record)
         {
             var flag = false;
@@ -1549,7 +1539,6 @@ namespace RsfExport
             return stringBuilder.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AddError(string aValMotif, TypeRSF record, string aMsgErr)
         {
             ErrRSF errRSF = new ErrRSF();
@@ -1562,7 +1551,6 @@ namespace RsfExport
             MoteurPrive.ColListErrRSF.Add(errRSF);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static RsfExporter()
         {
             // Runs once, before the first use of the class, so refFunction exists before any

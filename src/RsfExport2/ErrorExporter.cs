@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
 using Prive = Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
@@ -16,7 +15,6 @@ namespace RsfExport2
     /// </summary>
     class ErrorExporter
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ExportAll()
         {
             // This must run first: it fills Prive.MoteurPrive.ColListErrRSF, which
@@ -32,7 +30,6 @@ namespace RsfExport2
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool ctlRSF()
         {
             StreamWriter swr = null;
@@ -116,7 +113,6 @@ namespace RsfExport2
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool controleCoherence()
         {
             StreamWriter swr = null;

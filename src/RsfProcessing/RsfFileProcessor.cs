@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data.OleDb;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using QUATEVIA.API.PP.UTILS.BD;
@@ -16,7 +15,6 @@ namespace RsfProcessing
     internal class RsfFileProcessor
     {
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ProcessRsfFile()
         {
             OleDbConnection cn = null;
@@ -193,7 +191,6 @@ namespace RsfProcessing
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static String YearsBetweenDates(String DateSortie, String DateEntree)
         {
 
