@@ -90,10 +90,10 @@ namespace RsfExport
                 // a second box with the exception text. Both boxes block until the user closes
                 // them.
                 MessageBox.Show(typeRSF.NumEntree + " " + typeRSF.NumImmat + " " + typeRSF.TypeEnreg);
-                string text = "Continuer le contrôle avec les autres lots ?";
-                text += "\r\n\r\n";
-                text = text + Environment.NewLine + Environment.NewLine + ex.Message;
-                MessageBox.Show(text, "Erreur au moment de pré-traitement des RSF", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string message = "Continuer le contrôle avec les autres lots ?";
+                message += "\r\n\r\n";
+                message = message + Environment.NewLine + Environment.NewLine + ex.Message;
+                MessageBox.Show(message, "Erreur au moment de pré-traitement des RSF", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 result = false;
             }
             finally
@@ -219,8 +219,8 @@ namespace RsfExport
             }
             // The result is kept because the birth-to-entry comparison below runs only when both
             // dates passed the format check.
-            var flag2 = Routines.VerifFormatDate(cif.DateNaiss);
-            if (!flag2)
+            var dateNaissValid = Routines.VerifFormatDate(cif.DateNaiss);
+            if (!dateNaissValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$|^[0]{8}$", cif, ErreurFormat.ERR_VAL_DATNAISS);
             }
@@ -231,48 +231,48 @@ namespace RsfExport
             }
             // Parsing happens only after VerifFormatDate accepted both dates, so ParserLaDate
             // never sees a value that failed the format check.
-            var flag3 = Routines.VerifFormatDate(cif.DateEntree);
-            if (!flag3)
+            var dateEntreeValid = Routines.VerifFormatDate(cif.DateEntree);
+            if (!dateEntreeValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", cif, ErreurFormat.ERR_VAL_DATENT);
             }
-            else if (flag2)
+            else if (dateNaissValid)
             {
-                var dateTime = Routines.ParserLaDate(cif.DateNaiss);
-                var dateTime2 = Routines.ParserLaDate(cif.DateEntree);
+                var dateNaiss = Routines.ParserLaDate(cif.DateNaiss);
+                var dateEntree = Routines.ParserLaDate(cif.DateEntree);
                 // A birth date later than the entry date gives a negative age and is reported.
-                if (dateTime > dateTime2)
+                if (dateNaiss > dateEntree)
                 {
                     AddError(cif.DateNaiss + " > " + cif.DateEntree, cif, ErreurFormat.ERR_AGE_ERRONE);
                 }
                 // The gap is measured in whole calendar years, not exact ages. For example, born
                 // 1900 and admitted 2020 gives 120 and is flagged, whatever the months.
-                if (dateTime.Year < dateTime2.Year && dateTime2.Year - dateTime.Year >= 120)
+                if (dateNaiss.Year < dateEntree.Year && dateEntree.Year - dateNaiss.Year >= 120)
                 {
                     AddError("Ecart entre DATE_NAISSANCE et DATE_ENTREE superieur a 120 ans", cif, ErreurFormat.ERR_VAL_DATENT);
                 }
             }
-            var flag4 = Routines.VerifFormatDate(cif.DateSortie);
+            var dateSortieValid = Routines.VerifFormatDate(cif.DateSortie);
             // True only when both entry and exit dates passed the format check, which is the
             // condition for comparing them.
-            var flag5 = flag3 && flag4;
+            var entreeSortieValid = dateEntreeValid && dateSortieValid;
             // "00000000" stands for no exit date and is never reported here, even though
             // VerifFormatDate rejects it. Any other value must pass the date check.
-            if (cif.DateSortie != "00000000" && !flag4)
+            if (cif.DateSortie != "00000000" && !dateSortieValid)
             {
                 AddError("^[0]*$|^([1-9]{1})[0-9]{7}$", cif, ErreurFormat.ERR_VAL_DATSOR);
             }
-            else if (flag3)
+            else if (dateEntreeValid)
             {
-                // When the exit date is "00000000", flag5 is false, so no entry/exit comparison is
+                // When the exit date is "00000000", entreeSortieValid is false, so no entry/exit comparison is
                 // attempted.
-                if (flag5)
+                if (entreeSortieValid)
                 {
-                    var dateTime3 = Routines.ParserLaDate(cif.DateEntree);
-                    var dateTime4 = Routines.ParserLaDate(cif.DateSortie);
-                    if (dateTime3 > dateTime4)
+                    var dateEntree = Routines.ParserLaDate(cif.DateEntree);
+                    var dateSortie = Routines.ParserLaDate(cif.DateSortie);
+                    if (dateEntree > dateSortie)
                     {
-                        flag5 = false;
+                        entreeSortieValid = false;
                         AddError("DATE_ENTREE>DATE_SORTIE", cif, ErreurFormat.ERR_VAL_DATENT_DATSOR);
                     }
                 }
@@ -457,26 +457,26 @@ namespace RsfExport
             }
             // The end-of-stay date follows the same rules as the exit date of record A. "00000000"
             // means no end date and skips the ordering check.
-            var flag2 = Routines.VerifFormatDate(rsfb.DateDebSejour);
-            if (!flag2)
+            var dateDebSejourValid = Routines.VerifFormatDate(rsfb.DateDebSejour);
+            if (!dateDebSejourValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", rsfb, ErreurFormat.ERR_VAL_DATDEB_SEJOUR);
             }
-            var flag3 = Routines.VerifFormatDate(rsfb.DateFinSejour);
-            var flag4 = flag2 && flag3;
-            if (rsfb.DateFinSejour != "00000000" && !flag3)
+            var dateFinSejourValid = Routines.VerifFormatDate(rsfb.DateFinSejour);
+            var datesSejourValid = dateDebSejourValid && dateFinSejourValid;
+            if (rsfb.DateFinSejour != "00000000" && !dateFinSejourValid)
             {
                 AddError("^[0]*$|^([1-9]{1})[0-9]{7}$", rsfb, ErreurFormat.ERR_VAL_DATFIN_SEJOUR);
             }
-            else if (flag2)
+            else if (dateDebSejourValid)
             {
-                if (flag4)
+                if (datesSejourValid)
                 {
-                    var dateTime = Routines.ParserLaDate(rsfb.DateDebSejour);
-                    var dateTime2 = Routines.ParserLaDate(rsfb.DateFinSejour);
-                    if (dateTime > dateTime2)
+                    var dateDebSejour = Routines.ParserLaDate(rsfb.DateDebSejour);
+                    var dateFinSejour = Routines.ParserLaDate(rsfb.DateFinSejour);
+                    if (dateDebSejour > dateFinSejour)
                     {
-                        flag4 = false;
+                        datesSejourValid = false;
                         AddError("DATE_DEBUT_SEJOUR>DATE_FIN_SEJOUR", rsfb, ErreurFormat.ERR_VAL_DATDEB_DATFIN_SEJOUR);
                     }
                 }
@@ -654,8 +654,8 @@ namespace RsfExport
             {
                 AddError("^([0-9A-Za-z ])$", record, ErreurFormat.ERR_VAL_JUSTI_EXO_TM);
             }
-            var flag2 = Routines.VerifFormatDate(record.DateActe);
-            if (!flag2)
+            var dateActeValid = Routines.VerifFormatDate(record.DateActe);
+            if (!dateActeValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DAT_ACTE);
             }
@@ -796,8 +796,8 @@ namespace RsfExport
             {
                 AddError("FACT 0", record, ErreurFormat.ERR_VAL_NUM_FAC);
             }
-            var flag2 = Routines.VerifFormatDate(record.DateDebSejour);
-            if (!flag2)
+            var dateDebSejourValid = Routines.VerifFormatDate(record.DateDebSejour);
+            if (!dateDebSejourValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DATDEB_SEJOUR);
             }
@@ -903,8 +903,8 @@ namespace RsfExport
             {
                 AddError("FACT 0", record, ErreurFormat.ERR_VAL_NUM_FAC);
             }
-            var flag2 = Routines.VerifFormatDate(record.DateDebSejour);
-            if (!flag2)
+            var dateDebSejourValid = Routines.VerifFormatDate(record.DateDebSejour);
+            if (!dateDebSejourValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DATDEB_SEJOUR);
             }
@@ -1023,8 +1023,8 @@ namespace RsfExport
             {
                 AddError("^(([A-Z]|[0-9]){3})$", record, ErreurFormat.ERR_FMT_DMT);
             }
-            var flag2 = Routines.VerifFormatDate(record.DateActe);
-            if (!flag2)
+            var dateActeValid = Routines.VerifFormatDate(record.DateActe);
+            if (!dateActeValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DAT_ACTE);
             }
@@ -1261,28 +1261,28 @@ namespace RsfExport
                 // only the exact string "0".
                 AddError("^(0+)$", record, ErreurFormat.ERR_VAL_NUM_FAC);
             }
-            var flag2 = Routines.VerifFormatDate(record.DateDebSejour);
-            if (!flag2)
+            var dateDebSejourValid = Routines.VerifFormatDate(record.DateDebSejour);
+            if (!dateDebSejourValid)
             {
                 AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DATDEB_SEJOUR);
             }
-            var flag3 = Routines.VerifFormatDate(record.DateFinSejour);
-            var flag4 = flag2 && flag3;
+            var dateFinSejourValid = Routines.VerifFormatDate(record.DateFinSejour);
+            var datesSejourValid = dateDebSejourValid && dateFinSejourValid;
             // The same no-end-date rule as in record B: "00000000" is accepted, and the ordering
             // check is skipped for it.
-            if (record.DateFinSejour != "00000000" && !flag3)
+            if (record.DateFinSejour != "00000000" && !dateFinSejourValid)
             {
                 AddError("^[0]*$|^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DATFIN_SEJOUR);
             }
-            else if (flag2)
+            else if (dateDebSejourValid)
             {
-                if (flag4)
+                if (datesSejourValid)
                 {
-                    var dateTime = Routines.ParserLaDate(record.DateDebSejour);
-                    var dateTime2 = Routines.ParserLaDate(record.DateFinSejour);
-                    if (dateTime > dateTime2)
+                    var dateDebSejour = Routines.ParserLaDate(record.DateDebSejour);
+                    var dateFinSejour = Routines.ParserLaDate(record.DateFinSejour);
+                    if (dateDebSejour > dateFinSejour)
                     {
-                        flag4 = false;
+                        datesSejourValid = false;
                         AddError("DATE_DEBUT_SEJOUR>DATE_FIN_SEJOUR", record, ErreurFormat.ERR_VAL_DATDEB_DATFIN_SEJOUR);
                     }
                 }
@@ -1372,12 +1372,12 @@ namespace RsfExport
             {
                 AddError("^(([A-Z]|[0-9]){3})$", record, ErreurFormat.ERR_FMT_DMT);
             }
-            bool flag2;
+            bool dateActe1Valid;
             // Trim means a field made only of spaces counts as blank and is not validated.
             if (record.DateActe1.Trim() != string.Empty)
             {
-                flag2 = Routines.VerifFormatDate(record.DateActe1);
-                if (!flag2)
+                dateActe1Valid = Routines.VerifFormatDate(record.DateActe1);
+                if (!dateActe1Valid)
                 {
                     AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_DATE_ACTE1);
                 }
@@ -1400,11 +1400,11 @@ namespace RsfExport
                     AddError(record.CodeActe1, record, ErreurFormat.ERR_CODE_ACTE1);
                 }
             }
-            bool flag3;
+            bool dateActe2Valid;
             if (record.DateActe2.Trim() != string.Empty)
             {
-                flag3 = Routines.VerifFormatDate(record.DateActe2);
-                if (!flag3)
+                dateActe2Valid = Routines.VerifFormatDate(record.DateActe2);
+                if (!dateActe2Valid)
                 {
                     AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_DATE_ACTE2);
                 }
@@ -1425,11 +1425,11 @@ namespace RsfExport
                     AddError(record.CodeActe2, record, ErreurFormat.ERR_CODE_ACTE2);
                 }
             }
-            bool flag4;
+            bool dateActe3Valid;
             if (record.DateActe3.Trim() != string.Empty)
             {
-                flag4 = Routines.VerifFormatDate(record.DateActe3);
-                if (!flag4)
+                dateActe3Valid = Routines.VerifFormatDate(record.DateActe3);
+                if (!dateActe3Valid)
                 {
                     AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_DATE_ACTE3);
                 }
@@ -1450,11 +1450,11 @@ namespace RsfExport
                     AddError(record.CodeActe3, record, ErreurFormat.ERR_CODE_ACTE3);
                 }
             }
-            bool flag5;
+            bool dateActe4Valid;
             if (record.DateActe4.Trim() != string.Empty)
             {
-                flag5 = Routines.VerifFormatDate(record.DateActe4);
-                if (!flag5)
+                dateActe4Valid = Routines.VerifFormatDate(record.DateActe4);
+                if (!dateActe4Valid)
                 {
                     AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_DATE_ACTE4);
                 }
@@ -1475,11 +1475,11 @@ namespace RsfExport
                     AddError(record.CodeActe4, record, ErreurFormat.ERR_CODE_ACTE4);
                 }
             }
-            bool flag6;
+            bool dateActe5Valid;
             if (record.DateActe5.Trim() != string.Empty)
             {
-                flag6 = Routines.VerifFormatDate(record.DateActe5);
-                if (!flag6)
+                dateActe5Valid = Routines.VerifFormatDate(record.DateActe5);
+                if (!dateActe5Valid)
                 {
                     AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_DATE_ACTE5);
                 }
