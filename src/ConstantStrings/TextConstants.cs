@@ -4,6 +4,6 @@ namespace ConstantStrings
 {
     internal class TextConstants
     {
-        public static String DefaultText = ResourceStrings.StringTable.GetString(63910);
+        public static String NumEntreePattern = ResourceStrings.StringTable.GetString(63910);
     }
 }

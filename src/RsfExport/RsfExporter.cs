@@ -129,7 +129,7 @@ namespace RsfExport
             {
                 AddError("^[1-2]{1}$", cif, ErreurFormat.ERR_VAL_SEXE);
             }
-            flag = Regex.IsMatch(cif.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(cif.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", cif, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -415,7 +415,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", rsfb, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(rsfb.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(rsfb.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", rsfb, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -609,7 +609,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(record.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -767,7 +767,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(record.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -874,7 +874,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(record.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -982,7 +982,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(record.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -1230,7 +1230,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(record.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
@@ -1333,7 +1333,7 @@ namespace RsfExport
             {
                 AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(record.NumEntree, TextConstants.DefaultText);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
                 AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
