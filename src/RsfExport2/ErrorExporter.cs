@@ -129,9 +129,9 @@ namespace RsfExport2
                 // yields nothing. Several errors for one row yield several results, which the
                 // grouping below merges.
                 var lstResult = from ra in resultTra
-                                join rr in Prive.MoteurPrive.ColListErrRSF on ra.FinessJur.Trim().PadLeft(9, '0') equals rr.NO_ENT.Trim().PadLeft(9, '0')
-                                where ra.FinessEtab.Trim().PadLeft(9, '0') == rr.NO_FAC.Trim().PadLeft(9, '0')
-                                select new NoSeqSejNoSeqFac { NoSeqSej = ra.CodePeriodeDebut, NoSeqFac = ra.CodePeriodeFin,CodeErr=rr.CODE_ERR };
+                                join rr in Prive.MoteurPrive.ColListErrRSF on ra.NumEntree.Trim().PadLeft(9, '0') equals rr.NO_ENT.Trim().PadLeft(9, '0')
+                                where ra.NumFacture.Trim().PadLeft(9, '0') == rr.NO_FAC.Trim().PadLeft(9, '0')
+                                select new NoSeqSejNoSeqFac { NoSeqSej = ra.NoSeqSej, NoSeqFac = ra.NoSeqFac,CodeErr=rr.CODE_ERR };
 
                 List<NoSeqSejNoSeqFac> lstResult2 = lstResult.ToList();
 

@@ -1,26 +1,26 @@
 namespace TraRecords
 {
 	/// <summary>
-	/// Header line: no type letter, so its facility numbers start at 0 rather than 1.
+	/// Header line: no type letter, so its entry and invoice numbers start at 0 rather than 1.
 	/// </summary>
 	internal class HeaderRecord
 	{
-		public string FinessJur;
-		public string FinessEtab;
-		public string CodePeriodeDebut;
-		public string CodePeriodeFin;
+		public string NumEntree;
+		public string NumFacture;
+		public string NoSeqSej;
+		public string NoSeqFac;
 
 		/// <summary>
-		/// Needs at least 28 characters, otherwise Substring throws. The two period codes are 5
+		/// Needs at least 28 characters, otherwise Substring throws. The two sequence numbers are 5
 		/// characters each, at offsets 18 and 23.
 		/// </summary>
 		public static HeaderRecord ParseHeader( string ligne )
 		{
 			HeaderRecord entete = new HeaderRecord();
-			entete.FinessJur = ligne.Substring( 0, 9 );
-			entete.FinessEtab = ligne.Substring( 9, 9 );
-			entete.CodePeriodeDebut = ligne.Substring( 18, 5 );
-			entete.CodePeriodeFin = ligne.Substring( 23, 5 );
+			entete.NumEntree = ligne.Substring( 0, 9 );
+			entete.NumFacture = ligne.Substring( 9, 9 );
+			entete.NoSeqSej = ligne.Substring( 18, 5 );
+			entete.NoSeqFac = ligne.Substring( 23, 5 );
 			return entete;
 		}
 	}
