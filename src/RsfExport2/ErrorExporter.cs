@@ -85,8 +85,7 @@ namespace RsfExport2
 
                     if (sbLine.Length > 0)
                     {
-                        string cc = sbLine.ToString();
-                        swr.Write(cc);
+                        swr.Write(sbLine.ToString());
                         // Clears the shared builder so the next group starts without this group's
                         // codes.
                         sbLine.Remove(0, sbLine.Length);
@@ -133,11 +132,11 @@ namespace RsfExport2
                                 where ra.NumFacture.Trim().PadLeft(9, '0') == rr.NO_FAC.Trim().PadLeft(9, '0')
                                 select new NoSeqSejNoSeqFac { NoSeqSej = ra.NoSeqSej, NoSeqFac = ra.NoSeqFac,CodeErr=rr.CODE_ERR };
 
-                List<NoSeqSejNoSeqFac> lstResult2 = lstResult.ToList();
+                List<NoSeqSejNoSeqFac> lstMatches = lstResult.ToList();
 
                 // Groups by stay and invoice sequence so each pair gives one line, ordered by stay
                 // and then by invoice.
-                var lstToLine = lstResult2.OrderBy(a => a.NoSeqSej).ThenBy(a => a.NoSeqFac).GroupBy(f => new { f.NoSeqSej, f.NoSeqFac }).Select(f => f);
+                var lstToLine = lstMatches.OrderBy(a => a.NoSeqSej).ThenBy(a => a.NoSeqFac).GroupBy(f => new { f.NoSeqSej, f.NoSeqFac }).Select(f => f);
                 swr = new StreamWriter(Prive.MoteurPrive.FicCTLFExport, false, Encoding.Default);
 
                 foreach (var item in lstToLine)
