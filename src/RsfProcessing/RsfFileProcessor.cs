@@ -20,10 +20,10 @@ namespace RsfProcessing
             OleDbConnection cn = null;
             OleDbCommand cmd = null;
             OleDbDataReader dr = null;
-            StreamReader source1 = null;
+            StreamReader source = null;
             StreamWriter dest = null;
             String ligne = null;
-            String ligne1 = null;
+            String ligneSortie = null;
             String typeEnreg;
             double i = 0;
             String key = String.Empty;
@@ -46,11 +46,11 @@ namespace RsfProcessing
                 }
                 
 
-                source1 = new StreamReader(MoteurPrive.FicRSFFinal, Encoding.Default);
+                source = new StreamReader(MoteurPrive.FicRSFFinal, Encoding.Default);
 
                 dest = new StreamWriter(Moteur.FichierRSFA, false, Encoding.Default);
                 
-                while ((ligne = source1.ReadLine()) != null)
+                while ((ligne = source.ReadLine()) != null)
                 {
                     i++;
                     typeEnreg = ligne.Substring(0, 1).ToUpper();
@@ -68,61 +68,61 @@ namespace RsfProcessing
                         }
                         if (T2A_OK)
                         {
-                            ligne1 = ligne.Substring(0, 19);
+                            ligneSortie = ligne.Substring(0, 19);
 
-                            ligne1 += acces.doREQ_SEL(ResourceStrings.StringTable.GetString(63156) + key + ResourceStrings.StringTable.GetString(63294)).ToString();
+                            ligneSortie += acces.doREQ_SEL(ResourceStrings.StringTable.GetString(63156) + key + ResourceStrings.StringTable.GetString(63294)).ToString();
 
-                            ligne1 += ligne.Substring(77, 6) + ligne.Substring(85, 6);
-                            ligne1 += YearsBetweenDates(ligne.Substring(75, 8), ligne.Substring(66, 8));
-                            ligne1 += ligne.Substring(19, 1) + ligne.Substring(29, 1); 
-                            ligne1 += ligne.Substring(57, 6) + ligne.Substring(64, 2);
-                            ligne1 += ligne.Substring(91);
+                            ligneSortie += ligne.Substring(77, 6) + ligne.Substring(85, 6);
+                            ligneSortie += YearsBetweenDates(ligne.Substring(75, 8), ligne.Substring(66, 8));
+                            ligneSortie += ligne.Substring(19, 1) + ligne.Substring(29, 1); 
+                            ligneSortie += ligne.Substring(57, 6) + ligne.Substring(64, 2);
+                            ligneSortie += ligne.Substring(91);
                             
-                            ligne1 += ResourceStrings.StringTable.GetString(63300).PadLeft(23);
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ResourceStrings.StringTable.GetString(63300).PadLeft(23);
+                            dest.WriteLine(ligneSortie);
                         }
                     }
                     else if (T2A_OK)
                     {
-                        ligne1 = ligne.Substring(0, 19);
+                        ligneSortie = ligne.Substring(0, 19);
 
-                        ligne1 += acces.doREQ_SEL(ResourceStrings.StringTable.GetString(63306) + key + ResourceStrings.StringTable.GetString(63444)).ToString();
+                        ligneSortie += acces.doREQ_SEL(ResourceStrings.StringTable.GetString(63306) + key + ResourceStrings.StringTable.GetString(63444)).ToString();
                         if (typeEnreg == ResourceStrings.StringTable.GetString(63450))
                         {
-                            ligne1 += ligne.Substring(62, 6) + ligne.Substring(70, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(60, 8));
-                            ligne1 += ligne.Substring(55, 5);
-                            ligne1 += ligne.Substring(76);
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(62, 6) + ligne.Substring(70, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(60, 8));
+                            ligneSortie += ligne.Substring(55, 5);
+                            ligneSortie += ligne.Substring(76);
+                            dest.WriteLine(ligneSortie);
                         }
                         else if (typeEnreg == ResourceStrings.StringTable.GetString(63456))
                         {
-                            ligne1 += ligne.Substring(57, 6) + ligne.Substring(65, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(55, 8));
-                            ligne1 += ligne.Substring(71);
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(57, 6) + ligne.Substring(65, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(55, 8));
+                            ligneSortie += ligne.Substring(71);
+                            dest.WriteLine(ligneSortie);
                         }
                         else if (typeEnreg == ResourceStrings.StringTable.GetString(63462))
                         {
-                            ligne1 += ligne.Substring(57, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(55, 8));
-                            ligne1 += ligne.Substring(63);
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(57, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(55, 8));
+                            ligneSortie += ligne.Substring(63);
+                            dest.WriteLine(ligneSortie);
                         }
                         else if (typeEnreg == ResourceStrings.StringTable.GetString(63468))
                         {
-                            ligne1 += ligne.Substring(57, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(55, 8));
-                            ligne1 += ligne.Substring(63);
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(57, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(55, 8));
+                            ligneSortie += ligne.Substring(63);
+                            dest.WriteLine(ligneSortie);
                         }
                         else if (typeEnreg == ResourceStrings.StringTable.GetString(63474))
                         {
-                            ligne1 += ligne.Substring(63, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(61, 8));
-                            ligne1 += ligne.Substring(55, 6);
-                            ligne1 += ligne.Substring(69); 
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(63, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(61, 8));
+                            ligneSortie += ligne.Substring(55, 6);
+                            ligneSortie += ligne.Substring(69); 
+                            dest.WriteLine(ligneSortie);
                         }
                         else if (typeEnreg == ResourceStrings.StringTable.GetString(63480)) //Actes CCAM
                         {
@@ -130,38 +130,38 @@ namespace RsfProcessing
                             String date = ligne.Substring(60, 8);
                             if (CcamImporter.IsWithinValidity(code, date))
                             {
-                                ligne1 += ResourceStrings.StringTable.GetString(63498);
+                                ligneSortie += ResourceStrings.StringTable.GetString(63498);
                             }
                             else
                             {
-                                ligne1 += ResourceStrings.StringTable.GetString(63504);
+                                ligneSortie += ResourceStrings.StringTable.GetString(63504);
                             }
-                            ligne1 += ligne.Substring(62, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(60, 8));
-                            ligne1 += ligne.Substring(55, 5);
-                            ligne1 += ligne.Substring(68); 
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(62, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(60, 8));
+                            ligneSortie += ligne.Substring(55, 5);
+                            ligneSortie += ligne.Substring(68); 
+                            dest.WriteLine(ligneSortie);
                         }
                         else if (typeEnreg == ResourceStrings.StringTable.GetString(63486))
                         {
-                            ligne1 += ligne.Substring(43, 3);
-                            ligne1 += ligne.Substring(55, 5);
-                            ligne1 += ligne.Substring(62, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(60, 8));
-                            ligne1 += ligne.Substring(68, 10);
-                            ligne1 += ligne.Substring(80, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(78, 8));
-                            ligne1 += ligne.Substring(86, 10);
-                            ligne1 += ligne.Substring(98, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(96, 8));
-                            ligne1 += ligne.Substring(104, 10);
-                            ligne1 += ligne.Substring(116, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(114, 8));
-                            ligne1 += ligne.Substring(122, 10);
-                            ligne1 += ligne.Substring(134, 6);
-                            ligne1 += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(132, 8));
-                            ligne1 += ligne.Substring(140, 10);
-                            dest.WriteLine(ligne1);
+                            ligneSortie += ligne.Substring(43, 3);
+                            ligneSortie += ligne.Substring(55, 5);
+                            ligneSortie += ligne.Substring(62, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(60, 8));
+                            ligneSortie += ligne.Substring(68, 10);
+                            ligneSortie += ligne.Substring(80, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(78, 8));
+                            ligneSortie += ligne.Substring(86, 10);
+                            ligneSortie += ligne.Substring(98, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(96, 8));
+                            ligneSortie += ligne.Substring(104, 10);
+                            ligneSortie += ligne.Substring(116, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(114, 8));
+                            ligneSortie += ligne.Substring(122, 10);
+                            ligneSortie += ligne.Substring(134, 6);
+                            ligneSortie += Util.NbJoursEntre2Dates(DateEcoPmsi, ligne.Substring(132, 8));
+                            ligneSortie += ligne.Substring(140, 10);
+                            dest.WriteLine(ligneSortie);
                         }
                     }
                 }
@@ -185,7 +185,7 @@ namespace RsfProcessing
                 {
                     cn.Close();
                 }
-                if(source1!= null) {source1.Close();}
+                if(source!= null) {source.Close();}
                 if (dest != null) { dest.Close(); }
             }
         }
