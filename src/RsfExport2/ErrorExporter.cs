@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
 using Prive = Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
@@ -16,7 +15,6 @@ namespace RsfExport2
     /// </summary>
     class ErrorExporter
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ExportAll()
         {
             // This must run first: it fills Prive.MoteurPrive.ColListErrRSF, which
@@ -32,7 +30,6 @@ namespace RsfExport2
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool ctlRSF()
         {
             StreamWriter swr = null;
@@ -88,8 +85,7 @@ namespace RsfExport2
 
                     if (sbLine.Length > 0)
                     {
-                        string cc = sbLine.ToString();
-                        swr.Write(cc);
+                        swr.Write(sbLine.ToString());
                         // Clears the shared builder so the next group starts without this group's
                         // codes.
                         sbLine.Remove(0, sbLine.Length);
@@ -116,7 +112,6 @@ namespace RsfExport2
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool controleCoherence()
         {
             StreamWriter swr = null;
@@ -133,15 +128,15 @@ namespace RsfExport2
                 // yields nothing. Several errors for one row yield several results, which the
                 // grouping below merges.
                 var lstResult = from ra in resultTra
-                                join rr in Prive.MoteurPrive.ColListErrRSF on ra.FinessJur.Trim().PadLeft(9, '0') equals rr.NO_ENT.Trim().PadLeft(9, '0')
-                                where ra.FinessEtab.Trim().PadLeft(9, '0') == rr.NO_FAC.Trim().PadLeft(9, '0')
-                                select new NoSeqSejNoSeqFac { NoSeqSej = ra.CodePeriodeDebut, NoSeqFac = ra.CodePeriodeFin,CodeErr=rr.CODE_ERR };
+                                join rr in Prive.MoteurPrive.ColListErrRSF on ra.NumEntree.Trim().PadLeft(9, '0') equals rr.NO_ENT.Trim().PadLeft(9, '0')
+                                where ra.NumFacture.Trim().PadLeft(9, '0') == rr.NO_FAC.Trim().PadLeft(9, '0')
+                                select new NoSeqSejNoSeqFac { NoSeqSej = ra.NoSeqSej, NoSeqFac = ra.NoSeqFac,CodeErr=rr.CODE_ERR };
 
-                List<NoSeqSejNoSeqFac> lstResult2 = lstResult.ToList();
+                List<NoSeqSejNoSeqFac> lstMatches = lstResult.ToList();
 
                 // Groups by stay and invoice sequence so each pair gives one line, ordered by stay
                 // and then by invoice.
-                var lstToLine = lstResult2.OrderBy(a => a.NoSeqSej).ThenBy(a => a.NoSeqFac).GroupBy(f => new { f.NoSeqSej, f.NoSeqFac }).Select(f => f);
+                var lstToLine = lstMatches.OrderBy(a => a.NoSeqSej).ThenBy(a => a.NoSeqFac).GroupBy(f => new { f.NoSeqSej, f.NoSeqFac }).Select(f => f);
                 swr = new StreamWriter(Prive.MoteurPrive.FicCTLFExport, false, Encoding.Default);
 
                 foreach (var item in lstToLine)
