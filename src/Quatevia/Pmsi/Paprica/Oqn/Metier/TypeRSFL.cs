@@ -137,54 +137,54 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
         private string _CodeActe5;
 
         /// <summary>
-        /// Field layout of an L line, set in the static constructor. Each _n_DEBUT is a zero-based
+        /// Field layout of an L line, set in the static constructor. Each _..._DEBUT is a zero-based
         /// offset, and each field begins where the one before ends.
         /// </summary>
         private static int _MAX_LENGTH;
-        private static int _1_DEBUT;
-        private static int _1_LONGUEUR;
-        private static int _2_DEBUT;
-        private static int _2_LONGUEUR;
-        private static int _3_DEBUT;
-        private static int _3_LONGUEUR;
-        private static int _4_DEBUT;
-        private static int _4_LONGUEUR;
-        private static int _5_DEBUT;
-        private static int _5_LONGUEUR;
-        private static int _6_DEBUT;
-        private static int _6_LONGUEUR;
-        private static int _7_DEBUT;
-        private static int _7_LONGUEUR;
-        private static int _8_DEBUT;
-        private static int _8_LONGUEUR;
-        private static int _9_DEBUT;
-        private static int _9_LONGUEUR;
-        private static int _10_DEBUT;
-        private static int _10_LONGUEUR;
-        private static int _11_DEBUT;
-        private static int _11_LONGUEUR;
-        private static int _12_DEBUT;
-        private static int _12_LONGUEUR;
-        private static int _13_DEBUT;
-        private static int _13_LONGUEUR;
-        private static int _14_DEBUT;
-        private static int _14_LONGUEUR;
-        private static int _15_DEBUT;
-        private static int _15_LONGUEUR;
-        private static int _16_DEBUT;
-        private static int _16_LONGUEUR;
-        private static int _17_DEBUT;
-        private static int _17_LONGUEUR;
-        private static int _18_DEBUT;
-        private static int _18_LONGUEUR;
-        private static int _19_DEBUT;
-        private static int _19_LONGUEUR;
-        private static int _20_DEBUT;
-        private static int _20_LONGUEUR;
-        private static int _21_DEBUT;
-        private static int _21_LONGUEUR;
-        private static int _22_DEBUT;
-        private static int _22_LONGUEUR;
+        private static int _NUMENTREE_DEBUT;
+        private static int _NUMENTREE_LONGUEUR;
+        private static int _NUMIMMAT_DEBUT;
+        private static int _NUMIMMAT_LONGUEUR;
+        private static int _CLEIMMAT_DEBUT;
+        private static int _CLEIMMAT_LONGUEUR;
+        private static int _RANGBENEFICIAIRE_DEBUT;
+        private static int _RANGBENEFICIAIRE_LONGUEUR;
+        private static int _NUMFACTURE_DEBUT;
+        private static int _NUMFACTURE_LONGUEUR;
+        private static int _MODTRAITEMENT_DEBUT;
+        private static int _MODTRAITEMENT_LONGUEUR;
+        private static int _DISCIPPRESTAT_DEBUT;
+        private static int _DISCIPPRESTAT_LONGUEUR;
+        private static int _DATEACTE1_DEBUT;
+        private static int _DATEACTE1_LONGUEUR;
+        private static int _QUANTITEACTE1_DEBUT;
+        private static int _QUANTITEACTE1_LONGUEUR;
+        private static int _CODEACTE1_DEBUT;
+        private static int _CODEACTE1_LONGUEUR;
+        private static int _DATEACTE2_DEBUT;
+        private static int _DATEACTE2_LONGUEUR;
+        private static int _QUANTITEACTE2_DEBUT;
+        private static int _QUANTITEACTE2_LONGUEUR;
+        private static int _CODEACTE2_DEBUT;
+        private static int _CODEACTE2_LONGUEUR;
+        private static int _DATEACTE3_DEBUT;
+        private static int _DATEACTE3_LONGUEUR;
+        private static int _QUANTITEACTE3_DEBUT;
+        private static int _QUANTITEACTE3_LONGUEUR;
+        private static int _CODEACTE3_DEBUT;
+        private static int _CODEACTE3_LONGUEUR;
+        private static int _DATEACTE4_DEBUT;
+        private static int _DATEACTE4_LONGUEUR;
+        private static int _QUANTITEACTE4_DEBUT;
+        private static int _QUANTITEACTE4_LONGUEUR;
+        private static int _CODEACTE4_DEBUT;
+        private static int _CODEACTE4_LONGUEUR;
+        private static int _DATEACTE5_DEBUT;
+        private static int _DATEACTE5_LONGUEUR;
+        private static int _QUANTITEACTE5_DEBUT;
+        private static int _QUANTITEACTE5_LONGUEUR;
+        private static int _CODEACTE5_DEBUT;
+        private static int _CODEACTE5_LONGUEUR;
         #endregion
 
         #region Constructeurs
@@ -277,30 +277,30 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
             _MAX_LENGTH = 150;
             // Fields 1 to 7 follow the 19-character prefix: entry number, insurance number, its
             // key, beneficiary rank, invoice number, treatment mode and discipline, ending at 60.
-            _1_DEBUT=19;     _1_LONGUEUR=9;
-            _2_DEBUT=28;     _2_LONGUEUR=13;
-            _3_DEBUT=41;     _3_LONGUEUR=2;
-            _4_DEBUT=43;     _4_LONGUEUR=3;
-            _5_DEBUT=46;     _5_LONGUEUR=9;
-            _6_DEBUT=55;     _6_LONGUEUR=2;
-            _7_DEBUT=57;     _7_LONGUEUR=3;
+            _NUMENTREE_DEBUT=19;     _NUMENTREE_LONGUEUR=9;
+            _NUMIMMAT_DEBUT=28;     _NUMIMMAT_LONGUEUR=13;
+            _CLEIMMAT_DEBUT=41;     _CLEIMMAT_LONGUEUR=2;
+            _RANGBENEFICIAIRE_DEBUT=43;     _RANGBENEFICIAIRE_LONGUEUR=3;
+            _NUMFACTURE_DEBUT=46;     _NUMFACTURE_LONGUEUR=9;
+            _MODTRAITEMENT_DEBUT=55;     _MODTRAITEMENT_LONGUEUR=2;
+            _DISCIPPRESTAT_DEBUT=57;     _DISCIPPRESTAT_LONGUEUR=3;
             // Five acts of 18 characters each: an 8-character date, a 2-character quantity and an
             // 8-character code, starting at 60, 78, 96, 114 and 132.
-            _8_DEBUT=60;     _8_LONGUEUR=8;
-            _9_DEBUT=68;     _9_LONGUEUR=2;
-            _10_DEBUT=70;     _10_LONGUEUR=8;
-            _11_DEBUT=78;     _11_LONGUEUR=8;
-            _12_DEBUT=86;     _12_LONGUEUR=2;
-            _13_DEBUT=88;     _13_LONGUEUR=8;
-            _14_DEBUT=96;     _14_LONGUEUR=8;
-            _15_DEBUT=104;    _15_LONGUEUR=2;
-            _16_DEBUT=106;    _16_LONGUEUR=8;
-            _17_DEBUT=114;    _17_LONGUEUR=8;
-            _18_DEBUT=122;    _18_LONGUEUR=2;
-            _19_DEBUT=124;    _19_LONGUEUR=8;
-            _20_DEBUT=132;    _20_LONGUEUR=8;
-            _21_DEBUT=140;    _21_LONGUEUR=2;
-            _22_DEBUT=142;    _22_LONGUEUR=8;
+            _DATEACTE1_DEBUT=60;     _DATEACTE1_LONGUEUR=8;
+            _QUANTITEACTE1_DEBUT=68;     _QUANTITEACTE1_LONGUEUR=2;
+            _CODEACTE1_DEBUT=70;     _CODEACTE1_LONGUEUR=8;
+            _DATEACTE2_DEBUT=78;     _DATEACTE2_LONGUEUR=8;
+            _QUANTITEACTE2_DEBUT=86;     _QUANTITEACTE2_LONGUEUR=2;
+            _CODEACTE2_DEBUT=88;     _CODEACTE2_LONGUEUR=8;
+            _DATEACTE3_DEBUT=96;     _DATEACTE3_LONGUEUR=8;
+            _QUANTITEACTE3_DEBUT=104;    _QUANTITEACTE3_LONGUEUR=2;
+            _CODEACTE3_DEBUT=106;    _CODEACTE3_LONGUEUR=8;
+            _DATEACTE4_DEBUT=114;    _DATEACTE4_LONGUEUR=8;
+            _QUANTITEACTE4_DEBUT=122;    _QUANTITEACTE4_LONGUEUR=2;
+            _CODEACTE4_DEBUT=124;    _CODEACTE4_LONGUEUR=8;
+            _DATEACTE5_DEBUT=132;    _DATEACTE5_LONGUEUR=8;
+            _QUANTITEACTE5_DEBUT=140;    _QUANTITEACTE5_LONGUEUR=2;
+            _CODEACTE5_DEBUT=142;    _CODEACTE5_LONGUEUR=8;
 
         }
 
@@ -321,28 +321,28 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                     // file.
                     paire.NumFINESSJur = lignersfl.Substring(1, 9).ToUpper();
                     paire.NumFINESSEtab = lignersfl.Substring(10, 9).ToUpper();
-                    paire.NumEntree = lignersfl.Substring(_1_DEBUT, _1_LONGUEUR);
-                    paire.NumImmat = lignersfl.Substring(_2_DEBUT, _2_LONGUEUR).ToUpper();
-                    paire.CleImmat = lignersfl.Substring(_3_DEBUT, _3_LONGUEUR);
-                    paire.RangBeneficiaire = lignersfl.Substring(_4_DEBUT, _4_LONGUEUR);
-                    paire.NumFacture = lignersfl.Substring(_5_DEBUT, _5_LONGUEUR);
-                    paire.ModTraitement = lignersfl.Substring(_6_DEBUT, _6_LONGUEUR);
-                    paire.DiscipPrestat = lignersfl.Substring(_7_DEBUT, _7_LONGUEUR);
-                    paire.DateActe1 = lignersfl.Substring(_8_DEBUT, _8_LONGUEUR);
-                    paire.QuantitéActe1 = lignersfl.Substring(_9_DEBUT, _9_LONGUEUR);
-                    paire.CodeActe1 = lignersfl.Substring(_10_DEBUT, _10_LONGUEUR);
-                    paire.DateActe2 = lignersfl.Substring(_11_DEBUT, _11_LONGUEUR);
-                    paire.QuantitéActe2 = lignersfl.Substring(_12_DEBUT, _12_LONGUEUR);
-                    paire.CodeActe2 = lignersfl.Substring(_13_DEBUT, _13_LONGUEUR);
-                    paire.DateActe3 = lignersfl.Substring(_14_DEBUT, _14_LONGUEUR);
-                    paire.QuantitéActe3 = lignersfl.Substring(_15_DEBUT, _15_LONGUEUR);
-                    paire.CodeActe3 = lignersfl.Substring(_16_DEBUT, _16_LONGUEUR);
-                    paire.DateActe4 = lignersfl.Substring(_17_DEBUT, _17_LONGUEUR);
-                    paire.QuantitéActe4 = lignersfl.Substring(_18_DEBUT, _18_LONGUEUR);
-                    paire.CodeActe4 = lignersfl.Substring(_19_DEBUT, _19_LONGUEUR);
-                    paire.DateActe5 = lignersfl.Substring(_20_DEBUT, _20_LONGUEUR);
-                    paire.QuantitéActe5 = lignersfl.Substring(_21_DEBUT, _21_LONGUEUR);
-                    paire.CodeActe5 = lignersfl.Substring(_22_DEBUT, _22_LONGUEUR);
+                    paire.NumEntree = lignersfl.Substring(_NUMENTREE_DEBUT, _NUMENTREE_LONGUEUR);
+                    paire.NumImmat = lignersfl.Substring(_NUMIMMAT_DEBUT, _NUMIMMAT_LONGUEUR).ToUpper();
+                    paire.CleImmat = lignersfl.Substring(_CLEIMMAT_DEBUT, _CLEIMMAT_LONGUEUR);
+                    paire.RangBeneficiaire = lignersfl.Substring(_RANGBENEFICIAIRE_DEBUT, _RANGBENEFICIAIRE_LONGUEUR);
+                    paire.NumFacture = lignersfl.Substring(_NUMFACTURE_DEBUT, _NUMFACTURE_LONGUEUR);
+                    paire.ModTraitement = lignersfl.Substring(_MODTRAITEMENT_DEBUT, _MODTRAITEMENT_LONGUEUR);
+                    paire.DiscipPrestat = lignersfl.Substring(_DISCIPPRESTAT_DEBUT, _DISCIPPRESTAT_LONGUEUR);
+                    paire.DateActe1 = lignersfl.Substring(_DATEACTE1_DEBUT, _DATEACTE1_LONGUEUR);
+                    paire.QuantitéActe1 = lignersfl.Substring(_QUANTITEACTE1_DEBUT, _QUANTITEACTE1_LONGUEUR);
+                    paire.CodeActe1 = lignersfl.Substring(_CODEACTE1_DEBUT, _CODEACTE1_LONGUEUR);
+                    paire.DateActe2 = lignersfl.Substring(_DATEACTE2_DEBUT, _DATEACTE2_LONGUEUR);
+                    paire.QuantitéActe2 = lignersfl.Substring(_QUANTITEACTE2_DEBUT, _QUANTITEACTE2_LONGUEUR);
+                    paire.CodeActe2 = lignersfl.Substring(_CODEACTE2_DEBUT, _CODEACTE2_LONGUEUR);
+                    paire.DateActe3 = lignersfl.Substring(_DATEACTE3_DEBUT, _DATEACTE3_LONGUEUR);
+                    paire.QuantitéActe3 = lignersfl.Substring(_QUANTITEACTE3_DEBUT, _QUANTITEACTE3_LONGUEUR);
+                    paire.CodeActe3 = lignersfl.Substring(_CODEACTE3_DEBUT, _CODEACTE3_LONGUEUR);
+                    paire.DateActe4 = lignersfl.Substring(_DATEACTE4_DEBUT, _DATEACTE4_LONGUEUR);
+                    paire.QuantitéActe4 = lignersfl.Substring(_QUANTITEACTE4_DEBUT, _QUANTITEACTE4_LONGUEUR);
+                    paire.CodeActe4 = lignersfl.Substring(_CODEACTE4_DEBUT, _CODEACTE4_LONGUEUR);
+                    paire.DateActe5 = lignersfl.Substring(_DATEACTE5_DEBUT, _DATEACTE5_LONGUEUR);
+                    paire.QuantitéActe5 = lignersfl.Substring(_QUANTITEACTE5_DEBUT, _QUANTITEACTE5_LONGUEUR);
+                    paire.CodeActe5 = lignersfl.Substring(_CODEACTE5_DEBUT, _CODEACTE5_LONGUEUR);
                 }
                 else
                 {
