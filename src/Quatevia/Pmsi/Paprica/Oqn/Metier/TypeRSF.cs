@@ -98,7 +98,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
         /// </summary>
         public static TypeRSF ParseLigneRSF(string ligneRSF, ref int nbErrLg, ref int nbErrFINESS, ref int nbErrTypeEnreg, ref int nbLu)
         {
-            TypeRSF paire = new TypeRSF();
+            TypeRSF enregistrement = new TypeRSF();
             String typeEnreg;
 
             try
@@ -111,28 +111,28 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 switch (typeEnreg)
                 {
                     case "A":
-                        paire = TypeRSFA.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFA.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "B":
-                        paire = TypeRSFB.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFB.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "C":
-                        paire = TypeRSFC.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFC.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "P":
-                        paire = TypeRSFP.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFP.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "H":
-                        paire = TypeRSFH.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFH.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "I":
-                        paire = TypeRSFI.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFI.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "M":
-                        paire = TypeRSFM.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFM.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "L":
-                        paire = TypeRSFL.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFL.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     // An unknown type letter counts as both a length error and a type error, so
                     // nbErrLg is not purely a count of length mismatches.
@@ -147,7 +147,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 throw new System.Exception("Problème de parse : " + ligneRSF);
             }
 
-            return paire;
+            return enregistrement;
         }
 
         #endregion

@@ -309,45 +309,45 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
         /// </summary>
         public static TypeRSFL ParseLigne(String lignersfl, ref int nbErrLg, ref int nbErrFINESS, ref int nbLu)
         {
-            TypeRSFL paire = new TypeRSFL();
+            TypeRSFL enregistrement = new TypeRSFL();
             try
             {
                 if (lignersfl.Length == _MAX_LENGTH)
                 {
                     // on découpe le contenu de la ligne :
-                    paire.TypeEnreg = lignersfl.Substring(0, 1).ToUpper();
+                    enregistrement.TypeEnreg = lignersfl.Substring(0, 1).ToUpper();
                     // Only the identifiers and the insurance number are upper-cased. The other
                     // fields, including the act codes, keep the case and padding found in the
                     // file.
-                    paire.NumFINESSJur = lignersfl.Substring(1, 9).ToUpper();
-                    paire.NumFINESSEtab = lignersfl.Substring(10, 9).ToUpper();
-                    paire.NumEntree = lignersfl.Substring(_NUMENTREE_DEBUT, _NUMENTREE_LONGUEUR);
-                    paire.NumImmat = lignersfl.Substring(_NUMIMMAT_DEBUT, _NUMIMMAT_LONGUEUR).ToUpper();
-                    paire.CleImmat = lignersfl.Substring(_CLEIMMAT_DEBUT, _CLEIMMAT_LONGUEUR);
-                    paire.RangBeneficiaire = lignersfl.Substring(_RANGBENEFICIAIRE_DEBUT, _RANGBENEFICIAIRE_LONGUEUR);
-                    paire.NumFacture = lignersfl.Substring(_NUMFACTURE_DEBUT, _NUMFACTURE_LONGUEUR);
-                    paire.ModTraitement = lignersfl.Substring(_MODTRAITEMENT_DEBUT, _MODTRAITEMENT_LONGUEUR);
-                    paire.DiscipPrestat = lignersfl.Substring(_DISCIPPRESTAT_DEBUT, _DISCIPPRESTAT_LONGUEUR);
-                    paire.DateActe1 = lignersfl.Substring(_DATEACTE1_DEBUT, _DATEACTE1_LONGUEUR);
-                    paire.QuantitéActe1 = lignersfl.Substring(_QUANTITEACTE1_DEBUT, _QUANTITEACTE1_LONGUEUR);
-                    paire.CodeActe1 = lignersfl.Substring(_CODEACTE1_DEBUT, _CODEACTE1_LONGUEUR);
-                    paire.DateActe2 = lignersfl.Substring(_DATEACTE2_DEBUT, _DATEACTE2_LONGUEUR);
-                    paire.QuantitéActe2 = lignersfl.Substring(_QUANTITEACTE2_DEBUT, _QUANTITEACTE2_LONGUEUR);
-                    paire.CodeActe2 = lignersfl.Substring(_CODEACTE2_DEBUT, _CODEACTE2_LONGUEUR);
-                    paire.DateActe3 = lignersfl.Substring(_DATEACTE3_DEBUT, _DATEACTE3_LONGUEUR);
-                    paire.QuantitéActe3 = lignersfl.Substring(_QUANTITEACTE3_DEBUT, _QUANTITEACTE3_LONGUEUR);
-                    paire.CodeActe3 = lignersfl.Substring(_CODEACTE3_DEBUT, _CODEACTE3_LONGUEUR);
-                    paire.DateActe4 = lignersfl.Substring(_DATEACTE4_DEBUT, _DATEACTE4_LONGUEUR);
-                    paire.QuantitéActe4 = lignersfl.Substring(_QUANTITEACTE4_DEBUT, _QUANTITEACTE4_LONGUEUR);
-                    paire.CodeActe4 = lignersfl.Substring(_CODEACTE4_DEBUT, _CODEACTE4_LONGUEUR);
-                    paire.DateActe5 = lignersfl.Substring(_DATEACTE5_DEBUT, _DATEACTE5_LONGUEUR);
-                    paire.QuantitéActe5 = lignersfl.Substring(_QUANTITEACTE5_DEBUT, _QUANTITEACTE5_LONGUEUR);
-                    paire.CodeActe5 = lignersfl.Substring(_CODEACTE5_DEBUT, _CODEACTE5_LONGUEUR);
+                    enregistrement.NumFINESSJur = lignersfl.Substring(1, 9).ToUpper();
+                    enregistrement.NumFINESSEtab = lignersfl.Substring(10, 9).ToUpper();
+                    enregistrement.NumEntree = lignersfl.Substring(_NUMENTREE_DEBUT, _NUMENTREE_LONGUEUR);
+                    enregistrement.NumImmat = lignersfl.Substring(_NUMIMMAT_DEBUT, _NUMIMMAT_LONGUEUR).ToUpper();
+                    enregistrement.CleImmat = lignersfl.Substring(_CLEIMMAT_DEBUT, _CLEIMMAT_LONGUEUR);
+                    enregistrement.RangBeneficiaire = lignersfl.Substring(_RANGBENEFICIAIRE_DEBUT, _RANGBENEFICIAIRE_LONGUEUR);
+                    enregistrement.NumFacture = lignersfl.Substring(_NUMFACTURE_DEBUT, _NUMFACTURE_LONGUEUR);
+                    enregistrement.ModTraitement = lignersfl.Substring(_MODTRAITEMENT_DEBUT, _MODTRAITEMENT_LONGUEUR);
+                    enregistrement.DiscipPrestat = lignersfl.Substring(_DISCIPPRESTAT_DEBUT, _DISCIPPRESTAT_LONGUEUR);
+                    enregistrement.DateActe1 = lignersfl.Substring(_DATEACTE1_DEBUT, _DATEACTE1_LONGUEUR);
+                    enregistrement.QuantitéActe1 = lignersfl.Substring(_QUANTITEACTE1_DEBUT, _QUANTITEACTE1_LONGUEUR);
+                    enregistrement.CodeActe1 = lignersfl.Substring(_CODEACTE1_DEBUT, _CODEACTE1_LONGUEUR);
+                    enregistrement.DateActe2 = lignersfl.Substring(_DATEACTE2_DEBUT, _DATEACTE2_LONGUEUR);
+                    enregistrement.QuantitéActe2 = lignersfl.Substring(_QUANTITEACTE2_DEBUT, _QUANTITEACTE2_LONGUEUR);
+                    enregistrement.CodeActe2 = lignersfl.Substring(_CODEACTE2_DEBUT, _CODEACTE2_LONGUEUR);
+                    enregistrement.DateActe3 = lignersfl.Substring(_DATEACTE3_DEBUT, _DATEACTE3_LONGUEUR);
+                    enregistrement.QuantitéActe3 = lignersfl.Substring(_QUANTITEACTE3_DEBUT, _QUANTITEACTE3_LONGUEUR);
+                    enregistrement.CodeActe3 = lignersfl.Substring(_CODEACTE3_DEBUT, _CODEACTE3_LONGUEUR);
+                    enregistrement.DateActe4 = lignersfl.Substring(_DATEACTE4_DEBUT, _DATEACTE4_LONGUEUR);
+                    enregistrement.QuantitéActe4 = lignersfl.Substring(_QUANTITEACTE4_DEBUT, _QUANTITEACTE4_LONGUEUR);
+                    enregistrement.CodeActe4 = lignersfl.Substring(_CODEACTE4_DEBUT, _CODEACTE4_LONGUEUR);
+                    enregistrement.DateActe5 = lignersfl.Substring(_DATEACTE5_DEBUT, _DATEACTE5_LONGUEUR);
+                    enregistrement.QuantitéActe5 = lignersfl.Substring(_QUANTITEACTE5_DEBUT, _QUANTITEACTE5_LONGUEUR);
+                    enregistrement.CodeActe5 = lignersfl.Substring(_CODEACTE5_DEBUT, _CODEACTE5_LONGUEUR);
                 }
                 else
                 {
                     ++nbErrLg;
-                    paire = null;
+                    enregistrement = null;
                 }
             }
             catch
@@ -355,7 +355,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 throw new System.Exception(String.Format("Problème de parse : {0}", lignersfl));
             }
 
-            return paire;
+            return enregistrement;
         }
         #endregion
     }
