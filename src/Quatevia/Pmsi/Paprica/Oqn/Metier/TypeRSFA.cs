@@ -529,7 +529,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
 		public static TypeRSFA ParseLigne(string ligneRSFA, ref int nbErrLg, ref int nbErrFINESS, ref int nbLu) {
 			// The record is built before the length check, but on a wrong length the method
 			// returns null, so callers must test for null before using the result.
-			TypeRSFA t = new TypeRSFA();
+			TypeRSFA typeRSFA = new TypeRSFA();
 			try {
 				// Only a line of exactly 166 characters is parsed, so trailing spaces or a missing
 				// final field put a line in the length-error count, not in a record. Nothing is
@@ -539,50 +539,50 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
 					// The line number comes from nbLu as the caller passes it. This method reads
 					// nbLu but never changes it, and it never touches nbErrFINESS, so any counting
 					// of read lines is left to the caller.
-					t.NoLig = nbLu;
+					typeRSFA.NoLig = nbLu;
 					// The offsets are zero-based and follow one another with no gap. Each field
 					// starts where the previous one ends, for example NumImmat covers 30 to 42 and
 					// CleImmat starts at 43. Changing one width shifts every field after it.
-					t.TypeEnreg = ligneRSFA.Substring(0,1).ToUpper();
-					t.NumFINESSJur = ligneRSFA.Substring(1,9).ToUpper();
-					t.NumFINESSEtab = ligneRSFA.Substring(10,9).ToUpper();
+					typeRSFA.TypeEnreg = ligneRSFA.Substring(0,1).ToUpper();
+					typeRSFA.NumFINESSJur = ligneRSFA.Substring(1,9).ToUpper();
+					typeRSFA.NumFINESSEtab = ligneRSFA.Substring(10,9).ToUpper();
 					// Sexe is taken as is, not upper-cased, so a blank or lower-case value passes
 					// through unchanged.
-					t.Sexe = ligneRSFA.Substring(19,1);
-					t.NumEntree = ligneRSFA.Substring(20,9);
-					t.CodCivilite = ligneRSFA.Substring(29,1);
-					t.NumImmat = ligneRSFA.Substring(30,13).ToUpper();
-					t.CleImmat = ligneRSFA.Substring(43,2);
+					typeRSFA.Sexe = ligneRSFA.Substring(19,1);
+					typeRSFA.NumEntree = ligneRSFA.Substring(20,9);
+					typeRSFA.CodCivilite = ligneRSFA.Substring(29,1);
+					typeRSFA.NumImmat = ligneRSFA.Substring(30,13).ToUpper();
+					typeRSFA.CleImmat = ligneRSFA.Substring(43,2);
 					// RangBeneficiaire is read over three characters, 45 to 47, so NumFacture
 					// starts at 48.
-					t.RangBeneficiaire = ligneRSFA.Substring(45,3);
-					t.NumFacture = ligneRSFA.Substring(48,9);
-					t.NatOperation = ligneRSFA.Substring(57,1);
-					t.NatAssurance = ligneRSFA.Substring(58,2);
-					t.TypContratAMC =  ligneRSFA.Substring(60,2);
+					typeRSFA.RangBeneficiaire = ligneRSFA.Substring(45,3);
+					typeRSFA.NumFacture = ligneRSFA.Substring(48,9);
+					typeRSFA.NatOperation = ligneRSFA.Substring(57,1);
+					typeRSFA.NatAssurance = ligneRSFA.Substring(58,2);
+					typeRSFA.TypContratAMC =  ligneRSFA.Substring(60,2);
 					// Only TypeEnreg, the two FINESS numbers, NumImmat and JustifExoTM are
 					// upper-cased. Callers comparing other fields must not rely on their case.
-					t.JustifExoTM = ligneRSFA.Substring(62,1).ToUpper();
-					t.CodPCH = ligneRSFA.Substring(63,1);
-					t.CodGdregime = ligneRSFA.Substring(64,2);
-					t.DateNaiss = ligneRSFA.Substring(66,8);
-					t.RangNaiss = ligneRSFA.Substring(74,1);
-					t.DateEntree = ligneRSFA.Substring(75,8);
-					t.DateSortie = ligneRSFA.Substring(83,8);
+					typeRSFA.JustifExoTM = ligneRSFA.Substring(62,1).ToUpper();
+					typeRSFA.CodPCH = ligneRSFA.Substring(63,1);
+					typeRSFA.CodGdregime = ligneRSFA.Substring(64,2);
+					typeRSFA.DateNaiss = ligneRSFA.Substring(66,8);
+					typeRSFA.RangNaiss = ligneRSFA.Substring(74,1);
+					typeRSFA.DateEntree = ligneRSFA.Substring(75,8);
+					typeRSFA.DateSortie = ligneRSFA.Substring(83,8);
 					// The eight amounts are eight-character strings kept unconverted, back to back
 					// from 91: 91 + 8 × 8 = 155, where EtatLiqFact starts.
-					t.TotBaseRembPH = ligneRSFA.Substring(91,8);
-					t.TotRembAMOPH = ligneRSFA.Substring(99,8);
-					t.TotHonFact = ligneRSFA.Substring(107,8);
-					t.TotHonRembAM = ligneRSFA.Substring(115,8);
-					t.TotPartAssOC = ligneRSFA.Substring(123,8);
-					t.TotRembOCpourPH = ligneRSFA.Substring(131,8);
-					t.TotRembOCpourHon = ligneRSFA.Substring(139,8);
-					t.MontTotFact = ligneRSFA.Substring(147,8);
-					t.EtatLiqFact = ligneRSFA.Substring(155,1);
+					typeRSFA.TotBaseRembPH = ligneRSFA.Substring(91,8);
+					typeRSFA.TotRembAMOPH = ligneRSFA.Substring(99,8);
+					typeRSFA.TotHonFact = ligneRSFA.Substring(107,8);
+					typeRSFA.TotHonRembAM = ligneRSFA.Substring(115,8);
+					typeRSFA.TotPartAssOC = ligneRSFA.Substring(123,8);
+					typeRSFA.TotRembOCpourPH = ligneRSFA.Substring(131,8);
+					typeRSFA.TotRembOCpourHon = ligneRSFA.Substring(139,8);
+					typeRSFA.MontTotFact = ligneRSFA.Substring(147,8);
+					typeRSFA.EtatLiqFact = ligneRSFA.Substring(155,1);
 					// BeneficiaireCMU at 156 is the last field read. Characters 157 to 165 are
 					// still required by the length check but are not stored.
-					t.BeneficiaireCMU = ligneRSFA.Substring(156,1);
+					typeRSFA.BeneficiaireCMU = ligneRSFA.Substring(156,1);
 				} else {
 					// The length counter is shared through ref, so it accumulates across calls.
 					// Only the caller resets it.
@@ -596,7 +596,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
 			}
 			// This is reached only for a 166-character line, so a non-null result always has every
 			// field above filled from the line.
-			return t;
+			return typeRSFA;
 		}
 		#endregion
 	}
