@@ -10,8 +10,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
     {
         /// <summary>
         /// Offsets shared by all record types: one type letter at 0, the legal facility number at 1
-        /// to 9, the site number at 10 to 18. TypeRSFL hard-codes the same values rather than
-        /// reading these.
+        /// to 9, the site number at 10 to 18. Every record type cuts its first three fields with
+        /// these.
         /// </summary>
         internal const int TypeCodeStart = 0;
         internal const int TypeCodeLength = 1;
@@ -107,7 +107,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 				// fail.
 				nbLu++;
                 // on découpe le contenu de la ligne :
-                typeEnreg = ligneRSF.Substring(0, 1).ToUpper();
+                typeEnreg = ligneRSF.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
                 switch (typeEnreg)
                 {
                     case "A":

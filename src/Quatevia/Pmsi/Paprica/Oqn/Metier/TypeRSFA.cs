@@ -543,9 +543,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier {
 					// The offsets are zero-based and follow one another with no gap. Each field
 					// starts where the previous one ends, for example NumImmat covers 30 to 42 and
 					// CleImmat starts at 43. Changing one width shifts every field after it.
-					typeRSFA.TypeEnreg = ligneRSFA.Substring(0,1).ToUpper();
-					typeRSFA.NumFINESSJur = ligneRSFA.Substring(1,9).ToUpper();
-					typeRSFA.NumFINESSEtab = ligneRSFA.Substring(10,9).ToUpper();
+					typeRSFA.TypeEnreg = ligneRSFA.Substring(TypeCodeStart,TypeCodeLength).ToUpper();
+					typeRSFA.NumFINESSJur = ligneRSFA.Substring(PrefixLength,NumFinessJurLength).ToUpper();
+					typeRSFA.NumFINESSEtab = ligneRSFA.Substring(EtabStart,NumFinessEtabLength).ToUpper();
 					// Sexe is taken as is, not upper-cased, so a blank or lower-case value passes
 					// through unchanged.
 					typeRSFA.Sexe = ligneRSFA.Substring(19,1);

@@ -254,12 +254,12 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                     // Offsets are zero-based and fields are back to back. For example, the legal
                     // FINESS number takes positions 1 to 9, and the establishment number starts
                     // right after it at 1 + 9 = 10.
-                    typeRSFB.TypeEnreg = ligneRSFB.Substring(0, 1).ToUpper();
+                    typeRSFB.TypeEnreg = ligneRSFB.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
                     // Only some fields are upper-cased: the record type, identifiers and
                     // single-letter codes. Dates, amounts and quantities are kept exactly as read,
                     // including padding.
-                    typeRSFB.NumFINESSJur = ligneRSFB.Substring(1, 9).ToUpper();
-                    typeRSFB.NumFINESSEtab = ligneRSFB.Substring(10, 9).ToUpper();
+                    typeRSFB.NumFINESSJur = ligneRSFB.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                    typeRSFB.NumFINESSEtab = ligneRSFB.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                     // The entry number is not upper-cased, unlike the FINESS numbers and the
                     // registration number around it.
                     typeRSFB.NumEntree = ligneRSFB.Substring(19, 9);

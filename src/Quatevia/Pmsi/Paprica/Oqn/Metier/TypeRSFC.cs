@@ -238,11 +238,11 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 {
                     #region Analyse chaque ligne de texte
                     // The first 19 characters are the record type and the two FINESS numbers, cut
-                    // with literal offsets (0/1, 1/9, 10/9) rather than constants; TC_NUMENTREE1 =
+                    // with the offsets shared in TypeRSF (0/1, 1/9, 10/9); TC_NUMENTREE1 =
                     // 19 relies on them.
-                    oRsf.TypeEnreg = lignersfc.Substring(0, 1).ToUpper();
-                    oRsf.NumFINESSJur = lignersfc.Substring(1, 9).ToUpper();
-                    oRsf.NumFINESSEtab = lignersfc.Substring(10, 9).ToUpper();
+                    oRsf.TypeEnreg = lignersfc.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
+                    oRsf.NumFINESSJur = lignersfc.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                    oRsf.NumFINESSEtab = lignersfc.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                     // Fields are kept as raw text with padding intact; only some codes are
                     // upper-cased, the amounts and dates stay as read.
                     oRsf.NumEntree = lignersfc.Substring(TC_NUMENTREE1, TC_NUMENTREE2);

@@ -156,11 +156,11 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 if (lignersfh.Length == TH_LGTOTAL)
                 {
                     #region Analyse chaque ligne de texte
-                    // Record type and the two FINESS numbers use literal offsets; TH_NUMENTREE1 =
+                    // Record type and the two FINESS numbers use the TypeRSF offsets; TH_NUMENTREE1 =
                     // 19 follows from them.
-                    oRsf.TypeEnreg = lignersfh.Substring(0, 1).ToUpper();
-                    oRsf.NumFINESSJur = lignersfh.Substring(1, 9).ToUpper();
-                    oRsf.NumFINESSEtab = lignersfh.Substring(10, 9).ToUpper();
+                    oRsf.TypeEnreg = lignersfh.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
+                    oRsf.NumFINESSJur = lignersfh.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                    oRsf.NumFINESSEtab = lignersfh.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                     oRsf.NumEntree = lignersfh.Substring(TH_NUMENTREE1, TH_NUMENTREE2);
                     oRsf.NumImmat = lignersfh.Substring(TH_NUMIMMAT1, TH_NUMIMMAT2).ToUpper();
                     oRsf.CleImmat = lignersfh.Substring(TH_CLEIMMAT1, TH_CLEIMMAT2);

@@ -106,9 +106,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 {
                     // Only the record type, both FINESS numbers and the immatriculation are
                     // upper-cased; the other fields keep the case they have in the line.
-                    unersfi.TypeEnreg = lignersfi.Substring(0, 1).ToUpper();
-                    unersfi.NumFINESSJur = lignersfi.Substring(1, 9).ToUpper();
-                    unersfi.NumFINESSEtab = lignersfi.Substring(10, 9).ToUpper();
+                    unersfi.TypeEnreg = lignersfi.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
+                    unersfi.NumFINESSJur = lignersfi.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                    unersfi.NumFINESSEtab = lignersfi.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                     unersfi.NumEntree = lignersfi.Substring(19, 9);
                     unersfi.NumImmat = lignersfi.Substring(28, 13).ToUpper();
                     unersfi.CleImmat = lignersfi.Substring(41, 2);

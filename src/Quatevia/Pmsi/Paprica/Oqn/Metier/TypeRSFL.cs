@@ -315,12 +315,12 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 if (lignersfl.Length == _MAX_LENGTH)
                 {
                     // on découpe le contenu de la ligne :
-                    enregistrement.TypeEnreg = lignersfl.Substring(0, 1).ToUpper();
+                    enregistrement.TypeEnreg = lignersfl.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
                     // Only the identifiers and the insurance number are upper-cased. The other
                     // fields, including the act codes, keep the case and padding found in the
                     // file.
-                    enregistrement.NumFINESSJur = lignersfl.Substring(1, 9).ToUpper();
-                    enregistrement.NumFINESSEtab = lignersfl.Substring(10, 9).ToUpper();
+                    enregistrement.NumFINESSJur = lignersfl.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                    enregistrement.NumFINESSEtab = lignersfl.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                     enregistrement.NumEntree = lignersfl.Substring(_NUMENTREE_DEBUT, _NUMENTREE_LONGUEUR);
                     enregistrement.NumImmat = lignersfl.Substring(_NUMIMMAT_DEBUT, _NUMIMMAT_LONGUEUR).ToUpper();
                     enregistrement.CleImmat = lignersfl.Substring(_CLEIMMAT_DEBUT, _CLEIMMAT_LONGUEUR);

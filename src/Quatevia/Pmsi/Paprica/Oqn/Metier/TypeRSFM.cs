@@ -303,9 +303,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                     // Only the record type, the two FINESS numbers and NumImmat are upper-cased.
                     // Every other field keeps its original case, so comparisons on those fields
                     // must not assume upper case.
-                    typeRSFM.TypeEnreg = lignersfm.Substring(0, 1).ToUpper();
-                    typeRSFM.NumFINESSJur = lignersfm.Substring(1, 9).ToUpper();
-                    typeRSFM.NumFINESSEtab = lignersfm.Substring(10, 9).ToUpper();
+                    typeRSFM.TypeEnreg = lignersfm.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
+                    typeRSFM.NumFINESSJur = lignersfm.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                    typeRSFM.NumFINESSEtab = lignersfm.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                     // NumEntree, CleImmat, RangBeneficiaire and NumFacture are kept as raw text,
                     // padding included. No trimming or numeric parsing is done here.
                     typeRSFM.NumEntree = lignersfm.Substring(19, 9);

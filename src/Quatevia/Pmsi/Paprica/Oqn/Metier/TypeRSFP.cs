@@ -143,9 +143,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 {
                         // Only the record type, the two FINESS numbers and the registration number
                         // are upper-cased. The other fields are kept as read, padding included.
-                        LigneResult.TypeEnreg = lignersfp.Substring(0, 1).ToUpper();
-                        LigneResult.NumFINESSJur = lignersfp.Substring(1, 9).ToUpper();
-                        LigneResult.NumFINESSEtab = lignersfp.Substring(10, 9).ToUpper();
+                        LigneResult.TypeEnreg = lignersfp.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
+                        LigneResult.NumFINESSJur = lignersfp.Substring(PrefixLength, NumFinessJurLength).ToUpper();
+                        LigneResult.NumFINESSEtab = lignersfp.Substring(EtabStart, NumFinessEtabLength).ToUpper();
                         LigneResult.NumEntree = lignersfp.Substring(19, 9);
                         LigneResult.NumImmat = lignersfp.Substring(28, 13).ToUpper();
                         LigneResult.CleImmat = lignersfp.Substring(41, 2);
