@@ -10,8 +10,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
     {
         /// <summary>
         /// Offsets shared by all record types: one type letter at 0, the legal facility number at 1
-        /// to 9, the site number at 10 to 18. TypeRSFL hard-codes the same values rather than
-        /// reading these.
+        /// to 9, the site number at 10 to 18. Every record type cuts its first three fields with
+        /// these.
         /// </summary>
         internal const int TypeCodeStart = 0;
         internal const int TypeCodeLength = 1;
@@ -98,7 +98,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
         /// </summary>
         public static TypeRSF ParseLigneRSF(string ligneRSF, ref int nbErrLg, ref int nbErrFINESS, ref int nbErrTypeEnreg, ref int nbLu)
         {
-            TypeRSF paire = new TypeRSF();
+            TypeRSF enregistrement = new TypeRSF();
             String typeEnreg;
 
             try
@@ -107,32 +107,32 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 				// fail.
 				nbLu++;
                 // on découpe le contenu de la ligne :
-                typeEnreg = ligneRSF.Substring(0, 1).ToUpper();
+                typeEnreg = ligneRSF.Substring(TypeCodeStart, TypeCodeLength).ToUpper();
                 switch (typeEnreg)
                 {
                     case "A":
-                        paire = TypeRSFA.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFA.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "B":
-                        paire = TypeRSFB.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFB.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "C":
-                        paire = TypeRSFC.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFC.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "P":
-                        paire = TypeRSFP.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFP.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "H":
-                        paire = TypeRSFH.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFH.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "I":
-                        paire = TypeRSFI.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFI.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "M":
-                        paire = TypeRSFM.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFM.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     case "L":
-                        paire = TypeRSFL.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
+                        enregistrement = TypeRSFL.ParseLigne(ligneRSF, ref nbErrLg, ref nbErrFINESS, ref nbLu);
                         break;
                     // An unknown type letter counts as both a length error and a type error, so
                     // nbErrLg is not purely a count of length mismatches.
@@ -147,7 +147,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 throw new System.Exception("Problème de parse : " + ligneRSF);
             }
 
-            return paire;
+            return enregistrement;
         }
 
         #endregion
