@@ -10,7 +10,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
 	/// </summary>
 	public class GenererRAPSS
 	{
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static bool AppelLibRapss()
 		{
 			string text;
@@ -55,7 +54,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
 			return true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void ConstruireNomsFichiers(out string str1, out string str2)
 		{
 			string[] array = null;

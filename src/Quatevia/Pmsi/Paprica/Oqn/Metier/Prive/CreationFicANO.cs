@@ -1,7 +1,6 @@
 using QUATEVIA.API.PP.UTILS.BD;
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -11,7 +10,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 	{
 		public static string LastAnonymizedRecord = string.Empty;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool CreerANO()
 		{
 			string stringContainingRSF;
@@ -134,7 +132,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GenererRSFFinalEnrATrie()
 		{
 			bool result;
@@ -156,7 +153,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static bool ExtraireEnregistrementsRSFFinal()
 		{
 			string stringContainingRSF = string.Empty;
@@ -179,7 +175,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			return true;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool TrierFichierRSFFinalEnrATrie()
 		{
 			FileStream fileStream = null;
@@ -231,7 +226,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void CalculerLanoH(string lAppelDLLExternTrific)
 		{
 			QUATEVIA.API.PP.COMMUN.MAGIC2014.Magic magic = new QUATEVIA.API.PP.COMMUN.MAGIC2014.Magic();
@@ -251,7 +245,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string CalcIdSej(string IPP, string DateRef)
 		{
 			try

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using System.Runtime.CompilerServices;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.Controle;
 using Quatevia.Pmsi.Paprica.Oqn.Metier.FichComp;
 using Quatevia.Pmsi.Paprica.Oqn.Tri;
@@ -48,12 +47,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRSFIni
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRSFIni;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRSFIni = value;
@@ -62,12 +59,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierRSFErr
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierRSFErr;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierRSFErr = value;
@@ -76,12 +71,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierRSFFiltre
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierRSFFiltre;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierRSFFiltre = value;
@@ -90,12 +83,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierRSFCtrl
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierRSFCtrl;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierRSFCtrl = value;
@@ -104,12 +95,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRSFCtrlTrie
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRSFCtrlTrie;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRSFCtrlTrie = value;
@@ -118,12 +107,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierRSFFiltreLog
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierRSFFiltreLog;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierRSFFiltreLog = value;
@@ -132,12 +119,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierRSFFiltreErr
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierRSFFiltreErr;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierRSFFiltreErr = value;
@@ -146,12 +131,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicDonneesRSF
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficDonneesRSF;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficDonneesRSF = value;
@@ -160,12 +143,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRPSSTampon
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRPSSTampon;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRPSSTampon = value;
@@ -174,12 +155,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRPSSFinal
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRPSSFinal;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRPSSFinal = value;
@@ -188,12 +167,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRSFFinal
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRSFFinal;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRSFFinal = value;
@@ -202,12 +179,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRSFFinalEnrA
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRSFFinalEnrA;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRSFFinalEnrA = value;
@@ -216,12 +191,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRSFFinalEnrATrie
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRSFFinalEnrATrie;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRSFFinalEnrATrie = value;
@@ -230,12 +203,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierDonneesRPSS
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierDonneesRPSS;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierDonneesRPSS = value;
@@ -244,12 +215,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicConsignes
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficConsignes;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficConsignes = value;
@@ -258,12 +227,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static bool BoolImportCCAM
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return boolImportCCAM;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				boolImportCCAM = value;
@@ -272,12 +239,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static List<TypeRSF> ColListRSF
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return colListRSF;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				colListRSF = value;
@@ -286,12 +251,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static List<ErrRSF> ColListErrRSF
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return colListErrRSF;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				colListErrRSF = value;
@@ -300,12 +263,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static List<RSFANumEntNumSeqSej> ColListNumEntNumSeqSej
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return colListNumEntNumSeqSej;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				colListNumEntNumSeqSej = value;
@@ -314,12 +275,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicRSFIntermediaire
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficRSFIntermediaire;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficRSFIntermediaire = value;
@@ -328,12 +287,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicCtrlPrelRSF
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficCtrlPrelRSF;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficCtrlPrelRSF = value;
@@ -342,12 +299,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicCTLFExport
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficCTLFExport;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficCTLFExport = value;
@@ -356,12 +311,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FicCTLFUtil
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficCTLFUtil;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficCTLFUtil = value;
@@ -370,12 +323,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierMedAtu
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierMedAtu;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierMedAtu = value;
@@ -384,12 +335,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierMedAtuSplit
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierMedAtuSplit;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierMedAtuSplit = value;
@@ -398,12 +347,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 
 		public static string FichierMedAtuIni
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fichierMedAtuIni;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fichierMedAtuIni = value;
@@ -415,12 +362,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		/// </summary>
 		public static bool boolFicMedAtu
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ficMedAtuPresent;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				ficMedAtuPresent = value;
@@ -432,12 +377,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		/// </summary>
 		public static int NbMedAtu
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return nbMedAtu;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				nbMedAtu = value;
@@ -448,7 +391,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		/// Runs the preparation steps in a fixed order and stops at the first one that reports
 		/// failure, returning false; later steps depend on files the earlier ones produce.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Lancer()
 		{
 			Suivi.Renseigne("Phase de préparation des fichiers", Cursors.WaitCursor);
@@ -504,7 +446,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		/// Sets working file paths and imports the CCAM data; must run before Lancer so paths and
 		/// lists exist.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Initialiser()
 		{
 			FichierRSFFiltre = RepAppli.Wks + "RSFFiltre.rsf";

@@ -1,7 +1,6 @@
 using QUATEVIA.API.PP.UTILS.BD;
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -17,7 +16,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
     /// Conversion, Chargement, Mapping, Suppression de doublons
     /// Enregistrement dans la base locale de controle
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ChargerFicRPSS()
     {
       try
@@ -109,7 +107,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
       return true;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ChargerFicTra()
     {
       try

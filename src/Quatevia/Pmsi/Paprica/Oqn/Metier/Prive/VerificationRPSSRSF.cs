@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using System.IO;
 using System.Collections;
 using System.Text;
-using System.Runtime.CompilerServices;
 using Quatevia.Pmsi.Paprica.Oqn.Tri;
 using RsfExtraction;
 using RsfImport;
@@ -21,7 +20,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		/// Runs load, filter, extract and comparison in order; any failure shows a message and
 		/// returns false, and an unexpected exception is caught and reported the same way.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Lancer()
 		{
 			try
@@ -69,7 +67,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ChargerDonnees()
 		{
 			// RPSS must load before the RSF import; either failing stops the load.
@@ -89,7 +86,6 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		/// appends synthetic RPSS lines built from matching RSF F records, then drops lines of
 		/// excluded establishments into the buffer file.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GenererRPSS()
 		{
 			OleDbConnection connection = null;
