@@ -12,8 +12,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
 	{
 		public static bool AppelLibRapss()
 		{
-			string text;
-			string text2;
+			string ancienRpss;
+			string ficCtlf;
 			// Every key is written before the external call, so the settings file holds this run's
 			// paths when that routine runs.
 			IniFile iniFile = new IniFile(RepAppli.Paprica+Constants.Globales.fichierIni);
@@ -44,25 +44,25 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Anonymisation
             iniFile.IniWriteValue("KDFICHIERS(12)", "Fichier_STA", Moteur.FichierSTA);
             iniFile.IniWriteValue("KDFICHIERS(13)", "Fichier_LEGTmp", Moteur.FichierLEGTmp);
             iniFile.IniWriteValue("KDFICHIERS(14)", "Fichier_CTLF", Moteur.FichierCTLF);
-			ConstruireNomsFichiers(out text, out text2);
-			int num = AppelDllExternes.AppGenrapss(RepAppli.Paprica, text, text2, Moteur.ChaineNoFiness, Convert.ToInt32(Moteur.ChainePeriode), Convert.ToInt32(Moteur.ChaineAnnee));
+			ConstruireNomsFichiers(out ancienRpss, out ficCtlf);
+			int codeRetour = AppelDllExternes.AppGenrapss(RepAppli.Paprica, ancienRpss, ficCtlf, Moteur.ChaineNoFiness, Convert.ToInt32(Moteur.ChainePeriode), Convert.ToInt32(Moteur.ChaineAnnee));
 			// Any nonzero return from the routine counts as failure.
-			if (num !=0)
+			if (codeRetour !=0)
 			{
 				return false;
 			}
 			return true;
 		}
 
-		private static void ConstruireNomsFichiers(out string str1, out string str2)
+		private static void ConstruireNomsFichiers(out string ancienRpss, out string ficCtlf)
 		{
-			string[] array = null;
+			string[] nomsCtlf = null;
 			// The name table holds the year's name for each of its 13 entries, so the period must
 			// lie between 0 and 12.
-			array = Enumerable.Repeat(Moteur.ChaineAnnee + "_CTLF.txt", 13).ToArray();
+			nomsCtlf = Enumerable.Repeat(Moteur.ChaineAnnee + "_CTLF.txt", 13).ToArray();
 			// Year "2011" and period "3" give "Anc_RPSS_2011" and "2011_CTLF.txt2011".
-			str1 = "Anc_RPSS_" + Moteur.ChaineAnnee;
-			str2 = array[Convert.ToInt32(Moteur.ChainePeriode)] + Moteur.ChaineAnnee;
+			ancienRpss = "Anc_RPSS_" + Moteur.ChaineAnnee;
+			ficCtlf = nomsCtlf[Convert.ToInt32(Moteur.ChainePeriode)] + Moteur.ChaineAnnee;
 		}
 	}
 }
