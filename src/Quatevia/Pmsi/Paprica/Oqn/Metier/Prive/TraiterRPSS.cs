@@ -20,14 +20,14 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
     {
       try
       {
-        string Fic1 = RepAppli.Wks + "\\" + "RPSS.exp";
-        string Fic2 = RepAppli.Wks + "\\" + "RPSS.Tri";
+        string fichierExportRpss = RepAppli.Wks + "\\" + "RPSS.exp";
+        string fichierTriRpss = RepAppli.Wks + "\\" + "RPSS.Tri";
         // Suppression des fichiers RPSS.exp et RPSS.Tri présents dans le
         // répertoire de travail afin d'éviter de réimporter des éventuels fichiers non purgés
         // d'une session précédente ce qui aurait pour conséquence de générer des doublons dans
         // les tables workRPSS et RPSS liées: workRPSS.Lig1 = RPSS.CleF
-        File.Delete(Fic1);
-        File.Delete(Fic2);
+        File.Delete(fichierExportRpss);
+        File.Delete(fichierTriRpss);
 
         if (!File.Exists((Moteur.FichierRPSSFiltreTrie)))
         {
@@ -57,7 +57,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
         // load.
         TraiterRPSS.accesBd = new AccesBD(Moteur.ChaineProviderBddPaprica);
         // Chargement du fichier dans la table WorkRPSSPriv
-        if (!TraiterRPSS.accesBd.ImporterFichier(Fic1, "WorkRPSSPriv", 1))
+        if (!TraiterRPSS.accesBd.ImporterFichier(fichierExportRpss, "WorkRPSSPriv", 1))
         {
           var msgBx = "Problème d'import du fichier de variables provenant du laboratoire du PMSI réduit à des lignes valides et filtré d'après les GRH valides!";
           MessageBox.Show(msgBx, "Fichier d'import : Format incorrect", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -173,9 +173,9 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
     /// </summary>
     [DllImport("any2csv", CallingConvention = CallingConvention.Cdecl, EntryPoint = "any2csvcpt")]
     private static extern int ConvertirFicCSV(
-      [In] [MarshalAs(UnmanagedType.LPStr)] string p1,
-      [In] [MarshalAs(UnmanagedType.LPStr)] string p2,
-      [In] [MarshalAs(UnmanagedType.LPStr)] string p3,
-      [In] [MarshalAs(UnmanagedType.LPStr)] string p4);
+      [In] [MarshalAs(UnmanagedType.LPStr)] string ficEntree,
+      [In] [MarshalAs(UnmanagedType.LPStr)] string nomFicSortie,
+      [In] [MarshalAs(UnmanagedType.LPStr)] string repSortie,
+      [In] [MarshalAs(UnmanagedType.LPStr)] string ficFormat);
   }
 }
