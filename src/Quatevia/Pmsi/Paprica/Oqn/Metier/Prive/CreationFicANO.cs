@@ -28,8 +28,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 					AccesBD accesBD = new AccesBD(Moteur.ChaineProviderBddPaprica);
 					string _noVidF2 = "XXXXXXXXX";
 					string lIpp = string.Empty;
-					string empty = string.Empty;
-					string empty2 = string.Empty;
+					string moisAbsence = string.Empty;
+					string typeVieux = string.Empty;
 					StreamReader streamReader = new StreamReader(MoteurPrive.FicRSFFinalEnrATrie, Encoding.Default);
 					try
 					{
@@ -80,10 +80,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 										lAnoHFinal += "XXXXXXXXXXXXXXXXXXX";
 										string lIdSej = CalcIdSej(LastAnonymizedRecord.Substring(bAnoHospOTE, 17), lIpp.Substring(0, 8));
 										lAnoHFinal += lIdSej.Substring(5, 1);
-										empty = accesBD.doREQ_SEL(string.Format("SELECT ANO_MOIS_ABSENCE FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
-										lAnoHFinal += empty == stringContainingRSF.Substring(66, 8) ? "1" : "0";
-										empty2 = accesBD.doREQ_SEL(string.Format("SELECT ANO_TYPE_VIEUX FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
-										lAnoHFinal += empty2 == stringContainingRSF.Substring(19, 1) ? "H" : "F";
+										moisAbsence = accesBD.doREQ_SEL(string.Format("SELECT ANO_MOIS_ABSENCE FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
+										lAnoHFinal += moisAbsence == stringContainingRSF.Substring(66, 8) ? "1" : "0";
+										typeVieux = accesBD.doREQ_SEL(string.Format("SELECT ANO_TYPE_VIEUX FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '{0}'", stringContainingRSF.Substring(48, 9).Replace("'", "''"))).ToString();
+										lAnoHFinal += typeVieux == stringContainingRSF.Substring(19, 1) ? "H" : "F";
 										lAnoHFinal += LastAnonymizedRecord.Substring(bAnoHospOTE, 17);
 										lAnoHFinal += lIdSej.Substring(0, 5);
 										lAnoHFinal += accesBD.doREQ_SEL("SELECT ANO_DECISION_CNIL FROM UNF_CHAINAGE_ANOFICETABVIRH WHERE ANO_IPP = '" + stringContainingRSF.Substring(20, 9).Replace("'", "''") + "'").ToString();
@@ -100,7 +100,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 						{
 							if (streamWriter != null)
 							{
-								((IDisposable)streamWriter).Dispose();
+								streamWriter.Dispose();
 							}
 						}
 					}
@@ -108,7 +108,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 					{
 						if (streamReader != null)
 						{
-							((IDisposable)streamReader).Dispose();
+							streamReader.Dispose();
 						}
 					}
 				}
@@ -156,7 +156,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 		private static bool ExtraireEnregistrementsRSFFinal()
 		{
 			string stringContainingRSF = string.Empty;
-			string str2 = string.Empty;
+			string typeEnregistrement = string.Empty;
 			MoteurPrive.FicRSFFinalEnrA = RepAppli.Wks + "/MCO.rsf.new";
 			using (StreamReader streamReader = new StreamReader(MoteurPrive.FicRSFFinal, Encoding.Default))
 			{
@@ -164,8 +164,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 				{
 					while ((stringContainingRSF = streamReader.ReadLine()) != null)
 					{
-						str2 = stringContainingRSF.Substring(0, 1).ToUpper();
-						if (str2 == "C")
+						typeEnregistrement = stringContainingRSF.Substring(0, 1).ToUpper();
+						if (typeEnregistrement == "C")
 						{
 							streamWriter.WriteLine(stringContainingRSF);
 						}
@@ -207,10 +207,10 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 			}
 			catch (Exception ex)
 			{
-				string text = "Erreur lors du tri du fichier RSF.";
-				text += "Vérifiez que l'établissement appelant n'appartient pas à EJ.";
-				text = text + Environment.NewLine + Environment.NewLine + ex.Message;
-				MessageBox.Show(text, "Erreur Constitution fichier ANO", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				string message = "Erreur lors du tri du fichier RSF.";
+				message += "Vérifiez que l'établissement appelant n'appartient pas à EJ.";
+				message = message + Environment.NewLine + Environment.NewLine + ex.Message;
+				MessageBox.Show(message, "Erreur Constitution fichier ANO", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return false;
 			}
 			finally
@@ -255,17 +255,17 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 				{
 					return "XXXXXXXXXXX";
 				}
-				int result = 0;
+				int sommeCaracteres = 0;
 				for (int i = 0; i < 17; i++)
 				{
-					result += IPP[i];
+					sommeCaracteres += IPP[i];
 				}
-				int jour = result % 27 + 1;
-				int mois = result % 11 + 1;
-				int annee = 1940 + result % 11;
-				DateTime d = DateTime.Parse(jour.ToString().PadLeft(2, '0') + "/" + mois.ToString().PadLeft(2, '0') + "/" + annee.ToString().PadLeft(4, '0'));
-				TimeSpan timeSpan = date.Subtract(d);
-				return timeSpan.Duration().TotalDays.ToString().PadLeft(5, '0') + "00000";
+				int jour = sommeCaracteres % 27 + 1;
+				int mois = sommeCaracteres % 11 + 1;
+				int annee = 1940 + sommeCaracteres % 11;
+				DateTime dateOrigine = DateTime.Parse(jour.ToString().PadLeft(2, '0') + "/" + mois.ToString().PadLeft(2, '0') + "/" + annee.ToString().PadLeft(4, '0'));
+				TimeSpan ecart = date.Subtract(dateOrigine);
+				return ecart.Duration().TotalDays.ToString().PadLeft(5, '0') + "00000";
 			}
 			catch
 			{
