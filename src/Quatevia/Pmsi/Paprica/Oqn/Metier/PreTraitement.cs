@@ -89,22 +89,22 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 			}
 			catch (Exception ex)
 			{
-				string text = "";
-				text += "Une erreur est survenue lors de l'initialisation de l'application :";
-				string str = text + Environment.NewLine + Environment.NewLine;
-				text = str + ex.Message;
-				MessageBox.Show(text, "Erreur d'initialisation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				string message = "";
+				message += "Une erreur est survenue lors de l'initialisation de l'application :";
+				string debutMessage = message + Environment.NewLine + Environment.NewLine;
+				message = debutMessage + ex.Message;
+				MessageBox.Show(message, "Erreur d'initialisation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return false;
 			}
 		}
 
 		public static bool FiltrerFichierRPSS()
 		{
-			long num = 0L;
+			long nbLignesRejetees = 0L;
 			Suivi.Renseigne("Vérification du fichier RPS Détailé...", Cursors.WaitCursor);
-			num = CreerFicRPSSFiltre();
+			nbLignesRejetees = CreerFicRPSSFiltre();
 			// On -1 the message is shown and false is returned, so the run stops.
-			if (num == -1L)
+			if (nbLignesRejetees == -1L)
 			{
 				Moteur.AfficherSaisieConventions = false;
 				Suivi.Renseigne("Interruption...", Cursors.Default);
@@ -113,14 +113,14 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 			}
 			// A positive count shows both files before asking, so the user can compare them.
 			// Answering No stops the pre-processing.
-			if (num > 0L)
+			if (nbLignesRejetees > 0L)
 			{
 				Util.Affiche(RepAppli.Wks + Global.NomFicRpss);
 				Util.Affiche(RepAppli.Wks + Global.NomFicRpssFiltre);
-				string text = "Le fichier RPS Détailé sélectionné contient " + num + " ligne(s) qui ne respecte(nt) pas les contraintes suivantes : \r\n";
-				text += "\r\nLongueur équivalente à 579 caractères et conformité du N° FINESS";
-				text = text + Environment.NewLine + Environment.NewLine + "Souhaitez-vous poursuivre le traitement ?";
-				if (MessageBox.Show(text, "Présence de lignes RPS mal formatées", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
+				string message = "Le fichier RPS Détailé sélectionné contient " + nbLignesRejetees + " ligne(s) qui ne respecte(nt) pas les contraintes suivantes : \r\n";
+				message += "\r\nLongueur équivalente à 579 caractères et conformité du N° FINESS";
+				message = message + Environment.NewLine + Environment.NewLine + "Souhaitez-vous poursuivre le traitement ?";
+				if (MessageBox.Show(message, "Présence de lignes RPS mal formatées", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
 				{
 					Suivi.Renseigne("Interruption...", Cursors.Default);
 					return false;
@@ -131,50 +131,50 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
 
 		public static long CreerFicRPSSFiltre()
 		{
-			long num2;
-			long num4;
-			long num6;
-			// num2 counts lines accepted by ctlCoherRPSS. num6 counts rejected lines that are
+			long nbAcceptes;
+			long nbLus;
+			long nbRejets;
+			// nbAcceptes counts lines accepted by ctlCoherRPSS. nbRejets counts rejected lines that are
 			// added to the total returned.
-			num6 = (num4 = (num2 = 0));
-			int num7 = 0;
-			long nbVal = default(long);
-			long nbVal2 = default(long);
-			int num11;
-			int num10;
-			int num9 = (num11 = (num10 = num7));
+			nbRejets = (nbLus = (nbAcceptes = 0));
+			int nbFiness = 0;
+			long nbHorsPeriode = default(long);
+			long nbErrFormat = default(long);
+			int nbConformes;
+			int nbLignes;
+			int nbErrLongueur = (nbConformes = (nbLignes = nbFiness));
 			Any2ansi any2ansi = new Any2ansi();
 			CtlRPSS ctlRPSS = new CtlRPSS();
-			string text = RepAppli.Wks + Global.NomFicTampon;
-			string text2 = RepAppli.Wks + "tmp.txt";
+			string ficTampon = RepAppli.Wks + Global.NomFicTampon;
+			string ficAnsi = RepAppli.Wks + "tmp.txt";
 			try
 			{
 				string rep;
-				string text3 = RepAppli.Wks + Global.NomFicTamMci;
-				File.Copy(Moteur.FichierRPSS, text3, true);
-				string text4 = RepAppli.Wks + Global.NomFicRegC;
+				string ficTamMci = RepAppli.Wks + Global.NomFicTamMci;
+				File.Copy(Moteur.FichierRPSS, ficTamMci, true);
+				string ficRegC = RepAppli.Wks + Global.NomFicRegC;
 				rep = "002/";
-				RpssStatistics.Analyser(text3, text4, out num10, out num11, out num9, out num7);
-				ctlRPSS.ctlCoherRPSS(text3, text, RepAppli.Wks + Global.NomFicNoFiness, Moteur.ChaineNoFiness, rep, Convert.ToInt32(Moteur.ChainePeriode), Convert.ToInt32(Moteur.ChaineAnnee), RepAppli.Ref, ref num2, ref num4, ref num6, ref nbVal, ref nbVal2);
-				Moteur.EntierNbRPSSErrHorsPeriode = nbVal;
-				Moteur.EntierNbRPSSErrFormat = nbVal2;
+				RpssStatistics.Analyser(ficTamMci, ficRegC, out nbLignes, out nbConformes, out nbErrLongueur, out nbFiness);
+				ctlRPSS.ctlCoherRPSS(ficTamMci, ficTampon, RepAppli.Wks + Global.NomFicNoFiness, Moteur.ChaineNoFiness, rep, Convert.ToInt32(Moteur.ChainePeriode), Convert.ToInt32(Moteur.ChaineAnnee), RepAppli.Ref, ref nbAcceptes, ref nbLus, ref nbRejets, ref nbHorsPeriode, ref nbErrFormat);
+				Moteur.EntierNbRPSSErrHorsPeriode = nbHorsPeriode;
+				Moteur.EntierNbRPSSErrFormat = nbErrFormat;
 				// The buffer is converted to ANSI into tmp.txt before normalisation writes the
 				// final filtered file.
-				any2ansi.any2ansi(text, text2);
-				Util.MiseEnNormalisation(text2, Moteur.FichierRPSSFiltre, "Erreur : Le fichier du RPS Détaillé a été corrompu lors de sa mise en norme.");
+				any2ansi.any2ansi(ficTampon, ficAnsi);
+				Util.MiseEnNormalisation(ficAnsi, Moteur.FichierRPSSFiltre, "Erreur : Le fichier du RPS Détaillé a été corrompu lors de sa mise en norme.");
 			}
 			catch
 			{
 				throw;
 			}
 			// With no accepted lines, -1 tells FiltrerFichierRPSS that nothing can be processed.
-			if (num2 == 0)
+			if (nbAcceptes == 0)
 			{
 				return -1L;
 			}
-			// num9 is a count from RpssStatistics.Analyser that is added to the rejected lines to
+			// nbErrLongueur is a count from RpssStatistics.Analyser that is added to the rejected lines to
 			// report the total that failed the checks.
-			return num6 + num9;
+			return nbRejets + nbErrLongueur;
 		}
 	}
 }
@@ -199,42 +199,42 @@ namespace QUATEVIA.API.PP.LGC
 		private double PositionAlphaCode;
 		private double PositionAlphaCode2;
 
-		private int ChargerEnteteTableCcam(BinaryReader f1)
+		private int ChargerEnteteTableCcam(BinaryReader lecteur)
 		{
-			int result = 0;
+			int nbEnregistrements = 0;
 			// The header is 32 bytes: an 18-byte skip, 8 chars kept, 2 bytes, then a 4-byte skip.
 			// Reads must stay in this order.
-			f1.ReadChars(18);
-			OctetTermInclus = f1.ReadChars(8);
-			f1.ReadByte();
+			lecteur.ReadChars(18);
+			OctetTermInclus = lecteur.ReadChars(8);
+			lecteur.ReadByte();
 			// The second byte of this pair is the record count that the caller passes to
 			// ChangerEnregistrementsFichierCcam. The byte read before it is ignored.
-			result = Convert.ToInt16(f1.ReadByte());
-			f1.ReadBytes(4);
-			return result;
+			nbEnregistrements = Convert.ToInt16(lecteur.ReadByte());
+			lecteur.ReadBytes(4);
+			return nbEnregistrements;
 		}
 
-		private void ChangerEnregistrementsFichierCcam(BinaryReader f1, int NbEntrees)
+		private void ChangerEnregistrementsFichierCcam(BinaryReader lecteur, int NbEntrees)
 		{
 			for (int i = 1; i <= NbEntrees; i++)
 			{
-				TableFin = f1.ReadChars(8);
-				OctetActeComplet = f1.ReadChars(2);
-				OctetActiviteDebut = f1.ReadChars(2);
-				OctetActiviteFin = f1.ReadChars(2);
-				OctetPhaseDebut = f1.ReadChars(2);
-				OctetPhaseFin = f1.ReadChars(2);
+				TableFin = lecteur.ReadChars(8);
+				OctetActeComplet = lecteur.ReadChars(2);
+				OctetActiviteDebut = lecteur.ReadChars(2);
+				OctetActiviteFin = lecteur.ReadChars(2);
+				OctetPhaseDebut = lecteur.ReadChars(2);
+				OctetPhaseFin = lecteur.ReadChars(2);
 				// This holds a big-endian 16-bit count, so bytes 01 2C give 300. It overwrites the
 				// header count, and DecodTableCCAM then uses it as the entry count for the
 				// alphabetic index.
-				this.NbEntrees = f1.ReadByte() * 256 + f1.ReadByte();
-				f1.ReadBytes(2);
+				this.NbEntrees = lecteur.ReadByte() * 256 + lecteur.ReadByte();
+				lecteur.ReadBytes(2);
 				// Each offset is read as four big-endian bytes, e.g. 00 01 02 03 gives 65536 + 512
 				// + 3 = 66051. Only the values read in the last loop pass survive, because each
 				// pass overwrites the fields.
-				PositionAlphaCode2 = f1.ReadByte() * Math.Pow(256.0, 3.0) + f1.ReadByte() * Math.Pow(256.0, 2.0) + f1.ReadByte() * 256 + f1.ReadByte();
-				PositionAlphaCode = f1.ReadByte() * Math.Pow(256.0, 3.0) + f1.ReadByte() * Math.Pow(256.0, 2.0) + f1.ReadByte() * 256 + f1.ReadByte();
-				f1.ReadBytes(3);
+				PositionAlphaCode2 = lecteur.ReadByte() * Math.Pow(256.0, 3.0) + lecteur.ReadByte() * Math.Pow(256.0, 2.0) + lecteur.ReadByte() * 256 + lecteur.ReadByte();
+				PositionAlphaCode = lecteur.ReadByte() * Math.Pow(256.0, 3.0) + lecteur.ReadByte() * Math.Pow(256.0, 2.0) + lecteur.ReadByte() * 256 + lecteur.ReadByte();
+				lecteur.ReadBytes(3);
 			}
 		}
 
@@ -247,25 +247,25 @@ namespace QUATEVIA.API.PP.LGC
 			{
 				fileStream = new FileStream(TabName, FileMode.Open);
 				binaryReader = new BinaryReader(fileStream, Encoding.Default);
-				int num = ChargerEnteteTableCcam(binaryReader);
-				ChangerEnregistrementsFichierCcam(binaryReader, num);
-				int num2 = NbEntrees;
+				int nbEnregistrements = ChargerEnteteTableCcam(binaryReader);
+				ChangerEnregistrementsFichierCcam(binaryReader, nbEnregistrements);
+				int nbEntreesIndex = NbEntrees;
 				// The seek must follow the record pass, because PositionAlphaCode is only set
 				// while reading records.
 				fileStream.Seek((long)PositionAlphaCode, SeekOrigin.Begin);
-				// This skips num2 - 1 ten-byte entries to reach the last index entry. Its offset
+				// This skips nbEntreesIndex - 1 ten-byte entries to reach the last index entry. Its offset
 				// field begins six bytes in.
-				for (int i = 0; i < num2 - 1; i++)
+				for (int i = 0; i < nbEntreesIndex - 1; i++)
 				{
 					binaryReader.ReadBytes(10);
 				}
 				binaryReader.ReadBytes(6);
 				fileStream.Seek((long)(binaryReader.ReadByte() * Math.Pow(256.0, 3.0) + binaryReader.ReadByte() * Math.Pow(256.0, 2.0) + binaryReader.ReadByte() * 256 + binaryReader.ReadByte()), SeekOrigin.Begin);
-				ArrayList list = new ArrayList();
-				ArrayList arrayList = new ArrayList();
-				int num4;
-				int num5;
-				int num3 = num5 = (num4 = 0);
+				ArrayList prefixes = new ArrayList();
+				ArrayList nbCodesParPrefixe = new ArrayList();
+				int nbCodes;
+				int compteur;
+				int compteurPrecedent = compteur = (nbCodes = 0);
 				// The header and records at the new position are read again, so the stream sits at
 				// the prefix table. The values this second pass stores are not used afterwards.
 				ChangerEnregistrementsFichierCcam(binaryReader, ChargerEnteteTableCcam(binaryReader));
@@ -280,42 +280,42 @@ namespace QUATEVIA.API.PP.LGC
 							// AAA through ZZZ, which makes 17576 entries. The number of codes
 							// under a prefix is its counter minus the previous one, e.g. 120 after
 							// 115 gives 5.
-							num5 = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
-							num4 = num5 - num3;
+							compteur = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
+							nbCodes = compteur - compteurPrecedent;
 							// A prefix whose counter did not grow has no codes and is skipped, so
-							// list and arrayList stay index-aligned.
-							if (num4 > 0)
+							// prefixes and nbCodesParPrefixe stay index-aligned.
+							if (nbCodes > 0)
 							{
-								list.Add(Convert.ToChar(j + 65).ToString() + Convert.ToChar(k + 65).ToString() + Convert.ToChar(l + 65).ToString());
-								arrayList.Add(num4);
+								prefixes.Add(Convert.ToChar(j + 65).ToString() + Convert.ToChar(k + 65).ToString() + Convert.ToChar(l + 65).ToString());
+								nbCodesParPrefixe.Add(nbCodes);
 							}
-							num3 = num5;
+							compteurPrecedent = compteur;
 						}
 					}
 				}
-				string text = "";
-				IEnumerator enumerator = list.GetEnumerator();
-				int num6 = 0;
-				long num7 = fileStream.Position;
-				long num8 = 0L;
-				long num9 = 0L;
+				string code = "";
+				IEnumerator enumerator = prefixes.GetEnumerator();
+				int indexPrefixe = 0;
+				long position = fileStream.Position;
+				long premiereValeur = 0L;
+				long secondeValeur = 0L;
 				while (enumerator.MoveNext())
 				{
-					for (int m = 0; m < Convert.ToInt32(arrayList[num6]); m++)
+					for (int m = 0; m < Convert.ToInt32(nbCodesParPrefixe[indexPrefixe]); m++)
 					{
 						// A code is the prefix, one letter (the byte + 65), and a big-endian
 						// number padded to four digits. For example, prefix ABC with bytes 03, 00
 						// 2A gives "ABCD0042".
-						text = enumerator.Current + Convert.ToString(Convert.ToChar(binaryReader.ReadByte() + 65)) + Convert.ToString(binaryReader.ReadByte() * 256 + binaryReader.ReadByte()).PadLeft(4, '0');
-						num7 = fileStream.Position;
-						num8 = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
-						num9 = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
+						code = enumerator.Current + Convert.ToString(Convert.ToChar(binaryReader.ReadByte() + 65)) + Convert.ToString(binaryReader.ReadByte() * 256 + binaryReader.ReadByte()).PadLeft(4, '0');
+						position = fileStream.Position;
+						premiereValeur = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
+						secondeValeur = Convert.ToInt32(binaryReader.ReadByte() * 256 + binaryReader.ReadByte());
 						// Each code entry takes 3 + 4 + 4 bytes. The two values shown are read,
 						// then the position is moved past the last four unused bytes.
-						fileStream.Position = num7 + 8;
-						streamWriter.WriteLine(text + "," + num8 + "," + num9);
+						fileStream.Position = position + 8;
+						streamWriter.WriteLine(code + "," + premiereValeur + "," + secondeValeur);
 					}
-					num6++;
+					indexPrefixe++;
 				}
 			}
 			finally
@@ -359,8 +359,8 @@ namespace CcamImport
 			if (!MoteurPrive.BoolImportCCAM)
 			{
 				CcamBin2Txt ccamBin2Txt = new CcamBin2Txt();
-				string text = RepAppli.Wks + Global.NomFicTableCcam;
-				ccamBin2Txt.DecodTableCCAM(RepAppli.TablesApres1erMars + Global.FicNameCcam, text);
+				string ficTableCcam = RepAppli.Wks + Global.NomFicTableCcam;
+				ccamBin2Txt.DecodTableCCAM(RepAppli.TablesApres1erMars + Global.FicNameCcam, ficTableCcam);
 				AccesBD accesBD = new AccesBD(Moteur.ChaineProviderBddPaprica);
 				// This SQL text moves rows from Ccam_Temp into Ccam. It is written to a file here,
 				// and ImporterFichier only receives the decoded text file.
@@ -375,38 +375,38 @@ namespace CcamImport
 					streamWriter.WriteLine("CcamPhaseDebut, CcamPhaseFin");
 					streamWriter.WriteLine("FROM Ccam_Temp");
 				}
-				if (accesBD.ImporterFichier(text, "Ccam_Temp", 1))
+				if (accesBD.ImporterFichier(ficTableCcam, "Ccam_Temp", 1))
 				{
 					MoteurPrive.BoolImportCCAM = true;
 					return true;
 				}
 				MoteurPrive.BoolImportCCAM = false;
-				string text2 = "Il est impossible de constituer la table des codes CCAM car l'import échoue.";
-				MessageBox.Show(text2, "Impossible de constituer la table CCAM", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				string message = "Il est impossible de constituer la table des codes CCAM car l'import échoue.";
+				MessageBox.Show(message, "Impossible de constituer la table CCAM", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return false;
 			}
 			return true;
 		}
 
-		public static bool IsWithinValidity(string bdeb, string bfin)
+		public static bool IsWithinValidity(string code, string date)
 		{
 			OleDbConnection oleDbConnection = null;
 			OleDbCommand oleDbCommand = null;
 			OleDbDataReader oleDbDataReader = null;
 			try
 			{
-				int num = CalculerJourJulien(bfin);
+				int jourJulien = CalculerJourJulien(date);
 				oleDbConnection = new OleDbConnection(Moteur.ChaineProviderBddPaprica);
 				oleDbConnection.Open();
-				string text = "select * from DatesDeReference where DatesDeReferenceRef = ?";
-				oleDbCommand = new OleDbCommand(text, oleDbConnection);
-				oleDbCommand.Parameters.AddWithValue("@DatesDeReferenceRef", bdeb);
+				string requete = "select * from DatesDeReference where DatesDeReferenceRef = ?";
+				oleDbCommand = new OleDbCommand(requete, oleDbConnection);
+				oleDbCommand.Parameters.AddWithValue("@DatesDeReferenceRef", code);
 				oleDbDataReader = oleDbCommand.ExecuteReader();
 				if (!oleDbDataReader.Read())
 				{
 					return false;
 				}
-				if (Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulDebut"].ToString()) <= num && Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulFin"].ToString()) >= num)
+				if (Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulDebut"].ToString()) <= jourJulien && Convert.ToInt32(oleDbDataReader["DatesDeReferenceJulFin"].ToString()) >= jourJulien)
 				{
 					return true;
 				}
@@ -435,7 +435,7 @@ namespace CcamImport
 		/// </summary>
 		private static int CalculerJourJulien(string date)
 		{
-			short[,] array = new short[2, 12]
+			short[,] joursAvantMois = new short[2, 12]
 			{
 				{
 					0,
@@ -466,20 +466,20 @@ namespace CcamImport
 					335
 				}
 			};
-			short num = Convert.ToInt16(date.Substring(0, 2));
-			short num2 = Convert.ToInt16(date.Substring(2, 2));
-			short num3 = Convert.ToInt16(date.Substring(4, 4));
-			int num4 = 0;
-			short num5;
-			for (int i = 1980; i < num3; i++)
+			short jour = Convert.ToInt16(date.Substring(0, 2));
+			short mois = Convert.ToInt16(date.Substring(2, 2));
+			short annee = Convert.ToInt16(date.Substring(4, 4));
+			int nbJours = 0;
+			short bissextile;
+			for (int i = 1980; i < annee; i++)
 			{
-				num4 = ((i % 4 != 0 || i % 100 == 0) && i % 400 != 0) ? (num4 + 365) : (num4 + 366);
+				nbJours = ((i % 4 != 0 || i % 100 == 0) && i % 400 != 0) ? (nbJours + 365) : (nbJours + 366);
 			}
-			num5 = (short)(((num3 % 4 == 0 && num3 % 100 != 0) || num3 % 400 == 0) ? 1 : 0);
-			// Row 1 of the table holds leap-year offsets. num2 must be 1 to 12 or the index is out
+			bissextile = (short)(((annee % 4 == 0 && annee % 100 != 0) || annee % 400 == 0) ? 1 : 0);
+			// Row 1 of the table holds leap-year offsets. mois must be 1 to 12 or the index is out
 			// of range.
-			num4 += array[num5, num2 - 1];
-			return num4 + num;
+			nbJours += joursAvantMois[bissextile, mois - 1];
+			return nbJours + jour;
 		}
 	}
 }
