@@ -24,21 +24,21 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
         {
             Int64 nbRdReturn = 0;
             Int64 nbTotalWrit = 0;
-            Int64 nTailleLue = 0;
-            Int32 littleSeg = 0;
-            Int32 ctlSeg = 0;
+            Int64 nbLignesErr = 0;
+            Int32 lgMinLignes = 0;
+            Int32 lgMaxLignes = 0;
             Any2ansi clAny2ansi = new Any2ansi();
 
-            // Both segment arguments are passed as 26.
-            littleSeg = 26;
-            ctlSeg = 26;
+            // Both line-length bounds are passed as 26.
+            lgMinLignes = Constants.Tailles.ConvEHPA.ligneFicEntree;
+            lgMaxLignes = Constants.Tailles.ConvEHPA.ligneFicEntree;
 
             try
             {
-                // nbRdReturn, nbTotalWrit and nTailleLue are filled by reference here. They are
+                // nbRdReturn, nbTotalWrit and nbLignesErr are filled by reference here. They are
                 // read only when this call does not throw, because an exception returns false
                 // before the check below.
-                clAny2ansi.any2ansi(Moteur.FichierImportConvEHPA, FicAppli.Conventions.ficImportEpure, FicAppli.Conventions.ficLogEpure, true, littleSeg, ctlSeg, ref nbRdReturn, ref nbTotalWrit, ref nTailleLue);
+                clAny2ansi.any2ansi(Moteur.FichierImportConvEHPA, FicAppli.Conventions.ficImportEpure, FicAppli.Conventions.ficLogEpure, true, lgMinLignes, lgMaxLignes, ref nbRdReturn, ref nbTotalWrit, ref nbLignesErr);
             }
             catch (Exception ex)
             {
@@ -50,8 +50,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
             }
 
             // Two cases block the conventions import: nothing was read, or the read count equals
-            // nTailleLue. Either one clears the flag and returns false.
-            if (nbRdReturn == 0 || nbRdReturn == nTailleLue)
+            // nbLignesErr. Either one clears the flag and returns false.
+            if (nbRdReturn == 0 || nbRdReturn == nbLignesErr)
             {
                 Moteur.BooleenOKpourImportConventions = false;
                 string message = "Attention, il n'y a aucun mouvement dans le fichier source : " + Moteur.FichierImportConvEHPA;
