@@ -53,7 +53,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.FichComp
                     {
                         // A line is kept only if it is exactly 103 characters long and has "99" at
                         // offsets 9 and 10. Every other line is dropped silently.
-                        if (line.Length == 103 && line.Substring(9, 2) == "99")
+                        if (line.Length == Constants.Tailles.Fichcomp.LongueurLigneFichcomp && line.Substring(9, 2) == "99")
                         {
                             MoteurPrive.NbMedAtu += 1;
                             objStreamWriter.WriteLine(line);
