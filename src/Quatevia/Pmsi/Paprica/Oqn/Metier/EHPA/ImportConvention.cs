@@ -354,7 +354,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
         {
             StreamWriter sw = null;
             DataTable dt = null;
-            DataTable dtsoins = null;
+            DataTable dtFiness = null;
             OleDbConnection connexion = null;
 
             try
@@ -460,13 +460,13 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                 sw.WriteLine("NUM_CONV;FINESS;DATE_D_EFF;DATE_F_EFF");
 
                 // Overlaps are checked per FINESS, and only when it has at least two rows.
-                dtsoins = _accesBD.doREQ_SEL_DT(@"SELECT DISTINCT finess FROM CONV_EHPA_ALL", "CONV_EHPA_ALL");
+                dtFiness = _accesBD.doREQ_SEL_DT(@"SELECT DISTINCT finess FROM CONV_EHPA_ALL", "CONV_EHPA_ALL");
                 connexion = new OleDbConnection(Moteur.ChaineProviderBddPaprica);
                 connexion.Open();
 
-                for (int i = 0; i < dtsoins.Rows.Count; i++)
+                for (int i = 0; i < dtFiness.Rows.Count; i++)
                 {
-                    DataRow datarow = dtsoins.Rows[i];
+                    DataRow datarow = dtFiness.Rows[i];
                     string finess = datarow[0].ToString();
                     int intDateDEff;
                     int intDateFEff;
@@ -543,8 +543,8 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     sw.Close();
                 if (dt != null)
                     dt.Dispose();
-                if (dtsoins != null)
-                    dtsoins.Dispose();
+                if (dtFiness != null)
+                    dtFiness.Dispose();
                 if (connexion != null)
                     connexion.Close();
             }
