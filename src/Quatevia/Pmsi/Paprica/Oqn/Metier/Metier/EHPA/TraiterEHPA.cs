@@ -13,7 +13,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Metier.EHPA
     /// </summary>
     public class TraiterEHPA
     {
-        private static AccesBD dp;
+        private static AccesBD accesBD;
 
         // ====================================================================
         // Controle des FINESS EHPA et des conventions de priorite.
@@ -74,12 +74,12 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Metier.EHPA
             string numFiness;
 
             DataTable dtOut = null;
-            dp = new AccesBD(Moteur.ChaineProviderBddPaprica);
+            accesBD = new AccesBD(Moteur.ChaineProviderBddPaprica);
             // Lists every establishment whose agreement has AFT_INS false or PMSI_CTRL true; these
             // are the identifiers reported to the user below.
             string strReq = "SELECT noFINESS FROM " + Constants.Globales.baseFinessEpmsiRPSS
                             + " WHERE AFT_INS = FALSE OR PMSI_CTRL = TRUE";
-            dtOut = dp.doREQ_SEL_DT(strReq, "FINESS_ASSOCIATION_PB");
+            dtOut = accesBD.doREQ_SEL_DT(strReq, "FINESS_ASSOCIATION_PB");
             DataRow row;
             string listeNumFiness = string.Empty;
             // Builds a comma-separated list of the identifiers; with no rows it stays empty, which
