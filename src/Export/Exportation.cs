@@ -31,7 +31,7 @@ namespace Export
 
         public void GenereExport()
         {
-            string file = string.Empty;
+            string statutArchive = string.Empty;
             // The archive name is the root processing name plus a fixed suffix. Any earlier
             // archive at the same path is deleted before the try block, so a failure there is not
             // reported in a message box.
@@ -41,14 +41,14 @@ namespace Export
                 File.Delete(cheminArchive);
             try
             {
-                file = ResourceStrings.StringTable.GetString(856);
+                statutArchive = ResourceStrings.StringTable.GetString(856);
                 objetArchive.Finess = Moteur.ChaineNoFiness;
                 objetArchive.Annee = Moteur.ChaineAnnee;
                 objetArchive.Periode = Moteur.ChainePeriode;
                 objetArchive.ArchiveFilePath = cheminArchive;
                 objetArchive.ApplicationCible = ResourceStrings.StringTable.GetString(866);
                 objetArchive.ChampPMSI = ResourceStrings.StringTable.GetString(880);
-                objetArchive.Statut = file;
+                objetArchive.Statut = statutArchive;
                 objetArchive.TypeArchive = ResourceStrings.StringTable.GetString(890);
                 string versionCfg;
                 // The version read here into versionCfg is not passed to the archive.
