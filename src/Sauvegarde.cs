@@ -196,15 +196,15 @@ public class Sauvegarde
             var nomFichierZipIn = Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineNomFichierSauvegarde + ".ent";
             var nomFichierZipOut = Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineNomFichierSauvegarde + ".sor";
 
-            QuateviaZipNetLib zip = new QuateviaZipNetLib();
-            zip.FolderToZip = Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli.WksSauvIn;
-            zip.ZipFileName = Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli.Sauvegarde + Path.DirectorySeparatorChar + nomFichierZipIn;
-            zip.ZipFolder();
+            QuateviaZipNetLib zipIn = new QuateviaZipNetLib();
+            zipIn.FolderToZip = Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli.WksSauvIn;
+            zipIn.ZipFileName = Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli.Sauvegarde + Path.DirectorySeparatorChar + nomFichierZipIn;
+            zipIn.ZipFolder();
 
-            QuateviaZipNetLib zip2 = new QuateviaZipNetLib();
-            zip2.FolderToZip = WksSauvOut;
-            zip2.ZipFileName = Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli.Sauvegarde + Path.DirectorySeparatorChar + nomFichierZipOut;
-            zip2.ZipFolder();
+            QuateviaZipNetLib zipOut = new QuateviaZipNetLib();
+            zipOut.FolderToZip = WksSauvOut;
+            zipOut.ZipFileName = Quatevia.Pmsi.Paprica.Oqn.Metier.RepAppli.Sauvegarde + Path.DirectorySeparatorChar + nomFichierZipOut;
+            zipOut.ZipFolder();
 
             return true;
         }
@@ -219,10 +219,10 @@ public class Sauvegarde
     /// <summary>
     /// Creation du fichier signature
     /// </summary>
-    /// <param name="sZipSauvIn">Entree</param>
-    /// <param name="sZipSauvOut">Sortie</param>
+    /// <param name="fichiersSauvIn">Entree</param>
+    /// <param name="fichiersSauvOut">Sortie</param>
     /// <returns>Retourne si le fichier signature c'est bien dérouler</returns>
-    public static Boolean CreerFichierSignatureDatim(string[] sZipSauvIn, string[] sZipSauvOut)
+    public static Boolean CreerFichierSignatureDatim(string[] fichiersSauvIn, string[] fichiersSauvOut)
     {
         Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineSignatureDatim = string.Empty;
         ArrayList tousFichiers = new ArrayList();
@@ -235,11 +235,11 @@ public class Sauvegarde
         // The writer is opened inside the try below, whose finally block closes it.
         StreamWriter sw = null;
 
-        tousFichiers.AddRange(sZipSauvIn);
+        tousFichiers.AddRange(fichiersSauvIn);
 
         // Le signature est composé de l'ensemble des fichiers en entrée, et des fichiers de sortie hormis les logs et cie
         //    ( sauf LEG qui est vu comme un fichier d'entrée )
-        tousFichiers.AddRange(sZipSauvOut);
+        tousFichiers.AddRange(fichiersSauvOut);
 
         if (!Directory.Exists(dossierTemporaire))
         {
@@ -248,8 +248,8 @@ public class Sauvegarde
         
         for (int j = 0; j < tousFichiers.Count; j++)
         {
-            string[] fichierCourant = tousFichiers[j].ToString().Split(Path.DirectorySeparatorChar);
-            string NFichierCourant = fichierCourant[fichierCourant.Length - 1];
+            string[] partiesChemin = tousFichiers[j].ToString().Split(Path.DirectorySeparatorChar);
+            string NFichierCourant = partiesChemin[partiesChemin.Length - 1];
 
             // Archives (.ent, .sor) and .arg files are left out of the signature.
             if (!NFichierCourant.EndsWith(".ent") && !NFichierCourant.EndsWith(".sor") && !NFichierCourant.EndsWith(".arg"))
@@ -307,9 +307,9 @@ public class Sauvegarde
             DirectoryInfo dirListe = new DirectoryInfo(dossierTemporaire);
             FileInfo[] listeFichier = dirListe.GetFiles("*.*");
 
-            foreach (FileInfo File in listeFichier)
+            foreach (FileInfo fichier in listeFichier)
             {
-                File.Delete();
+                fichier.Delete();
             }
 
             Directory.Delete(dossierTemporaire);
