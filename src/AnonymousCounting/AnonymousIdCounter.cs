@@ -14,7 +14,6 @@ namespace AnonymousCounting
     /// </summary>
     internal class AnonymousIdCounter
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool CountDistinctAnonymousIds()
         {
             Hashtable hash = null;

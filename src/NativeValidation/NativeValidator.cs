@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Quatevia.Pmsi.Paprica.Oqn.Metier;
@@ -14,7 +13,6 @@ namespace NativeValidation
         /// Runs the native check on the intermediate file. Any nonzero code, or any failure to load
         /// or call the library, gives a warning and false.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Boolean RunNativeValidation()
         {
             bool vOk = false;

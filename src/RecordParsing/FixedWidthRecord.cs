@@ -1,6 +1,5 @@
 using Runtime;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace RecordParsing {
 	internal class FixedWidthRecord {
@@ -8,7 +7,6 @@ namespace RecordParsing {
 		public string Identifier; // 37 - 54
 		public int FirstNumber; // 54 - 59
 		public string Code; // 30 - 37
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static FixedWidthRecord Parse(string line) {
 			int num = -999;
 
@@ -32,7 +30,6 @@ namespace RecordParsing {
 
 			return null;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FixedWidthRecord() {
 			RuntimeInitializer.Initialize();
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data.OleDb;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using QUATEVIA.API.PP.UTILS.BD;
@@ -21,7 +20,6 @@ namespace RsfExtraction
     {
         #region "Methodes publiques"
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean RunPipeline()
         {
             // Any exception, including one from a step that has no handler of its own, ends the
@@ -48,7 +46,6 @@ namespace RsfExtraction
         /// Matches database rows against the filtered, sorted stay file and writes one output line
         /// per match. The result is then appended to the shared workspace file.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean BuildRsfFile()
         {
             OleDbConnection cnnBase = null;
@@ -179,7 +176,6 @@ namespace RsfExtraction
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean RunSteps()
         {
             if (!PrepareInputFiles())
@@ -198,7 +194,6 @@ namespace RsfExtraction
         /// Prefixes each line with an 18-character key (stay number plus entry number), writes a
         /// control file for the external sort, then runs it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean PrepareInputFiles()
         {
             string ligneRSS;
@@ -264,7 +259,6 @@ namespace RsfExtraction
         /// Drops every line whose 18-character key is listed in the database. When nothing is
         /// excluded, the sorted file is copied unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean FilterControlFile()
         {
             OleDbConnection cnnBase = null;
@@ -345,7 +339,6 @@ namespace RsfExtraction
         /// Needs the input sorted by key. It keeps a key group only if that group starts with the
         /// expected line type, and writes lines without the 18-character key.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean RemoveDuplicateRecords()
         {
             string ligne = null;

@@ -10,7 +10,6 @@ namespace RsfImport
     using System;
     using System.IO;
     using System.Linq;
-    using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Text;
     using System.Windows.Forms;
@@ -26,7 +25,6 @@ namespace RsfImport
         [DllImport("any2csv", EntryPoint = "any2csvcpt", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
         private static extern int Any2CsvCpt(string Entree, string Separe, string Repertoire, string FichierForm);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool RunImport()
         {
             string text;
@@ -64,7 +62,6 @@ namespace RsfImport
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool NormalizeRsfFile()
         {
             // Same normalization as the first part of WriteControlReport, without parsing or
@@ -100,7 +97,6 @@ namespace RsfImport
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool WriteControlReport()
         {
             StreamWriter writer = null;
@@ -187,7 +183,6 @@ namespace RsfImport
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ReformatRsfData()
         {
             string text = string.Empty;
@@ -277,7 +272,6 @@ namespace RsfImport
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool LoadRsfIntoDatabase()
         {
             try
@@ -352,7 +346,6 @@ namespace RsfImport
             public int nbErrFINESS;
             public int LinesReadCount;
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public TypeRSF ParseLine(string line)
             {
                 return TypeRSF.ParseLigneRSF(line, ref nbErrLg, ref nbErrFINESS, ref nbErrTypeEnreg, ref LinesReadCount);

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace c
 {
@@ -31,7 +30,6 @@ namespace c
 
         public string StringValue6;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DataRecord()
         {
             // Runs on every construction, before callers can set any field.
