@@ -1,5 +1,6 @@
 namespace RsfImport
 {
+    using Quatevia.Pmsi.Paprica;
     using Quatevia.Pmsi.Paprica.Oqn.Metier;
     using Prive = Quatevia.Pmsi.Paprica.Oqn.Metier.Prive;
     using Quatevia.Pmsi.Paprica.Oqn.Metier.Utilite;
@@ -27,7 +28,7 @@ namespace RsfImport
 
         public static bool RunImport()
         {
-            string text;
+            string message;
             try
             {
                 // Steps run in this order and stop at the first failure: the control report also
@@ -55,9 +56,9 @@ namespace RsfImport
             }
             catch (Exception exception)
             {
-                text = ("Erreur inattendue" + Environment.NewLine + Environment.NewLine);
-                text += exception.Message;
-                MessageBox.Show(text, "Traitement RSF", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                message = ("Erreur inattendue" + Environment.NewLine + Environment.NewLine);
+                message += exception.Message;
+                MessageBox.Show(message, "Traitement RSF", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
         }
@@ -74,24 +75,24 @@ namespace RsfImport
             Any2ansi Any2ansi = new Any2ansi();
             ulLgMinLignes = 0x50;
             ulLgMaxLignes = 300;
-            string text;
+            string fichierOrigine;
             try
             {
-                text = (RepAppli.Wks + "\\TraitementOrigine.rsf");
-                Any2ansi.any2ansi(Prive.MoteurPrive.FicRSFIni, text, Prive.MoteurPrive.FichierRSFFiltreLog, true, ulLgMinLignes, ulLgMaxLignes, ref pulPartitionLGRIO, ref pulPartitionLGRSF, ref pulNbLignesErr);
-                Util.MiseEnNormalisationRSF(text, Prive.MoteurPrive.FichierRSFFiltre);
+                fichierOrigine = (RepAppli.Wks + "\\TraitementOrigine.rsf");
+                Any2ansi.any2ansi(Prive.MoteurPrive.FicRSFIni, fichierOrigine, Prive.MoteurPrive.FichierRSFFiltreLog, true, ulLgMinLignes, ulLgMaxLignes, ref pulPartitionLGRIO, ref pulPartitionLGRSF, ref pulNbLignesErr);
+                Util.MiseEnNormalisationRSF(fichierOrigine, Prive.MoteurPrive.FichierRSFFiltre);
             }
             catch (Exception exception)
             {
-                string text2 = ("Erreur durant la normalisation e:\\paprica\\wks\\TraitementOrigine.rsf" + Environment.NewLine + Environment.NewLine);
-                text2 += exception.Message;
-                MessageBox.Show(text2, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                string message = ("Erreur durant la normalisation e:\\paprica\\wks\\TraitementOrigine.rsf" + Environment.NewLine + Environment.NewLine);
+                message += exception.Message;
+                MessageBox.Show(message, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             if ((pulPartitionLGRIO == 0L) || (pulPartitionLGRIO == pulPartitionLGRSF))
             {
-                string text3 = "Pas de traitement RSF" + Environment.NewLine + " Fichier Rsf vide ou mal form\x00e9";
-                MessageBox.Show(text3, "Normalisation RSF", MessageBoxButtons.OK);
+                string message = "Pas de traitement RSF" + Environment.NewLine + " Fichier Rsf vide ou mal form\x00e9";
+                MessageBox.Show(message, "Normalisation RSF", MessageBoxButtons.OK);
                 return false;
             }
             return true;
@@ -110,26 +111,26 @@ namespace RsfImport
             // Line length bounds passed to any2ansi: 80 to 300 characters.
             ulLgMinLignes = 0x50;
             ulLgMaxLignes = 300;
-            string text;
+            string fichierOrigine;
             try
             {
-                text = (RepAppli.Wks + @"\TraitementOrigine.rsf");
-                Any2ansi.any2ansi(Prive.MoteurPrive.FicRSFIni, text, Prive.MoteurPrive.FichierRSFFiltreLog, true, ulLgMinLignes, ulLgMaxLignes, ref pulPartitionLGRIO, ref pulPartitionLGRSF, ref pulNbLignesErr);
-                Util.MiseEnNormalisationRSF(text, Prive.MoteurPrive.FichierRSFFiltre);
+                fichierOrigine = (RepAppli.Wks + @"\TraitementOrigine.rsf");
+                Any2ansi.any2ansi(Prive.MoteurPrive.FicRSFIni, fichierOrigine, Prive.MoteurPrive.FichierRSFFiltreLog, true, ulLgMinLignes, ulLgMaxLignes, ref pulPartitionLGRIO, ref pulPartitionLGRSF, ref pulNbLignesErr);
+                Util.MiseEnNormalisationRSF(fichierOrigine, Prive.MoteurPrive.FichierRSFFiltre);
             }
             catch (Exception exception)
             {
-                string text2 = ("Erreur durant la normalisation e:\\paprica\\wks\\TraitementOrigine.rsf" + Environment.NewLine + Environment.NewLine);
-                text2 += exception.Message;
-                MessageBox.Show(text2, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                string message = ("Erreur durant la normalisation e:\\paprica\\wks\\TraitementOrigine.rsf" + Environment.NewLine + Environment.NewLine);
+                message += exception.Message;
+                MessageBox.Show(message, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             // An empty source (LGRIO 0) or a partition length equal to the RSF partition length is
             // treated as nothing to process, and the report is not written.
             if ((pulPartitionLGRIO == 0L) || (pulPartitionLGRIO == pulPartitionLGRSF))
             {
-                string text3 = "Pas de traitement RSF" + Environment.NewLine + " Fichier Rsf vide ou mal form\x00e9";
-                MessageBox.Show(text3, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                string message = "Pas de traitement RSF" + Environment.NewLine + " Fichier Rsf vide ou mal form\x00e9";
+                MessageBox.Show(message, "Normalisation RSF", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             try
@@ -142,21 +143,21 @@ namespace RsfImport
                 Prive.MoteurPrive.ColListRSF = parsed.ToList<TypeRSF>();
                 if (Prive.MoteurPrive.ColListRSF.Count == 0)
                 {
-                    string text4 = "Transformation impossible.";
-                    text4 += "Le fichier contrôlé et/ou le fichier format est mal formé";
-                    MessageBox.Show(text4, "Contrôle format RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    string message = "Transformation impossible.";
+                    message += "Le fichier contrôlé et/ou le fichier format est mal formé";
+                    MessageBox.Show(message, "Contrôle format RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
                 // Sum of the three error counters shown as the abnormal-line total; a stay counted
                 // under more than one heading is counted more than once.
-                double num3 = (state.nbErrLg + state.nbErrTypeEnreg) + state.nbErrFINESS;
+                double nbLignesAnormales = (state.nbErrLg + state.nbErrTypeEnreg) + state.nbErrFINESS;
                 writer = new StreamWriter(Prive.MoteurPrive.FicCtrlPrelRSF, false, Encoding.Default);
                 writer.WriteLine("");
                 writer.WriteLine(@"****************************************************");
                 writer.WriteLine(@"*--     Contrôle préliminaire format RSF        --*");
                 writer.WriteLine(@"****************************************************");
                 writer.WriteLine(@" - Nb lignes lues : " + state.LinesReadCount.ToString());
-                writer.WriteLine(@" - Nb lignes anormales : " + num3.ToString());
+                writer.WriteLine(@" - Nb lignes anormales : " + nbLignesAnormales.ToString());
                 writer.WriteLine("");
                 writer.WriteLine(@"**** Détails erreurs ***************************");
                 writer.WriteLine("");
@@ -166,12 +167,12 @@ namespace RsfImport
                 writer.WriteLine("");
                 return true;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                string text5 = "Erreur durant l'appel du parser RSF";
-                text5 += @"Le fichier contrôlé et/ou le fichier format est mal formé";
-                text5 = text5 + Environment.NewLine + Environment.NewLine + exception2.Message;
-                MessageBox.Show(text5, "Parser RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                string message = "Erreur durant l'appel du parser RSF";
+                message += @"Le fichier contrôlé et/ou le fichier format est mal formé";
+                message = message + Environment.NewLine + Environment.NewLine + exception.Message;
+                MessageBox.Show(message, "Parser RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
             finally
@@ -185,15 +186,15 @@ namespace RsfImport
 
         public static void ReformatRsfData()
         {
-            string text = string.Empty;
-            string str2 = string.Empty;
-            bool flag = false;
-            double num = 0.0;
-            double num2 = 0.0;
-            string str4 = string.Empty;
-            string str5 = string.Empty;
-            string str6 = string.Empty;
-            string str7 = string.Empty;
+            string ligne = string.Empty;
+            string typeLigne = string.Empty;
+            bool avecDetail = false;
+            double numLigneSejour = 0.0;
+            double numLigne = 0.0;
+            string noEntree = string.Empty;
+            string noFacture = string.Empty;
+            string dateEntree = string.Empty;
+            string dateSortie = string.Empty;
             // RSFORIGC.TXT is the file later converted to CSV in LoadRsfIntoDatabase, so this must
             // run before that step.
             Prive.MoteurPrive.FicDonneesRSF = (RepAppli.WksRsf + @"\RSFORIGC.TXT");
@@ -201,72 +202,70 @@ namespace RsfImport
             {
                 using (StreamWriter writer = new StreamWriter(Prive.MoteurPrive.FicDonneesRSF, false, Encoding.Default))
                 {
-                    while ((text = reader.ReadLine()) != null)
+                    while ((ligne = reader.ReadLine()) != null)
                     {
-                        // num2 counts every physical line, so the stored stay number is the
+                        // numLigne counts every physical line, so the stored stay number is the
                         // 1-based line position of its A line in TraitementOrigine.rsf.
-                        num2 += 1.0;
+                        numLigne += 1.0;
                         // Substring(0, 1) throws on an empty line, so the normalized file is
                         // expected to hold no blank lines.
-                        str2 = text.Substring(0, 1).ToUpper();
+                        typeLigne = ligne.Substring(0, 1).ToUpper();
                         // A stay starts at its A record (invoice start): the offsets below are
                         // those of TypeRSFA (entry 20, invoice 48, entry date 75, exit date 83).
-                        if (str2 == "A")
+                        if (typeLigne == "A")
                         {
                             // The first line of the file has no previous stay to emit, so nothing
                             // is written for it; a file whose first line is not "A" still emits a
-                            // record at its first A with empty fields and num 0.
-                            if (num2 != 1.0)
+                            // record at its first A with empty fields and numLigneSejour 0.
+                            if (numLigne != 1.0)
                             {
-                                string str3;
-                                if (flag)
+                                string indicDetail;
+                                if (avecDetail)
                                 {
-                                    str3 = "O";
+                                    indicDetail = "O";
                                 }
                                 else
                                 {
-                                    str3 = "N";
+                                    indicDetail = "N";
                                 }
                                 // Each "A" line closes the previous stay: its 10-char
                                 // right-aligned start line number, the fields taken from that
                                 // earlier A line, an O/N flag for whether any C or D line followed
                                 // it, and the new A line appended. The current line's fields are
                                 // captured only after this write.
-                                string str9 = Convert.ToString(num).PadLeft(10, ' ') + str4 + str5 + str6 + str7 + str3 + text;
-                                writer.WriteLine(str9);
+                                writer.WriteLine(Convert.ToString(numLigneSejour).PadLeft(10, ' ') + noEntree + noFacture + dateEntree + dateSortie + indicDetail + ligne);
                             }
-                            num = num2;
+                            numLigneSejour = numLigne;
                             // Fixed-column extracts from the A line: 9 chars at offset 20 and 48,
                             // trimmed and zero-padded back to 9 (e.g. "  12345  " becomes
                             // "000012345"), then 8 chars each at offsets 75 and 83 taken as is. An
                             // A line shorter than 91 chars throws ArgumentOutOfRangeException.
-                            str4 = text.Substring(20, 9).Trim().PadLeft(9, '0');
-                            str5 = text.Substring(0x30, 9).Trim().PadLeft(9, '0');
-                            str6 = text.Substring(0x4b, 8);
-                            str7 = text.Substring(0x53, 8);
-                            flag = false;
+                            noEntree = ligne.Substring(Constants.Positions.RSFTypeA.numEntree, Constants.Tailles.RSFTypeA.numEntree).Trim().PadLeft(9, '0');
+                            noFacture = ligne.Substring(Constants.Positions.RSFTypeA.noFacture, Constants.Tailles.RSFTypeA.noFacture).Trim().PadLeft(9, '0');
+                            dateEntree = ligne.Substring(Constants.Positions.RSFTypeA.dateEnt, Constants.Tailles.RSFTypeA.dateEnt);
+                            dateSortie = ligne.Substring(Constants.Positions.RSFTypeA.dateSor, Constants.Tailles.RSFTypeA.dateSor);
+                            avecDetail = false;
                         }
-                        else if ((str2 == "C") || (str2 == "D"))
+                        else if ((typeLigne == "C") || (typeLigne == "D"))
                         {
                             // Any C or D line between two A lines marks the current stay as having
                             // detail lines; other record types are ignored here.
-                            flag = true;
+                            avecDetail = true;
                         }
                     }
-                    string str = null;
-                    if (flag)
+                    string indicDetailDernier = null;
+                    if (avecDetail)
                     {
-                        str = "O";
+                        indicDetailDernier = "O";
                     }
                     else
                     {
-                        str = "N";
+                        indicDetailDernier = "N";
                     }
-                    // The last stay is flushed after the loop; unlike line 210 it carries no
+                    // The last stay is flushed after the loop; unlike those in the loop it carries no
                     // trailing copy of the A line. On an empty input file this still writes one
-                    // record with num 0, empty fields and "N".
-                    string str10 = Convert.ToString(num).PadLeft(10, ' ') + str4 + str5 + str6 + str7 + str;
-                    writer.WriteLine(str10);
+                    // record with numLigneSejour 0, empty fields and "N".
+                    writer.WriteLine(Convert.ToString(numLigneSejour).PadLeft(10, ' ') + noEntree + noFacture + dateEntree + dateSortie + indicDetailDernier);
                     writer.Close();
                 }
             }
@@ -278,13 +277,13 @@ namespace RsfImport
             {
                 accesBD = new AccesBD(Moteur.ChaineProviderBddPaprica);
                 Moteur.FichierFmtRSF = RepAppli.Fmt + @"\rsfetint.fmt";
-                string text = RepAppli.Wks + @"\impcsvrsf.csv";
+                string fichierCsv = RepAppli.Wks + @"\impcsvrsf.csv";
                 // any2csvcpt returns 0 on success. If the format file is missing or conversion
                 // fails the method returns false without touching the table.
                 if (File.Exists(Moteur.FichierFmtRSF) && (Any2CsvCpt(Prive.MoteurPrive.FicDonneesRSF, "ยง", RepAppli.Wks, Moteur.FichierFmtRSF) == 0))
                 {
                     // The third argument is passed through unchanged to ImporterFichier.
-                    if (accesBD.ImporterFichier(text, "rsfetint", 1))
+                    if (accesBD.ImporterFichier(fichierCsv, "rsfetint", 1))
                     {
                         // After import, stay numbers that are eight zeros with one space or one
                         // hyphen inserted at any position are set to '0'.
@@ -318,19 +317,19 @@ namespace RsfImport
                         accesBD.doREQ_ACT("Update rsfetint set SEJ_NO_SEQ_SEJ_PMSI = REPLACE(SEJ_NO_SEQ_SEJ_PMSI,' ','')");
                         return true;
                     }
-                    string text2 = "Echec de la Creation de la table labo RSF" + Environment.NewLine;
-                    text2 += "Arrêt du traitement RSF";
-                    MessageBox.Show(text2, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    string message = "Echec de la Creation de la table labo RSF" + Environment.NewLine;
+                    message += "Arrêt du traitement RSF";
+                    MessageBox.Show(message, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
                 return false;
             }
             catch (Exception exception)
             {
-                string text3 = "Erreur Import table labo R.S.F.";
-                text3 += "La table labo rsfetint est vide, vous devriez vous redéclarer auprès de QUATEVIA.";
-                text3 = text3 + Environment.NewLine + Environment.NewLine + exception.Message;
-                MessageBox.Show(text3, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                string message = "Erreur Import table labo R.S.F.";
+                message += "La table labo rsfetint est vide, vous devriez vous redéclarer auprès de QUATEVIA.";
+                message = message + Environment.NewLine + Environment.NewLine + exception.Message;
+                MessageBox.Show(message, "Fonction Import RSF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
         }
