@@ -114,8 +114,7 @@ namespace PeriodLoading
             // The scalar returned by this query is published on Moteur before CheckFinanceurs
             // runs, so the check reads the value from this load. A null or DBNull result becomes 0
             // under Convert.ToInt32.
-            int ctlrnNBCH = System.Convert.ToInt32(accesBase.doREQ_SEL(strREQ));
-            Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.EntierNbRPSSSansRSFSejFact = ctlrnNBCH;
+            Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.EntierNbRPSSSansRSFSejFact = System.Convert.ToInt32(accesBase.doREQ_SEL(strREQ));
             if (!Checks.Validator.CheckFinanceurs())
             {
                 return (false);
@@ -234,24 +233,23 @@ namespace PeriodLoading
             accesBase.doREQ_ACT(strREQ);
             // The year and month key is computed here because it is inserted later into the same
             // statement.
-            string strAnne = GetYearMonthKey(Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChainePeriode, Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineAnnee);
+            string strAnneeMois = GetYearMonthKey(Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChainePeriode, Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineAnnee);
             strREQ = ResourceStrings.StringTable.GetString(52954);
             strREQ += ResourceStrings.StringTable.GetString(53048);
             strREQ += ResourceStrings.StringTable.GetString(53168);
             strREQ += ResourceStrings.StringTable.GetString(53228);
             string strPeriod = ResourceStrings.StringTable.GetString(53352);
-            // The shared prefix is kept in strREQ2 before it is extended. The statement is then
+            // The shared prefix in strREQ is extended in place. The statement is then
             // put together as prefix, period, year, period, key and previous year in that order.
             // The fragments between them have to line up with this order.
-            string strREQ2 = strREQ;
-            strREQ = strREQ2 + ResourceStrings.StringTable.GetString(53474)
+            strREQ = strREQ + ResourceStrings.StringTable.GetString(53474)
                             + strPeriod 
                             + ResourceStrings.StringTable.GetString(53480)
                             + Quatevia.Pmsi.Paprica.Oqn.Metier.Moteur.ChaineAnnee 
                             + ResourceStrings.StringTable.GetString(53486)
                             + strPeriod 
                             + ResourceStrings.StringTable.GetString(53510)
-                            + strAnne 
+                            + strAnneeMois 
                             + ResourceStrings.StringTable.GetString(53516)
                             + ResourceStrings.StringTable.GetString(53522)
                             + GetPreviousYear() /* annee-1 */
