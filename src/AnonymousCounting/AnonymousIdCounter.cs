@@ -16,14 +16,14 @@ namespace AnonymousCounting
     {
         public static bool CountDistinctAnonymousIds()
         {
-            Hashtable hash = null;
+            Hashtable numerosAno = null;
             string Fichligne;
             int cptLigne;
             string ChaineANOClair;
             string sMessage;
             try
             {
-                hash = new Hashtable();
+                numerosAno = new Hashtable();
                 // Encoding.Default reads the file in the machine's ANSI code page, so the fixed
                 // positions below are character offsets in that decoding.
                 using (StreamReader sr = new StreamReader(Moteur.FichierAno, Encoding.Default))
@@ -40,13 +40,13 @@ namespace AnonymousCounting
                         // Only the first line holding an identifier is stored, so duplicates add
                         // nothing to the count. The stored value is that line number, and only the
                         // key count is read afterwards.
-                        if (!hash.ContainsKey(ChaineANOClair))
-                            hash.Add(ChaineANOClair, cptLigne);
+                        if (!numerosAno.ContainsKey(ChaineANOClair))
+                            numerosAno.Add(ChaineANOClair, cptLigne);
                     }
                 }
                 // Set only when every line was read. On failure the previous value is left as it
                 // was.
-                Moteur.EntierNbNumAnoDistincts = hash.Keys.Count;
+                Moteur.EntierNbNumAnoDistincts = numerosAno.Keys.Count;
                 return true;
             }
             catch (Exception ex)

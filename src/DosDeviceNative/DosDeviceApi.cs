@@ -34,7 +34,7 @@ namespace DosDeviceNative
         // ////////////////////////
         // Montage d'un disque
 
-        internal static bool MapDosDevice( string MappingLogico, string MappingIsicoAntes )
+        internal static bool MapDosDevice( string MappingLogico, string CheminCible )
         {
             string strCible = "";
             StringBuilder sb = new StringBuilder( 1024 );
@@ -48,20 +48,20 @@ namespace DosDeviceNative
             {
                 // A flags value of 0 maps the name to the folder as given. The method returns the
                 // boolean result; the error text is not used.
-                bool bOut = DefineDosDevice( 0, MappingLogico, MappingIsicoAntes );
-                string Ert = new Win32Exception( Marshal.GetLastWin32Error() ).ToString();
+                bool bOut = DefineDosDevice( 0, MappingLogico, CheminCible );
+                string texteErreur = new Win32Exception( Marshal.GetLastWin32Error() ).ToString();
                 return bOut;
             }
         }
 
         
-        internal static string RemoveDosDevice( string MappingLogico, string MappingIsicoAntes )
+        internal static string RemoveDosDevice( string MappingLogico, string CheminCible )
         {
-            bool bOut = DefineDosDevice( DosDeviceApi.RemoveDefinition, MappingLogico, MappingIsicoAntes );
-            string Ert = new Win32Exception( Marshal.GetLastWin32Error() ).ToString();
+            bool bOut = DefineDosDevice( DosDeviceApi.RemoveDefinition, MappingLogico, CheminCible );
+            string texteErreur = new Win32Exception( Marshal.GetLastWin32Error() ).ToString();
 
             // Returns the Win32Exception text from its first space onward.
-            return Ert.Substring(Ert.IndexOf(" ")+1);
+            return texteErreur.Substring(texteErreur.IndexOf(" ")+1);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace DosDeviceNative
         /// </summary>
         internal static string GetDosDeviceTarget( string sMappingLogico )
         {
-            string Sigo = "";
+            string dossierMappe = "";
 
             StringBuilder sbCible = new StringBuilder( 512 );
             string strCible = "";
@@ -80,11 +80,11 @@ namespace DosDeviceNative
             {
                 // 4 is the length of the prefix.
                 strCible = sbCible.ToString().Substring( 4 );
-                Sigo = strCible;
+                dossierMappe = strCible;
             }
             else
-                Sigo = "";
-            return Sigo;
+                dossierMappe = "";
+            return dossierMappe;
         }
     }
 }

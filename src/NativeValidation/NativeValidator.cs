@@ -51,6 +51,6 @@ namespace NativeValidation
         /// native export.
         /// </summary>
         [DllImport("letclehad.dll", EntryPoint = "leclchad", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        private static extern int lectureclchad(string p0, string p1);
+        private static extern int lectureclchad(string repertoireTravail, string fichierIntermediaire);
     }
 }

@@ -8,14 +8,14 @@ namespace RecordParsing {
 		public int FirstNumber; // 54 - 59
 		public string Code; // 30 - 37
 		public static FixedWidthRecord Parse(string line) {
-			int num = -999;
+			int firstNumber = -999;
 
 			try {
 				// Runs before the length check, so any failure, including a line too short for
 				// this substring, leaves -999.
-				num = Convert.ToInt32(line.Substring(54, 5));
+				firstNumber = Convert.ToInt32(line.Substring(54, 5));
 			} catch {
-				num = -999;
+				firstNumber = -999;
 			}
 
 			if (line.Length == 218) {
@@ -23,7 +23,7 @@ namespace RecordParsing {
 				// Unlike the first number, non-numeric text here throws out of Parse.
 				result.SecondNumber = Convert.ToInt32(line.Substring(59, 5));
 				result.Identifier = line.Substring(37, 17);
-				result.FirstNumber = num;
+				result.FirstNumber = firstNumber;
 				result.Code = line.Substring(30, 7);
 				return result;
 			}
