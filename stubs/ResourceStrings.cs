@@ -13,10 +13,5 @@ namespace ResourceStrings
         {
             return GetString(id);
         }
-
-        internal static string WqqcDQtNyW(int id)
-        {
-            return GetString(id);
-        }
     }
 }

@@ -362,7 +362,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier
                 // With the length already checked, the slicing cannot fail, so a null line is what
                 // reaches this branch. Its Length access throws, and it is rethrown as a general
                 // Exception whose message embeds the line text.
-                throw new Exception(string.Format(ResourceStrings.StringTable.WqqcDQtNyW(80186), lignersfm));
+                throw new Exception(string.Format(ResourceStrings.StringTable.GetString(80186), lignersfm));
             }
             return typeRSFM;
         }

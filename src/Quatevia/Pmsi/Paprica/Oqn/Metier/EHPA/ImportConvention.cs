@@ -51,7 +51,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
         {
             // Converts the cleaned import file to CSV according to the format description in the
             // Fmt directory.
-            any2cvs.AnyToCsv objAny2csv = new any2cvs.AnyToCsv();
+            any2csv.AnyToCsv objAny2csv = new any2csv.AnyToCsv();
             string message;
             try
             {

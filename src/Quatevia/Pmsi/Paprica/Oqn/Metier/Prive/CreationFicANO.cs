@@ -64,7 +64,7 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 										#region Contrôler si le calcul s'est bien passé
 										if (LastAnonymizedRecord.Substring(19, 3) == "250" && LastAnonymizedRecord.Substring(23, 17) != "XXXXXXXXXXXXXXXXX")
 										{
-											lMessageErreur = ResourceStrings.StringTable.WqqcDQtNyW(60474);
+											lMessageErreur = ResourceStrings.StringTable.GetString(60474);
 											throw new Exception(lMessageErreur);
 										}
 										#endregion
@@ -114,20 +114,20 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.Prive
 				}
 				else
 				{
-					string lMessage = ResourceStrings.StringTable.WqqcDQtNyW(59946);
-					lMessage += ResourceStrings.StringTable.WqqcDQtNyW(60142);
-					MessageBox.Show(lMessage, ResourceStrings.StringTable.WqqcDQtNyW(60218), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					Suivi.Renseigne(ResourceStrings.StringTable.WqqcDQtNyW(60296), Cursors.Default);
+					string lMessage = ResourceStrings.StringTable.GetString(59946);
+					lMessage += ResourceStrings.StringTable.GetString(60142);
+					MessageBox.Show(lMessage, ResourceStrings.StringTable.GetString(60218), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					Suivi.Renseigne(ResourceStrings.StringTable.GetString(60296), Cursors.Default);
 					result = false;
 				}
 				return result;
 			}
 			catch (Exception ex)
 			{
-				string lMessage = ResourceStrings.StringTable.WqqcDQtNyW(61524) + lMessageErreur;
-				lMessage += ResourceStrings.StringTable.WqqcDQtNyW(61616);
+				string lMessage = ResourceStrings.StringTable.GetString(61524) + lMessageErreur;
+				lMessage += ResourceStrings.StringTable.GetString(61616);
 				lMessage = lMessage + Environment.NewLine + Environment.NewLine + ex.Message;
-				MessageBox.Show(lMessage, ResourceStrings.StringTable.WqqcDQtNyW(61748), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(lMessage, ResourceStrings.StringTable.GetString(61748), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return false;
 			}
 		}

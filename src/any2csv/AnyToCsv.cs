@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace any2cvs {
+namespace any2csv {
     /// <summary>
     /// Wrapper de l'appli native any2csv
     /// </summary>
