@@ -30,6 +30,8 @@ public class StubCallersTests
         Moteur.ChaineAnnee = "2020";
         Moteur.ChainePeriode = "3";
         Moteur.ChaineRacineNomTraitement = "920000007_2020_3";
+        // Les étapes écrivent leur suivi dans l'étiquette que la fenêtre leur donne
+        Suivi.Etape = new System.Windows.Forms.ToolStripStatusLabel();
     }
 
     [Fact]
