@@ -108,159 +108,159 @@ namespace RsfExport
             return result;
         }
 
-        public static string ValidateRecordA(TypeRSFA cif)
+        public static string ValidateRecordA(TypeRSFA record)
         {
             var flag = false;
             // Each check follows the same form: the field must match the whole pattern (^...$),
             // and a mismatch adds one fault with its error code. A null field makes Regex.IsMatch
             // throw and ends the run.
-            flag = Regex.IsMatch(cif.NumFINESSJur, "^[0-9]{9}$");
+            flag = Regex.IsMatch(record.NumFINESSJur, "^[0-9]{9}$");
             if (!flag)
             {
-                AddError("^[0-9]{9}$", cif, ErreurFormat.ERR_FMT_NUM_FINESS_JUR);
+                AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_JUR);
             }
-            flag = Regex.IsMatch(cif.NumFINESSEtab, "^[0-9]{9}$");
+            flag = Regex.IsMatch(record.NumFINESSEtab, "^[0-9]{9}$");
             if (!flag)
             {
-                AddError("^[0-9]{9}$", cif, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
+                AddError("^[0-9]{9}$", record, ErreurFormat.ERR_FMT_NUM_FINESS_GEO);
             }
-            flag = Regex.IsMatch(cif.Sexe, "^[1-2]{1}$");
+            flag = Regex.IsMatch(record.Sexe, "^[1-2]{1}$");
             if (!flag)
             {
-                AddError("^[1-2]{1}$", cif, ErreurFormat.ERR_VAL_SEXE);
+                AddError("^[1-2]{1}$", record, ErreurFormat.ERR_VAL_SEXE);
             }
-            flag = Regex.IsMatch(cif.NumEntree, TextConstants.NumEntreePattern);
+            flag = Regex.IsMatch(record.NumEntree, TextConstants.NumEntreePattern);
             if (!flag)
             {
-                AddError("^([A-Za-z0-9])[0-9]*$", cif, ErreurFormat.ERR_FMT_NUM_ENT);
+                AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_ENT);
             }
-            flag = Regex.IsMatch(cif.CodCivilite, "^[0-9]{1}$");
+            flag = Regex.IsMatch(record.CodCivilite, "^[0-9]{1}$");
             if (!flag)
             {
-                AddError("^[0-9]{1}$", cif, ErreurFormat.ERR_VAL_COD_CIV);
+                AddError("^[0-9]{1}$", record, ErreurFormat.ERR_VAL_COD_CIV);
             }
-            flag = Regex.IsMatch(cif.NumImmat, "^[0-9]{13}$");
+            flag = Regex.IsMatch(record.NumImmat, "^[0-9]{13}$");
             if (!flag)
             {
-                AddError("^[0-9]{13}$", cif, ErreurFormat.ERR_FMT_IMMAT);
+                AddError("^[0-9]{13}$", record, ErreurFormat.ERR_FMT_IMMAT);
             }
             // Checks the two-character key against the thirteen-digit number. It runs even when
             // the number has already failed its format check, so both faults can be reported
             // together.
-            flag = Routines.CltNirKey(cif.NumImmat, cif.CleImmat);
+            flag = Routines.CltNirKey(record.NumImmat, record.CleImmat);
             if (!flag)
             {
-                AddError("^[0-9]{2}$", cif, ErreurFormat.ERR_VAL_CLE_IMMAT);
+                AddError("^[0-9]{2}$", record, ErreurFormat.ERR_VAL_CLE_IMMAT);
             }
-            flag = Regex.IsMatch(cif.RangBeneficiaire, "^[0-9]{1}$");
+            flag = Regex.IsMatch(record.RangBeneficiaire, "^[0-9]{1}$");
             if (!flag)
             {
-                AddError("^[0-9]{1}$", cif, ErreurFormat.ERR_FMT_RANG);
+                AddError("^[0-9]{1}$", record, ErreurFormat.ERR_FMT_RANG);
             }
             // The pattern allows one letter or digit followed only by digits, for example "A123"
             // or "42". A second letter, as in "AB1", is rejected.
-            flag = Regex.IsMatch(cif.NumFacture, "^([A-Za-z0-9])[0-9]*$");
+            flag = Regex.IsMatch(record.NumFacture, "^([A-Za-z0-9])[0-9]*$");
             if (!flag)
             {
-                AddError("^([A-Za-z0-9])[0-9]*$", cif, ErreurFormat.ERR_FMT_NUM_FAC);
+                AddError("^([A-Za-z0-9])[0-9]*$", record, ErreurFormat.ERR_FMT_NUM_FAC);
             }
-            else if (cif.NumFacture == "0")
+            else if (record.NumFacture == "0")
             {
-                AddError("FACT 0 ", cif, ErreurFormat.ERR_VAL_NUM_FAC);
+                AddError("FACT 0 ", record, ErreurFormat.ERR_VAL_NUM_FAC);
             }
-            flag = Regex.IsMatch(cif.NatOperation, "^(11|12|13|51|61|62|63|69|71|72)$");
+            flag = Regex.IsMatch(record.NatOperation, "^(11|12|13|51|61|62|63|69|71|72)$");
             if (!flag)
             {
-                AddError("^(11|12|13|51|61|62|63|69|71|72)$", cif, ErreurFormat.ERR_VAL_NATURE_OP);
+                AddError("^(11|12|13|51|61|62|63|69|71|72)$", record, ErreurFormat.ERR_VAL_NATURE_OP);
             }
             // A nature of insurance of 2, 3 or 4 is only demanded when CodPCH is not "1". When
             // CodPCH is "1", the next test applies the stricter set of 2 or 3 instead.
-            flag = Regex.IsMatch(cif.NatAssurance, "^[2-4]{1}$");
-            if (!flag && cif.CodPCH != "1")
+            flag = Regex.IsMatch(record.NatAssurance, "^[2-4]{1}$");
+            if (!flag && record.CodPCH != "1")
             {
-                AddError("^[2-4]{1}$", cif, ErreurFormat.ERR_VAL_NAT_ASS);
+                AddError("^[2-4]{1}$", record, ErreurFormat.ERR_VAL_NAT_ASS);
             }
             // This runs even when the previous check was skipped. For example, CodPCH "1" with
             // NatAssurance "4" passes the first test but fails this one.
-            if (cif.CodPCH == "1" && cif.NatAssurance != "2" && cif.NatAssurance != "3")
+            if (record.CodPCH == "1" && record.NatAssurance != "2" && record.NatAssurance != "3")
             {
-                AddError("COD PCH/ NAT ASS ", cif, ErreurFormat.ERR_VAL_COD_PCH_NAT_ASS);
+                AddError("COD PCH/ NAT ASS ", record, ErreurFormat.ERR_VAL_COD_PCH_NAT_ASS);
             }
             // Either one digit from 0 to 3 followed by a space, or two spaces. A single digit with
             // no trailing space fails.
-            flag = Regex.IsMatch(cif.TypContratAMC, "^([0-3]{1}[ ]{1}|[ ]{2})$");
+            flag = Regex.IsMatch(record.TypContratAMC, "^([0-3]{1}[ ]{1}|[ ]{2})$");
             if (!flag)
             {
-                AddError("^([0-3]{1}[ ]{1}|[ ]{2})$", cif, ErreurFormat.ERR_FMT_TYP_CONTRAT_AMC);
+                AddError("^([0-3]{1}[ ]{1}|[ ]{2})$", record, ErreurFormat.ERR_FMT_TYP_CONTRAT_AMC);
             }
-            flag = Regex.IsMatch(cif.JustifExoTM, "^[0-9A-Za-z]{1}$");
+            flag = Regex.IsMatch(record.JustifExoTM, "^[0-9A-Za-z]{1}$");
             if (!flag)
             {
-                AddError("^[0-9A-Za-z]{1}$", cif, ErreurFormat.ERR_VAL_JUSTIF_EXO_TM);
+                AddError("^[0-9A-Za-z]{1}$", record, ErreurFormat.ERR_VAL_JUSTIF_EXO_TM);
             }
             // Also limits the values that the CodPCH-dependent rules above and below can see: a
             // digit, "P" or "F".
-            flag = Regex.IsMatch(cif.CodPCH, "^([0-9]|P|F)$");
+            flag = Regex.IsMatch(record.CodPCH, "^([0-9]|P|F)$");
             if (!flag)
             {
-                AddError("^([0-9]|P|F)$", cif, ErreurFormat.ERR_VAL_FILLER1);
+                AddError("^([0-9]|P|F)$", record, ErreurFormat.ERR_VAL_FILLER1);
             }
             // When CodPCH is "0", this format fault is skipped and the combined check below
             // reports the same condition under its own error code. So one record never gets both
             // codes.
-            flag = Regex.IsMatch(cif.CodGdregime, "^((0|7))$");
-            if (!flag && cif.CodPCH != "0")
+            flag = Regex.IsMatch(record.CodGdregime, "^((0|7))$");
+            if (!flag && record.CodPCH != "0")
             {
-                AddError("^((0|4))$", cif, ErreurFormat.ERR_VAL_GD_REG);
+                AddError("^((0|4))$", record, ErreurFormat.ERR_VAL_GD_REG);
             }
-            if (cif.CodPCH == "0" && cif.CodGdregime != "0" && cif.CodGdregime != "7")
+            if (record.CodPCH == "0" && record.CodGdregime != "0" && record.CodGdregime != "7")
             {
-                AddError("^((0|7))$", cif, ErreurFormat.ERR_VAL_COD_PCH_GR_REG);
+                AddError("^((0|7))$", record, ErreurFormat.ERR_VAL_COD_PCH_GR_REG);
             }
             // The result is kept because the birth-to-entry comparison below runs only when both
             // dates passed the format check.
-            var dateNaissValid = Routines.VerifFormatDate(cif.DateNaiss);
+            var dateNaissValid = Routines.VerifFormatDate(record.DateNaiss);
             if (!dateNaissValid)
             {
-                AddError("^([1-9]{1})[0-9]{7}$|^[0]{8}$", cif, ErreurFormat.ERR_VAL_DATNAISS);
+                AddError("^([1-9]{1})[0-9]{7}$|^[0]{8}$", record, ErreurFormat.ERR_VAL_DATNAISS);
             }
-            flag = Regex.IsMatch(cif.RangNaiss, "^[0-9]{1}$");
+            flag = Regex.IsMatch(record.RangNaiss, "^[0-9]{1}$");
             if (!flag)
             {
-                AddError("^[0-9]{1}$", cif, ErreurFormat.ERR_FMT_RANG_NAISS);
+                AddError("^[0-9]{1}$", record, ErreurFormat.ERR_FMT_RANG_NAISS);
             }
             // Parsing happens only after VerifFormatDate accepted both dates, so ParserLaDate
             // never sees a value that failed the format check.
-            var dateEntreeValid = Routines.VerifFormatDate(cif.DateEntree);
+            var dateEntreeValid = Routines.VerifFormatDate(record.DateEntree);
             if (!dateEntreeValid)
             {
-                AddError("^([1-9]{1})[0-9]{7}$", cif, ErreurFormat.ERR_VAL_DATENT);
+                AddError("^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DATENT);
             }
             else if (dateNaissValid)
             {
-                var dateNaiss = Routines.ParserLaDate(cif.DateNaiss);
-                var dateEntree = Routines.ParserLaDate(cif.DateEntree);
+                var dateNaiss = Routines.ParserLaDate(record.DateNaiss);
+                var dateEntree = Routines.ParserLaDate(record.DateEntree);
                 // A birth date later than the entry date gives a negative age and is reported.
                 if (dateNaiss > dateEntree)
                 {
-                    AddError(cif.DateNaiss + " > " + cif.DateEntree, cif, ErreurFormat.ERR_AGE_ERRONE);
+                    AddError(record.DateNaiss + " > " + record.DateEntree, record, ErreurFormat.ERR_AGE_ERRONE);
                 }
                 // The gap is measured in whole calendar years, not exact ages. For example, born
                 // 1900 and admitted 2020 gives 120 and is flagged, whatever the months.
                 if (dateNaiss.Year < dateEntree.Year && dateEntree.Year - dateNaiss.Year >= 120)
                 {
-                    AddError("Ecart entre DATE_NAISSANCE et DATE_ENTREE superieur a 120 ans", cif, ErreurFormat.ERR_VAL_DATENT);
+                    AddError("Ecart entre DATE_NAISSANCE et DATE_ENTREE superieur a 120 ans", record, ErreurFormat.ERR_VAL_DATENT);
                 }
             }
-            var dateSortieValid = Routines.VerifFormatDate(cif.DateSortie);
+            var dateSortieValid = Routines.VerifFormatDate(record.DateSortie);
             // True only when both entry and exit dates passed the format check, which is the
             // condition for comparing them.
             var entreeSortieValid = dateEntreeValid && dateSortieValid;
             // "00000000" stands for no exit date and is never reported here, even though
             // VerifFormatDate rejects it. Any other value must pass the date check.
-            if (cif.DateSortie != "00000000" && !dateSortieValid)
+            if (record.DateSortie != "00000000" && !dateSortieValid)
             {
-                AddError("^[0]*$|^([1-9]{1})[0-9]{7}$", cif, ErreurFormat.ERR_VAL_DATSOR);
+                AddError("^[0]*$|^([1-9]{1})[0-9]{7}$", record, ErreurFormat.ERR_VAL_DATSOR);
             }
             else if (dateEntreeValid)
             {
@@ -268,134 +268,134 @@ namespace RsfExport
                 // attempted.
                 if (entreeSortieValid)
                 {
-                    var dateEntree = Routines.ParserLaDate(cif.DateEntree);
-                    var dateSortie = Routines.ParserLaDate(cif.DateSortie);
+                    var dateEntree = Routines.ParserLaDate(record.DateEntree);
+                    var dateSortie = Routines.ParserLaDate(record.DateSortie);
                     if (dateEntree > dateSortie)
                     {
                         entreeSortieValid = false;
-                        AddError("DATE_ENTREE>DATE_SORTIE", cif, ErreurFormat.ERR_VAL_DATENT_DATSOR);
+                        AddError("DATE_ENTREE>DATE_SORTIE", record, ErreurFormat.ERR_VAL_DATENT_DATSOR);
                     }
                 }
             }
             // The amount fields are digit strings of any length. The CodPCH test below runs only
             // after the format passed, so Convert.ToInt32 never meets a non-digit.
-            flag = Regex.IsMatch(cif.TotBaseRembPH, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotBaseRembPH, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_BASE_REMB_PH);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_BASE_REMB_PH);
             }
-            else if (Regex.IsMatch(cif.CodPCH, "^(0|P|F)$") && Convert.ToInt32(cif.TotBaseRembPH) != 0)
+            else if (Regex.IsMatch(record.CodPCH, "^(0|P|F)$") && Convert.ToInt32(record.TotBaseRembPH) != 0)
             {
-                AddError("^0*$", cif, ErreurFormat.ERR_VAL_TOT_BASE_REMB_PH);
+                AddError("^0*$", record, ErreurFormat.ERR_VAL_TOT_BASE_REMB_PH);
             }
-            flag = Regex.IsMatch(cif.TotRembAMOPH, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotRembAMOPH, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_REMB_PH);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_REMB_PH);
             }
-            else if (Regex.IsMatch(cif.CodPCH, "^(0|P|F)$") && Convert.ToInt32(cif.TotRembAMOPH) != 0)
+            else if (Regex.IsMatch(record.CodPCH, "^(0|P|F)$") && Convert.ToInt32(record.TotRembAMOPH) != 0)
             {
-                AddError("^0*$", cif, ErreurFormat.ERR_VAL_TOT_REMB_PH);
+                AddError("^0*$", record, ErreurFormat.ERR_VAL_TOT_REMB_PH);
             }
-            flag = Regex.IsMatch(cif.TotHonFact, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotHonFact, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_HON_FACT);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_HON_FACT);
             }
-            else if (Regex.IsMatch(cif.CodPCH, "^(0|P|F)$") && Convert.ToInt32(cif.TotHonFact) != 0)
+            else if (Regex.IsMatch(record.CodPCH, "^(0|P|F)$") && Convert.ToInt32(record.TotHonFact) != 0)
             {
-                AddError("^0*$", cif, ErreurFormat.ERR_VAL_TOT_HON_FACT);
+                AddError("^0*$", record, ErreurFormat.ERR_VAL_TOT_HON_FACT);
             }
-            flag = Regex.IsMatch(cif.TotHonRembAM, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotHonRembAM, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_HON_REMB);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_HON_REMB);
             }
-            else if (Regex.IsMatch(cif.CodPCH, "^(0|P|F)$") && Convert.ToInt32(cif.TotHonRembAM) != 0)
+            else if (Regex.IsMatch(record.CodPCH, "^(0|P|F)$") && Convert.ToInt32(record.TotHonRembAM) != 0)
             {
-                AddError("^0*$", cif, ErreurFormat.ERR_VAL_TOT_HON_REMB);
+                AddError("^0*$", record, ErreurFormat.ERR_VAL_TOT_HON_REMB);
             }
             // The three complementary-insurer totals get a format check only. They are not forced
             // to zero by CodPCH.
-            flag = Regex.IsMatch(cif.TotPartAssOC, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotPartAssOC, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_PART_ASS);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_PART_ASS);
             }
-            flag = Regex.IsMatch(cif.TotRembOCpourPH, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotRembOCpourPH, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_REMB_OC_PH);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_REMB_OC_PH);
             }
-            flag = Regex.IsMatch(cif.TotRembOCpourHon, "^[0-9]+$");
+            flag = Regex.IsMatch(record.TotRembOCpourHon, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_REMB_OC_HONO);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_REMB_OC_HONO);
             }
-            flag = Regex.IsMatch(cif.MontTotFact, "^[0-9]+$");
+            flag = Regex.IsMatch(record.MontTotFact, "^[0-9]+$");
             if (!flag)
             {
-                AddError("^[0-9]+$", cif, ErreurFormat.ERR_FMT_TOT_FACT_PH);
+                AddError("^[0-9]+$", record, ErreurFormat.ERR_FMT_TOT_FACT_PH);
             }
-            else if (Regex.IsMatch(cif.CodPCH, "^(0|P|F)$") && Convert.ToInt32(cif.MontTotFact) != 0)
+            else if (Regex.IsMatch(record.CodPCH, "^(0|P|F)$") && Convert.ToInt32(record.MontTotFact) != 0)
             {
-                AddError("^0*$", cif, ErreurFormat.ERR_VAL_TOT_FACT_PH);
+                AddError("^0*$", record, ErreurFormat.ERR_VAL_TOT_FACT_PH);
             }
-            flag = Regex.IsMatch(cif.EtatLiqFact, "^(0|1|2|9)$");
+            flag = Regex.IsMatch(record.EtatLiqFact, "^(0|1|2|9)$");
             if (!flag)
             {
-                AddError("^(0|1|2|9)$", cif, ErreurFormat.ERR_VAL_ETAT_LIQUID);
+                AddError("^(0|1|2|9)$", record, ErreurFormat.ERR_VAL_ETAT_LIQUID);
             }
             // One character: a digit from 0 to 5 or a single space.
-            flag = Regex.IsMatch(cif.BeneficiaireCMU, "^[0-5 ]$");
+            flag = Regex.IsMatch(record.BeneficiaireCMU, "^[0-5 ]$");
             if (!flag)
             {
-                AddError("^[0-5 ]$", cif, ErreurFormat.ERR_BENEFICIARE_CMU);
+                AddError("^[0-5 ]$", record, ErreurFormat.ERR_BENEFICIARE_CMU);
             }
             // The line starts with entry and invoice numbers, then the record tag, then the fields
             // in file order. The entry and invoice numbers therefore appear twice.
             var stringBuilder = new StringBuilder();
-            stringBuilder.Append(cif.NumEntree);
-            stringBuilder.Append(cif.NumFacture);
+            stringBuilder.Append(record.NumEntree);
+            stringBuilder.Append(record.NumFacture);
             stringBuilder.Append("RSF");
-            stringBuilder.Append(cif.NumFINESSJur);
-            stringBuilder.Append(cif.NumFINESSEtab);
-            stringBuilder.Append(cif.Sexe);
-            stringBuilder.Append(cif.NumEntree);
-            stringBuilder.Append(cif.CodCivilite);
-            stringBuilder.Append(cif.NumImmat);
-            stringBuilder.Append(cif.CleImmat);
-            stringBuilder.Append(cif.RangBeneficiaire);
-            stringBuilder.Append(cif.NumFacture);
-            stringBuilder.Append(cif.NatOperation);
-            stringBuilder.Append(cif.NatAssurance);
-            stringBuilder.Append(cif.TypContratAMC);
-            stringBuilder.Append(cif.JustifExoTM);
-            stringBuilder.Append(cif.CodPCH);
-            stringBuilder.Append(cif.CodGdregime);
-            stringBuilder.Append(cif.DateNaiss);
-            stringBuilder.Append(cif.RangNaiss);
+            stringBuilder.Append(record.NumFINESSJur);
+            stringBuilder.Append(record.NumFINESSEtab);
+            stringBuilder.Append(record.Sexe);
+            stringBuilder.Append(record.NumEntree);
+            stringBuilder.Append(record.CodCivilite);
+            stringBuilder.Append(record.NumImmat);
+            stringBuilder.Append(record.CleImmat);
+            stringBuilder.Append(record.RangBeneficiaire);
+            stringBuilder.Append(record.NumFacture);
+            stringBuilder.Append(record.NatOperation);
+            stringBuilder.Append(record.NatAssurance);
+            stringBuilder.Append(record.TypContratAMC);
+            stringBuilder.Append(record.JustifExoTM);
+            stringBuilder.Append(record.CodPCH);
+            stringBuilder.Append(record.CodGdregime);
+            stringBuilder.Append(record.DateNaiss);
+            stringBuilder.Append(record.RangNaiss);
             // Only the first two characters of the date are copied unchanged. The rest comes from
             // MoisAnDateAno, which gives the partial anonymisation. A date shorter than two
             // characters throws here and ends the run.
-            stringBuilder.Append(cif.DateEntree.Substring(0, 2));
-            stringBuilder.Append(Routines.MoisAnDateAno(cif.DateEntree));
+            stringBuilder.Append(record.DateEntree.Substring(0, 2));
+            stringBuilder.Append(Routines.MoisAnDateAno(record.DateEntree));
             // The exit date goes through the same treatment even when it is "00000000".
-            stringBuilder.Append(cif.DateSortie.Substring(0, 2));
-            stringBuilder.Append(Routines.MoisAnDateAno(cif.DateSortie));
+            stringBuilder.Append(record.DateSortie.Substring(0, 2));
+            stringBuilder.Append(Routines.MoisAnDateAno(record.DateSortie));
             // Amounts are passed through SafeConvertToNum, so the written value can differ from
             // the raw field, for example in leading zeros, even when the raw field failed its
             // format check.
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotBaseRembPH));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotRembAMOPH));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotHonFact));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotHonRembAM));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotPartAssOC));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotRembOCpourPH));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.TotRembOCpourHon));
-            stringBuilder.Append(Routines.SafeConvertToNum(cif.MontTotFact));
-            stringBuilder.Append(cif.EtatLiqFact);
-            stringBuilder.Append(cif.BeneficiaireCMU);
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotBaseRembPH));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotRembAMOPH));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotHonFact));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotHonRembAM));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotPartAssOC));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotRembOCpourPH));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.TotRembOCpourHon));
+            stringBuilder.Append(Routines.SafeConvertToNum(record.MontTotFact));
+            stringBuilder.Append(record.EtatLiqFact);
+            stringBuilder.Append(record.BeneficiaireCMU);
             // Nine trailing spaces make the record length up to the layout used by the reader of
             // this file.
             stringBuilder.Append("".PadLeft(9, ' '));
