@@ -121,7 +121,7 @@ namespace RsfExport2
                 var TRAFile = Moteur.FichierTRA;
 
                 //Verification base tra vs base rsf
-                List<TraRecords.HeaderRecord> resultTra = File.ReadAllLines(TRAFile, Encoding.Default).Select(s => TraRecords.HeaderRecord.ParseHeader(s)).ToList();
+                List<TraRecords.TraRecord> resultTra = File.ReadAllLines(TRAFile, Encoding.Default).Select(s => TraRecords.TraRecord.ParseLigne(s)).ToList();
 
 
                 // Rows match on entity, then on invoice. A row in the matching file with no error

@@ -1,9 +1,9 @@
 namespace TraRecords
 {
 	/// <summary>
-	/// Header line: no type letter, so its entry and invoice numbers start at 0 rather than 1.
+	/// Line of the TRA file: no type letter, so its entry and invoice numbers start at 0 rather than 1.
 	/// </summary>
-	internal class HeaderRecord
+	internal class TraRecord
 	{
 		public string NumEntree;
 		public string NumFacture;
@@ -14,14 +14,14 @@ namespace TraRecords
 		/// Needs at least 28 characters, otherwise Substring throws. The two sequence numbers are 5
 		/// characters each, at offsets 18 and 23.
 		/// </summary>
-		public static HeaderRecord ParseHeader( string ligne )
+		public static TraRecord ParseLigne( string ligne )
 		{
-			HeaderRecord entete = new HeaderRecord();
-			entete.NumEntree = ligne.Substring( 0, 9 );
-			entete.NumFacture = ligne.Substring( 9, 9 );
-			entete.NoSeqSej = ligne.Substring( 18, 5 );
-			entete.NoSeqFac = ligne.Substring( 23, 5 );
-			return entete;
+			TraRecord enregistrement = new TraRecord();
+			enregistrement.NumEntree = ligne.Substring( 0, 9 );
+			enregistrement.NumFacture = ligne.Substring( 9, 9 );
+			enregistrement.NoSeqSej = ligne.Substring( 18, 5 );
+			enregistrement.NoSeqFac = ligne.Substring( 23, 5 );
+			return enregistrement;
 		}
 	}
 }
