@@ -479,22 +479,26 @@ namespace Quatevia.Pmsi.Paprica.Oqn.Metier.EHPA
                     if (dt.Rows.Count > 1)
                     {
                         List<DataRow> supprimees = new List<DataRow>();
+                        // A row already deleted, or whose dates are not numbers (flagged above
+                        // as invalid dates, and left in the table), is not compared.
+                        bool Comparable(DataRow ligne, out int debut, out int fin)
+                        {
+                            fin = 0;
+                            debut = 0;
+                            return !supprimees.Contains(ligne)
+                                && int.TryParse(ligne["DATE_D_EFF"].ToString(), out debut)
+                                && int.TryParse(ligne["DATE_F_EFF"].ToString(), out fin);
+                        }
                         for (int j = 0; j < dt.Rows.Count; j++)
                         {
                             DataRow datarowi = dt.Rows[j];
-                            // A row already deleted, or whose dates are not numbers (flagged above
-                            // as invalid dates, and left in the table), is not compared.
-                            if (supprimees.Contains(datarowi)
-                                || !int.TryParse(datarowi["DATE_D_EFF"].ToString(), out intDateDEff)
-                                || !int.TryParse(datarowi["DATE_F_EFF"].ToString(), out intDateFEff))
+                            if (!Comparable(datarowi, out intDateDEff, out intDateFEff))
                                 continue;
                             // Comparer les enregistrements conv_ehpa_all pour le même finess
                             for (int k = j + 1; k < dt.Rows.Count; k++)
                             {
                                 datarowi = dt.Rows[k];
-                                if (supprimees.Contains(datarowi)
-                                    || !int.TryParse(datarowi["DATE_D_EFF"].ToString(), out intDateDEffi)
-                                    || !int.TryParse(datarowi["DATE_F_EFF"].ToString(), out intDateFEffi))
+                                if (!Comparable(datarowi, out intDateDEffi, out intDateFEffi))
                                     continue;
 
                                 // Two effect periods overlap when each one ends on or after the
